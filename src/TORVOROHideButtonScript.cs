@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// Checked only once in Awake, so later changes to TORVOROConst.isRelease do not hide or show the
+/// object.
+/// </summary>
+public class TORVOROHideButtonScript : MonoBehaviour {
+    public bool hideInRelease = false;
+    public bool hideInIOS = false;
+    public bool hideInAndroid = false;
+    public bool hideInEditor = false;
+
+    void Awake()
+    {
+        if (hideInRelease)
+        {
+            if (TORVOROConst.isRelease)
+            {
+                gameObject.SetActive(false);
+            }
+        }
+
+        if (hideInAndroid)
+        {
+            gameObject.SetActive(false);
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using UnityEngine;
+
+public class ToolsMovableCamera : MonoBehaviour
+{
+    public Transform movableObject;
+
+    private int max = 44;
+    private int min = 12;
+
+    void Update()
+    {
+        try
+        {
+            if (Input.GetMouseButton(0))
+            {
+                // Movement is opposite to the drag so the map follows the finger; 0.75 scales drag
+                // speed.
+                float rotY = 0.75f * Input.GetAxis("Mouse Y"); //get the mouse Y axis inputs
+                float rotX = 0.75f * Input.GetAxis("Mouse X"); //get the mouse X axis inputs
+          
+                transform.Translate(-rotX, -rotY, 0);
+            }
+
+            // check for bounds!!!
+            float x = transform.position.x; 
+            // X is clamped to 12 to 44 and Y capped at minus 9 so the view stays within the map
+            // area; Z is fixed at minus 10.
+            if (x > max) 
+            {
+                x = max;
+            }
+            if (x < min)
+            {
+                x = min;
+            }
+
+            float y = transform.position.y;
+            if (y > -9f)
+            {
+                y = -9f;
+            }
+
+            transform.position = new Vector3(x, y, -10f);
+        }
+        catch(System.Exception ex)
+        {
+            // Exceptions are logged so one bad frame does not stop later updates.
+            Debug.LogError(ex);
+        }
+    }
+}
