@@ -1,5 +1,4 @@
 using System;
-using AssemblyCSharp;
 
 public class BtnDiamondsScript : TORVOROButtonBaseScript
 {

@@ -73,7 +73,7 @@ public class BtnRewardScript : TORVOROButtonBaseScript {
             if (rewardState == RewardTypes.RewardClaimed)
             {
                 btnSprite.SetState(UIButtonColor.State.Normal, true);
-                UIUtils.setGradient(backgroundSprite, true);
+                UIUtils.setGradient(backgroundSprite, true, false);
                 availableScaleAnimation.enabled = false;
                 this.buttonColider.enabled = false;
                 locked.SetActive(false);

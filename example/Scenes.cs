@@ -1,0 +1,85 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// The host's part of the scenes: Unity would load them from scene files, here each build index has a
+/// builder that creates the root objects and the scripts the game's code expects. Every object is a
+/// blank placeholder, so the scripts' inspector fields are filled with placeholders too.
+/// </summary>
+public static class Scenes
+{
+    public static void Register()
+    {
+        SceneManager.RegisterScene(0, BuildBoot);
+        SceneManager.RegisterScene(RSceneIds.CITY, BuildCity);
+        SceneManager.RegisterScene(RSceneIds.GAME, BuildGame);
+        SceneManager.RegisterScene(3, BuildMap);
+        SceneManager.RegisterScene(SceneType.GAME_ICE, BuildGameWorld);
+        SceneManager.RegisterScene(SceneType.GAME_MAP_ICE, BuildMapWorld);
+    }
+
+    private static T Add<T>(string name) where T : Component
+    {
+        return UnityHost.CreatePlaceholder(name).GetComponent<T>();
+    }
+
+    private static void BuildBoot()
+    {
+        FactorySound sound = Add<FactorySound>("Sound");
+        sound.efxTable = new AudioClip[41];
+        sound.musicTable = new AudioClip[3];
+        sound.gameObject.GetComponent<TORVOROSoundManager>();
+        GameObject sprites = UnityHost.CreatePlaceholder("Sprites");
+        sprites.GetComponent<GlobalSprites>();
+        sprites.GetComponent<FactorySprite>();
+        GameObject ads = UnityHost.CreatePlaceholder("Ads");
+        ads.GetComponent<GameAds>();
+        ads.GetComponent<TORVOROOurAds>();
+        Add<UIRoot>("UI Root");
+        GameObject gc = UnityHost.CreatePlaceholder("GC");
+        gc.GetComponent<UnityMainThreadDispatcher>();
+        gc.GetComponent<GC>();
+        Add<StartSceneController>("StartSceneController");
+    }
+
+    private static void BuildCity()
+    {
+        Add<UIRoot>("UI Root");
+        Add<CitySC>("CitySC");
+        Add<StartGameScript>("StartGameScript");
+    }
+
+    private static void BuildGame()
+    {
+        Add<UIRoot>("UI Root");
+        Add<PhoneSC>("PhoneSC");
+        Add<DiggerInputManager>("DiggerInputManager");
+    }
+
+    private static void BuildGameWorld()
+    {
+        Add<FactoryWorldEarthSprite>("FactoryWorldEarthSprite");
+        GameObject controller = UnityHost.CreatePlaceholder("InGameController");
+        GameObject player = UnityHost.CreatePlaceholder("Player1");
+        player.transform.SetParent(controller.transform);
+        player.GetComponent<Player>();
+        controller.GetComponent<InGameController>();
+        Add<GameWorld>("GameWorld");
+        Add<BaseControllerScript>("Bases");
+        Add<BossCageController>("BossCage");
+        Add<GameSC>("GameSC");
+    }
+
+    private static void BuildMap()
+    {
+        Add<UIRoot>("UI Root");
+        Add<MapSC>("MapSC");
+    }
+
+    private static void BuildMapWorld()
+    {
+        Add<FactoryWorldEarthSprite>("FactoryWorldEarthSprite");
+        Add<MapWorld>("MapWorld");
+        Add<MapMovableCameraScript>("MapCamera");
+    }
+}

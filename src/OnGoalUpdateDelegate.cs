@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives the new value of a world goal counter.
+/// </summary>
+public delegate void OnGoalUpdateDelegate(long newValue);

@@ -1,0 +1,8 @@
+/// <summary>
+/// Index into ShopButtonsScript.buttons.
+/// </summary>
+public enum ShopButtons
+{
+    BuildBase = 0,
+    EnterBase = 1
+}

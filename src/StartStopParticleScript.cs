@@ -1,0 +1,6 @@
+/// <summary>
+/// Particle effect of a field (FieldParticleEmiterScript); plays and stops exactly like its base.
+/// </summary>
+public class StartStopParticleScript : TORVOROStartStopParticleScript
+{
+}

@@ -1,0 +1,25 @@
+/// <summary>
+/// The button that closed a dialog. The positive names are one value, so a panel that answers
+/// DialogOK satisfies callers testing Yes, DialogYes, POSITIVE or TORVORODialogButtonOK; the same
+/// holds for the negative names. DialogClose is sent when a panel is closed without a choice.
+/// </summary>
+public enum TORVORODialogButtonType
+{
+    None = 0,
+
+    DialogOK = 1,
+    Yes = DialogOK,
+    DialogYes = DialogOK,
+    POSITIVE = DialogOK,
+    TORVORODialogButtonOK = DialogOK,
+
+    DialogNO = 2,
+    No = DialogNO,
+    DialogNo = DialogNO,
+    NEGATIVE = DialogNO,
+    TORVORODialogButtonNO = DialogNO,
+
+    DialogClose = 3,
+    Cancel = DialogClose,
+    TORVORODialogButtonClose = DialogClose,
+}

@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Cache of fonts loaded from Resources; emptied on every scene load so fonts of the old scene can
+/// go.
+/// </summary>
+public class TORVOROFontMgr
+{
+    private static TORVOROFontMgr instance;
+    private readonly Dictionary<string, Object> fonts = new Dictionary<string, Object>();
+
+    public static TORVOROFontMgr mgr()
+    {
+        if (instance == null)
+        {
+            instance = new TORVOROFontMgr();
+        }
+        return instance;
+    }
+
+    public Object getFont(string path)
+    {
+        Object font;
+        if (!fonts.TryGetValue(path, out font) || font == null)
+        {
+            font = Resources.Load(path);
+            fonts[path] = font;
+        }
+        return font;
+    }
+
+    public void clearFonts()
+    {
+        fonts.Clear();
+    }
+}

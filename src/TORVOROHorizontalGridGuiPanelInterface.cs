@@ -1,0 +1,6 @@
+/// <summary>
+/// List panel whose items scroll sideways.
+/// </summary>
+public class TORVOROHorizontalGridGuiPanelInterface : TORVOROScrollGridGuiPanelInterface
+{
+}

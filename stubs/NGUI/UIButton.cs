@@ -1,0 +1,40 @@
+// Stand-in for NGUI's UIButton (NGUI UI library, not rebuilt): onClick delegates, an enabled/clickable
+// flag. A tap is a call of OnClick() (or of the handler the prefab would wire).
+using System.Collections.Generic;
+
+public class UIButton : UIButtonColor
+{
+    public static UIButton current;
+
+    private bool mClickable = true;
+
+    public List<EventDelegate> onClick = new List<EventDelegate>();
+
+    /// <summary>Clickable: the component is enabled and was not switched off through isEnabled.</summary>
+    public override bool isEnabled
+    {
+        get { return enabled && mClickable; }
+        set
+        {
+            mClickable = value;
+            SetState(value ? State.Normal : State.Disabled, false);
+        }
+    }
+
+    public void OnClick()
+    {
+        if (current != null || !isEnabled)
+        {
+            return;
+        }
+        current = this;
+        try
+        {
+            EventDelegate.Execute(onClick);
+        }
+        finally
+        {
+            current = null;
+        }
+    }
+}

@@ -1,0 +1,196 @@
+// Stand-in for Unity's rendering, audio, animation, particle, camera and collider classes (Unity engine,
+// not rebuilt): plain state holders, nothing is drawn or heard. A particle system stops being alive once played.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class ScriptableObject : Object
+    {
+    }
+
+    public class AudioClip : Object
+    {
+        public float length { get; set; }
+    }
+
+    public class Texture : Object
+    {
+        public int width { get; set; } = 1;
+        public int height { get; set; } = 1;
+    }
+
+    public class Texture2D : Texture
+    {
+        public Texture2D(int width, int height)
+        {
+            this.width = width;
+            this.height = height;
+        }
+    }
+
+    public class Sprite : Object
+    {
+        public Texture2D texture { get; private set; }
+        public Rect rect { get; private set; }
+        public Vector2 pivot { get; private set; }
+
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
+        {
+            return new Sprite { texture = texture, rect = rect, pivot = pivot, name = (object)texture == null ? "" : texture.name };
+        }
+    }
+
+    public struct LayerMask
+    {
+        private static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+
+        public static int NameToLayer(string layerName) => Array.IndexOf(names, layerName);
+    }
+
+    public class Renderer : Component
+    {
+        public bool enabled { get; set; } = true;
+        public int sortingOrder { get; set; }
+        public string sortingLayerName { get; set; } = "Default";
+    }
+
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite { get; set; }
+        public Color color { get; set; } = Color.white;
+        public bool flipX { get; set; }
+    }
+
+    public class MeshRenderer : Renderer
+    {
+    }
+
+    public class Collider : Component
+    {
+        public bool enabled { get; set; } = true;
+    }
+
+    public class BoxCollider : Collider
+    {
+    }
+
+    public class Collider2D : Behaviour
+    {
+    }
+
+    public class BoxCollider2D : Collider2D
+    {
+    }
+
+    public class Camera : Behaviour
+    {
+        public float orthographicSize { get; set; } = 5f;
+    }
+
+    public enum WrapMode
+    {
+        Default = 0,
+        Once = 1,
+        Loop = 2
+    }
+
+    public enum PlayMode
+    {
+        StopSameLayer = 0,
+        StopAll = 4
+    }
+
+    /// <summary>Legacy animation: remembers the clip asked for; it counts as playing until Stop.</summary>
+    public class Animation : Behaviour
+    {
+        public WrapMode wrapMode { get; set; }
+        public bool isPlaying { get; private set; }
+        public string clipName { get; private set; } = "";
+
+        public bool Play()
+        {
+            isPlaying = true;
+            return true;
+        }
+
+        public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer)
+        {
+            clipName = animation;
+            isPlaying = true;
+            return true;
+        }
+
+        public void Stop()
+        {
+            isPlaying = false;
+        }
+    }
+
+    public struct AnimatorStateInfo
+    {
+        public float normalizedTime;
+    }
+
+    /// <summary>Animator state holder: the last state played, the last trigger, bools and floats set.</summary>
+    public class Animator : Behaviour
+    {
+        private readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+        private readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+
+        public float speed { get; set; } = 1f;
+        public string currentState { get; private set; } = "";
+        public string lastTrigger { get; private set; } = "";
+        public bool isPlaybackStopped { get; private set; }
+
+        public void Play(string stateName) => Play(stateName, -1, 0f);
+
+        public void Play(string stateName, int layer, float normalizedTime)
+        {
+            currentState = stateName;
+            isPlaybackStopped = false;
+        }
+
+        public void SetTrigger(string name) => lastTrigger = name;
+        public void SetBool(string name, bool value) => bools[name] = value;
+        public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
+        public void SetFloat(string name, float value) => floats[name] = value;
+        public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0f;
+        public void StopPlayback() => isPlaybackStopped = true;
+    }
+
+    public abstract class StateMachineBehaviour : ScriptableObject
+    {
+        public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+        {
+        }
+    }
+
+    /// <summary>Particle system: alive from Play until the next frame, as if its burst ended at once.</summary>
+    public class ParticleSystem : Component
+    {
+        private int playFrame = -1;
+
+        public bool isPlaying { get; private set; }
+
+        public void Play()
+        {
+            isPlaying = true;
+            playFrame = Time.frameCount;
+        }
+
+        public void Stop()
+        {
+            isPlaying = false;
+        }
+
+        public bool IsAlive()
+        {
+            if (isPlaying && Time.frameCount > playFrame)
+            {
+                isPlaying = false;
+            }
+            return isPlaying;
+        }
+    }
+}
