@@ -16,6 +16,7 @@ public static class Program
     {
         float seconds = args.Length > 0 ? float.Parse(args[0], CultureInfo.InvariantCulture) : 60f;
         Scenes.Register();
+        Prefabs.Register();
         SceneManager.LoadScene(0);
         bool stopAtCity = args.Length == 0;
         DateTime end = DateTime.Now.AddSeconds(seconds);
@@ -24,7 +25,7 @@ public static class Program
             UnityHost.RunFrame(FrameStep);
             if (stopAtCity && CityShows())
             {
-                Console.WriteLine("The city shows.");
+                Console.WriteLine("The city shows: " + TORVORO.getActivePanel().GetType().Name);
                 break;
             }
             Thread.Sleep(5);
@@ -33,9 +34,10 @@ public static class Program
         return 0;
     }
 
-    /// <summary>The city is loaded and its panel is on top of the UI stack.</summary>
+    /// <summary>The city is loaded and its panel, or on a first open its tutorial, is on top of the UI stack.</summary>
     public static bool CityShows()
     {
-        return SceneManager.GetActiveScene().buildIndex == RSceneIds.CITY && TORVORO.getActivePanel() is CityGUI;
+        TORVOROGuiPanelInterface top = TORVORO.getActivePanel();
+        return SceneManager.GetActiveScene().buildIndex == RSceneIds.CITY && (top is CityGUI || top is TutorialUI);
     }
 }

@@ -163,6 +163,10 @@ public class DiggerData : TORVOROInterfaceData
     public int getMaxLevel()
     {
         int all = getMaxNumberOfUpdates();
+        if (TORVORO.data() == null)
+        {
+            return 19;
+        }
         for (int lvl = 0; lvl < 19; lvl++)
         {
             if (TORVORO.data().getIArrayValue("diggerNeedUpgradeAfterUpdates", lvl, all) >= all)

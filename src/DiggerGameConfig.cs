@@ -403,10 +403,13 @@ public class DiggerGameConfig : ConfigWithStats
         rewardStates[0] = (byte)RewardTypes.RewardAvailable;
     }
 
+    /// <summary>
+    /// Seconds until the next day opens; -1 once no wait is running (the reward timer then stops).
+    /// </summary>
     public long getNeedTimeToNextReview()
     {
         long left = nextRewardTimeInSec - now();
-        return left > 0 ? left : 0;
+        return left > 0 ? left : -1;
     }
 
     // ---------------- FREE REWARDS ----------------

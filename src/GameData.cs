@@ -88,13 +88,16 @@ public static class GameData
         return array[clampIndex(array.Length, index)];
     }
 
+    /// <summary>
+    /// Value of a counter array (per mineral, per action); 0 outside it.
+    /// </summary>
     public static long getLong(long[] array, int index)
     {
-        if (array == null || array.Length == 0)
+        if (array == null || index < 0 || index >= array.Length)
         {
             return 0;
         }
-        return array[clampIndex(array.Length, index)];
+        return array[index];
     }
 
     private static int clampIndex(int length, int index)

@@ -13,6 +13,7 @@ using UnityEngine;
 public static class TORVOROFilesUtils
 {
     private static readonly object fileLock = new object();
+    private static readonly object logFileLock = new object();
     private static readonly Dictionary<Type, XmlSerializer> serializers = new Dictionary<Type, XmlSerializer>();
     private static string logFilePath = null;
 
@@ -35,7 +36,7 @@ public static class TORVOROFilesUtils
     /// </summary>
     public static void createNewLogFile()
     {
-        lock (fileLock)
+        lock (logFileLock)
         {
             try
             {
@@ -64,7 +65,7 @@ public static class TORVOROFilesUtils
         {
             return;
         }
-        lock (fileLock)
+        lock (logFileLock)
         {
             try
             {

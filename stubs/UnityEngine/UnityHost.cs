@@ -10,7 +10,7 @@ namespace UnityEngine
     public static class UnityHost
     {
         /// <summary>Serialized fields of a placeholder are filled down to this depth of placeholder children.</summary>
-        public const int MaxPlaceholderDepth = 3;
+        public const int MaxPlaceholderDepth = 5;
 
         private static readonly List<GameObject> roots = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();

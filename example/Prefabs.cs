@@ -1,0 +1,27 @@
+using UnityEngine;
+
+/// <summary>
+/// The host's part of the prefabs: what their inspector holds where the game's code indexes it
+/// (arrays of buttons, tabs, grid item templates). Each prefab is the blank placeholder that
+/// Resources.Load gives for its path; this fills it in before the game instantiates it.
+/// </summary>
+public static class Prefabs
+{
+    public static void Register()
+    {
+        DiamondsGUI money = Of<MoneyGUI>("Panels/MoneyUI").moneyInsideUI;
+        PlayerCardGUI card = Of<PlayerCardGUI>("Panels/PlayerCardUI");
+        card.tabs = new TORVOROGuiPanelInterface[] { Child<DiggerStatsGUI>(card, "stats"), Child<BuyUpgradeGUI>(card, "upgrades") };
+        money.buttonsBuying = new TORVOROButtonBaseScript[] { Child<BtnDailyFreePackScript>(money, "free"), Child<BtnPacksScript>(money, "pack1"), Child<BtnPacksScript>(money, "pack2") };
+    }
+
+    public static T Of<T>(string path) where T : Component
+    {
+        return ((GameObject)Resources.Load(path, typeof(GameObject))).GetComponent<T>();
+    }
+
+    public static T Child<T>(Component parent, string name) where T : Component
+    {
+        return parent.transform.Find(name).gameObject.GetComponent<T>();
+    }
+}

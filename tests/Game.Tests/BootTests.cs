@@ -1,0 +1,67 @@
+using System.Diagnostics;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[Collection("Game")]
+public class BootTests
+{
+    private readonly GameFixture game;
+
+    public BootTests(GameFixture game)
+    {
+        this.game = game;
+    }
+
+    [Fact]
+    public void FirstOpenReachesTheCityAndWritesTheConfig()
+    {
+        Assert.True(game.FirstOpen);
+        Assert.True(File.Exists(Path.Combine(game.DataPath, "saves", "gameConfigSave")));
+        Assert.Same(TORVORO.conf(), GC.game());
+    }
+
+    [Fact]
+    public void LeavingTheStartSceneOpensTheCityWithItsAdHandled()
+    {
+        Assert.Equal(RSceneIds.CITY, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(ToOpenInCityIds.DEFAULT, GC.get().needToOpenInCity);
+        // A first open gives the city tutorial the first claim on the screen.
+        Assert.IsType<TutorialUI>(TORVORO.getActivePanel());
+    }
+
+    [Fact]
+    public void ASceneChangeClearsTheUIStackAndTheTimers()
+    {
+        bool fired = false;
+        TORVOROSyncThread.onPostStart(50, () => fired = true);
+        GC.get().onLoadScene(RSceneIds.CITY);
+        Assert.Null(TORVORO.getActivePanel());
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(GameFixture.RunUntil(Program.CityShows, 20));
+        Assert.False(fired);
+    }
+
+    [Fact]
+    public void ALaterStartLoadsTheConfigTheFirstOneWrote()
+    {
+        string data = Path.Combine(game.DataPath, "second-start");
+        Assert.Contains("first open: True", RunExample(data));
+        Assert.Contains("first open: False", RunExample(data));
+    }
+
+    private static string RunExample(string dataPath)
+    {
+        ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(System.AppContext.BaseDirectory, "Example.dll") + "\"");
+        start.RedirectStandardOutput = true;
+        start.Environment["GAME_DATA_PATH"] = dataPath;
+        using (Process run = Process.Start(start))
+        {
+            string output = run.StandardOutput.ReadToEnd();
+            run.WaitForExit();
+            Assert.Contains("The city shows", output);
+            return output;
+        }
+    }
+}
