@@ -13,6 +13,9 @@ public static class Prefabs
         PlayerCardGUI card = Of<PlayerCardGUI>("Panels/PlayerCardUI");
         card.tabs = new TORVOROGuiPanelInterface[] { Child<DiggerStatsGUI>(card, "stats"), Child<BuyUpgradeGUI>(card, "upgrades") };
         money.buttonsBuying = new TORVOROButtonBaseScript[] { Child<BtnDailyFreePackScript>(money, "free"), Child<BtnPacksScript>(money, "pack1"), Child<BtnPacksScript>(money, "pack2") };
+        CityPrefabs.Register();
+        RunPrefabs.Register();
+        AroundPrefabs.Register();
     }
 
     public static T Of<T>(string path) where T : Component
@@ -23,5 +26,13 @@ public static class Prefabs
     public static T Child<T>(Component parent, string name) where T : Component
     {
         return parent.transform.Find(name).gameObject.GetComponent<T>();
+    }
+
+    /// <summary>A list panel's item template carries the panel's own button type.</summary>
+    public static T GridItem<T>(TORVOROScrollGridGuiPanelInterface panel) where T : TORVOROButtonBaseScript
+    {
+        T item = Child<T>(panel, "item");
+        panel.gridItem = item.gameObject;
+        return item;
     }
 }

@@ -53,7 +53,6 @@ public static class Scenes
     {
         Add<UIRoot>("UI Root");
         Add<PhoneSC>("PhoneSC");
-        Add<DiggerInputManager>("DiggerInputManager");
     }
 
     private static void BuildGameWorld()
@@ -63,8 +62,11 @@ public static class Scenes
         GameObject player = UnityHost.CreatePlaceholder("Player1");
         player.transform.SetParent(controller.transform);
         player.GetComponent<Player>();
-        controller.GetComponent<InGameController>();
-        Add<GameWorld>("GameWorld");
+        InGameController inGame = controller.GetComponent<InGameController>();
+        // The scene's one world, in place of the blank one the placeholder gave the field.
+        inGame.gameWorld.gameObject.SetActive(false);
+        Object.Destroy(inGame.gameWorld.gameObject);
+        inGame.gameWorld = Add<GameWorld>("GameWorld");
         Add<BaseControllerScript>("Bases");
         Add<BossCageController>("BossCage");
         Add<GameSC>("GameSC");

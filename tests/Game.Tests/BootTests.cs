@@ -25,10 +25,10 @@ public class BootTests
     [Fact]
     public void LeavingTheStartSceneOpensTheCityWithItsAdHandled()
     {
-        Assert.Equal(RSceneIds.CITY, SceneManager.GetActiveScene().buildIndex);
-        Assert.Equal(ToOpenInCityIds.DEFAULT, GC.get().needToOpenInCity);
+        Assert.Equal(RSceneIds.CITY, game.BootScene);
+        Assert.Equal(ToOpenInCityIds.DEFAULT, game.BootCityEntry);
         // A first open gives the city tutorial the first claim on the screen.
-        Assert.IsType<TutorialUI>(TORVORO.getActivePanel());
+        Assert.Equal(typeof(TutorialUI), game.BootTopPanel);
     }
 
     [Fact]

@@ -13,6 +13,10 @@ public class GameFixture
 {
     public readonly string DataPath;
     public readonly bool FirstOpen;
+    /// <summary>The scene, the city entry action and the top panel as the boot left them.</summary>
+    public readonly int BootScene;
+    public readonly ToOpenInCityIds BootCityEntry;
+    public readonly System.Type BootTopPanel;
 
     public GameFixture()
     {
@@ -23,6 +27,9 @@ public class GameFixture
         SceneManager.LoadScene(0);
         FirstOpen = TORVOROConst.isFirstOpen;
         Assert.True(RunUntil(Program.CityShows, 30), "the boot did not reach the city");
+        BootScene = SceneManager.GetActiveScene().buildIndex;
+        BootCityEntry = GC.get().needToOpenInCity;
+        BootTopPanel = TORVORO.getActivePanel().GetType();
     }
 
     /// <summary>Runs frames at the example's step until the condition holds or the seconds pass.</summary>
@@ -39,6 +46,32 @@ public class GameFixture
             Thread.Sleep(2);
         }
         return false;
+    }
+
+    /// <summary>Loads the city as the game does and waits until it shows.</summary>
+    public static void EnterCity()
+    {
+        GC.get().onLoadScene(RSceneIds.CITY);
+        Assert.True(RunUntil(Program.CityShows, 20), "the city did not show");
+    }
+
+    /// <summary>
+    /// Starts a new run of the chosen part from the city, as Let's Play does, with today's daily
+    /// cards already dealt and the game tutorial done, and waits until the run is live.
+    /// </summary>
+    public static void StartRun()
+    {
+        EnterCity();
+        TORVORO.conf().updateDailyRewardLastDate();
+        PlayerPrefs.SetInt(TutorialTypes.GameTutorial, 2);
+        TORVOROFilesUtils.DeleteSave("gameSave", "saves/");
+        CitySC.get().openChooseMap().onClickedLetsPlay();
+        Assert.True(RunUntil(RunIsLive, 20), "the run did not start");
+    }
+
+    public static bool RunIsLive()
+    {
+        return SceneManager.GetActiveScene().buildIndex == RSceneIds.GAME && Time.timeScale > 0 && TORVORO.getActivePanel() is GameGUI;
     }
 
     public static void RunFrames(int count)
