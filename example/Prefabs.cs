@@ -16,6 +16,8 @@ public static class Prefabs
         CityPrefabs.Register();
         RunPrefabs.Register();
         AroundPrefabs.Register();
+        ShopPrefabs.Register();
+        FinishPrefabs.Register();
     }
 
     public static T Of<T>(string path) where T : Component
