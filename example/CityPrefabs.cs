@@ -7,9 +7,31 @@ public static class CityPrefabs
 {
     public static void Register()
     {
-        Prefabs.GridItem<BtnChoosePlayerScript>(Prefabs.Of<PlayerListGUI>("Panels/City/DiggersUI"));
+        // The city's badges, in the order its buttons index them (0 diamonds, 1 money).
+        CityGUI city = Prefabs.Of<CityGUI>("Panels/City/CityUI");
+        city.badges = new BadgeScript[6];
+        for (int i = 0; i < city.badges.Length; i++)
+        {
+            city.badges[i] = Prefabs.Child<BadgeScript>(city, "badge" + i);
+            city.badges[i].badgeType = (BadgeScript.BadgeType)i;
+        }
+
+        // A price (ValueScript) sits in a holder of its own, which its hide() and show() switch.
+        BtnChoosePlayerScript digger = Prefabs.GridItem<BtnChoosePlayerScript>(Prefabs.Of<PlayerListGUI>("Panels/City/DiggersUI"));
+        digger.valueUnlockDiamonds = Prefabs.Child<ValueScript>(digger, "diamonds/value");
+        digger.valueMoneyCost = Prefabs.Child<ValueScript>(digger, "coins/value");
         Prefabs.GridItem<BtnUpgradeItemsScript>(Prefabs.Of<UpgradeItemsGUI>("Panels/UpgradeItemsUI"));
-        Prefabs.GridItem<BtnUpgradeDiggerScript>((BuyUpgradeGUI)Prefabs.Of<PlayerCardGUI>("Panels/PlayerCardUI").tabs[1]);
+        PlayerCardGUI card = Prefabs.Of<PlayerCardGUI>("Panels/PlayerCardUI");
+        Prefabs.GridItem<BtnUpgradeDiggerScript>((BuyUpgradeGUI)card.tabs[1]);
+        DiggerStatsGUI stats = (DiggerStatsGUI)card.tabs[0];
+        stats.updateCostDiamonds = Prefabs.Child<ValueScript>(stats, "diamonds/value");
+        stats.updateCostPills = Prefabs.Child<ValueScript>(stats, "coins/value");
+        UpdatePreviewDiggerGUI preview = Prefabs.Of<UpdatePreviewDiggerGUI>("Panels/UpdatePreviewDiggerUI");
+        preview.valueMoney = Prefabs.Child<ValueScript>(preview, "coins/value");
+        preview.valuePills = Prefabs.Child<ValueScript>(preview, "diamonds/value");
+
+        DialogShowUpdatesDataGUI levelUp = Prefabs.Of<DialogShowUpdatesDataGUI>("Panels/DialogShowUpdatesDataGUI");
+        levelUp.updatesObjects = new OneUpdateDataScript[] { Prefabs.Child<OneUpdateDataScript>(levelUp, "level"), Prefabs.Child<OneUpdateDataScript>(levelUp, "upgrades"), Prefabs.Child<OneUpdateDataScript>(levelUp, "max") };
 
         // The money panel: the free pack and the two diamond-priced packs, by their moneyPacks index.
         TORVOROButtonBaseScript[] packs = Prefabs.Of<MoneyGUI>("Panels/MoneyUI").moneyInsideUI.buttonsBuying;

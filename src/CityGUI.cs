@@ -75,7 +75,7 @@ public class CityGUI : TORVOROShareInterface
     /// Counts in unscaled time, so badges are rechecked every 60 seconds even while the game is
     /// paused.
     /// </summary>
-    void LastUpdate()
+    void LateUpdate()
     {
         currentTime -= Time.unscaledDeltaTime;
         if (currentTime < 0)

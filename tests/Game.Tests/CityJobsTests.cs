@@ -1,0 +1,319 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The city jobs (J6-J16): each starts from the tap its prefab wires, on the booted game.
+/// </summary>
+[Collection("Game")]
+public class CityJobsTests
+{
+    public CityJobsTests(GameFixture game)
+    {
+    }
+
+    /// <summary>The city is showing, its opening lock is free and the player holds what is given.</summary>
+    public static CityGUI City(long money = 0, long diamonds = 0)
+    {
+        GC.get().needToOpenInCity = ToOpenInCityIds.DEFAULT;
+        TORVORO.conf().updateLastShowRateDialogDate();
+        GameFixture.EnterCity();
+        Assert.True(GameFixture.RunUntil(() => CitySC.get().isUnlockedOpeningUI, 2));
+        if (!(TORVORO.getActivePanel() is CityGUI))
+        {
+            CitySC.get().openCity();
+        }
+        GC.game().money = money;
+        GC.game().diamonds = diamonds;
+        GC.game().userLevel = 0;
+        GC.game().userExp = 0;
+        return (CityGUI)TORVORO.getActivePanel();
+    }
+
+    /// <summary>The shown list button of a panel for an id (the template itself stays hidden).</summary>
+    public static T Button<T>(Component panel, int id) where T : TORVOROButtonBaseScript
+    {
+        foreach (Transform child in panel.transform)
+        {
+            foreach (T button in child.GetComponents<T>())
+            {
+                if (button.gameObject.activeSelf && button.getBtnId() == id)
+                {
+                    return button;
+                }
+            }
+            T inner = Button<T>(child, id);
+            if (inner != null)
+            {
+                return inner;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>Runs the action with the console captured, and gives back what the game logged.</summary>
+    public static string Logged(Action action)
+    {
+        TextWriter console = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return log.ToString();
+    }
+
+    /// <summary>
+    /// Lets a claim's toast run out (its timers are the GC's, 1.3 s + 0.5 s at most), so the next
+    /// scene load does not pull the toast away under them.
+    /// </summary>
+    public static void LetTheToastEnd()
+    {
+        Assert.True(GameFixture.RunUntil(() => !CongratsUI.create().rewardToast.gameObject.activeSelf, 3));
+    }
+
+    /// <summary>Only the standard digger is owned and every stat of it is at level 0.</summary>
+    public static void FreshDiggers()
+    {
+        for (int i = 0; i < GameData.getAllDiggersCount(); i++)
+        {
+            GC.digger(i).lockDigger();
+        }
+        GC.digger(DiggerTypes.STANDARD).unlock();
+    }
+
+    [Fact]
+    public void OpeningABuildingShowsItsPanelAndClosingItBringsTheCityBack()
+    {
+        City();
+        (BuildingInMapType, Type)[] buildings =
+        {
+            (BuildingInMapType.BuildingGemsStore, typeof(GemsGUI)), (BuildingInMapType.BuildingActionsUpgrades, typeof(UpgradeItemsGUI)),
+            (BuildingInMapType.BuildingBlacksmith, typeof(ForgeBuildingUI)), (BuildingInMapType.BuildingMarketplace, typeof(PlayerListGUI)),
+            (BuildingInMapType.BuildingTeleport, typeof(ChoosePlayerAndMapGUI)), (BuildingInMapType.BuildingWorkshop, typeof(OurDiggerListUI)),
+        };
+        foreach ((BuildingInMapType building, Type panel) in buildings)
+        {
+            CitySC.get().openFromCity(building);
+            Assert.IsType(panel, TORVORO.getActivePanel());
+            TORVORO.getActivePanel().onClickClose();
+            Assert.IsType<CityGUI>(TORVORO.getActivePanel());
+        }
+    }
+
+    [Fact]
+    public void TheRewardedAdPaysItsDiamondsAndItsButtonGoesAfterTheFifthToday()
+    {
+        CityGUI city = City();
+        PlayerPrefs.SetString("rewardsDaily", DateTime.Now.Day + "|4");
+        city.onShow();
+        Assert.True(city.btnGameAds.activeSelf);
+        city.onClickRewardsAds();
+        Assert.Equal(TORVORO.data().getInt("diamondsPerRewardAds", 0), GC.game().diamonds);
+        Assert.IsType<GlobalRewardAchieveGUI>(TORVORO.getActivePanel());
+        TORVORO.getActivePanel().onClickClose();
+        Assert.IsType<CityGUI>(TORVORO.getActivePanel());
+        Assert.False(city.btnGameAds.activeSelf);
+    }
+
+    [Fact]
+    public void TheProfileShowsTheUserAndTheLeaderboardsPostNothingWhileSignedOut()
+    {
+        CityGUI city = City();
+        GC.game().userLevel = 2;
+        GC.game().userExp = 70;
+        GC.game().updateGlobalGiftDate();
+        city.onClickUserPlayerPanel();
+        UserPlayerGUI profile = Assert.IsType<UserPlayerGUI>(TORVORO.getActivePanel());
+        Assert.Equal("", profile.lPlayerName.text);
+        Assert.Equal("ID: " + GC.game().userID, profile.lPlayerID.text);
+        Assert.EndsWith(": 3", profile.lPlayerLevel.text);
+        Assert.Equal("70 / 350", profile.lPlayerValueActualAndNeeded.text);
+        Assert.Equal(0.2f, profile.progressBarLevel.value, 3);
+
+        Assert.Contains("Not signed in", Logged(city.onClickLeaders));
+        PlayerPrefs.DeleteKey("getLastLeaderboardsUpdateInMinutes");
+        string log = Logged(LeaderboardsUtils.update);
+        Assert.Equal(3, log.Split("posted: False").Length - 1);
+        Assert.Contains("Finished sending all leaderboards", log);
+    }
+
+    [Fact]
+    public void UnlockingADiggerSpendsItsPriceAndWithoutTheMoneyOffersTheConversion()
+    {
+        FreshDiggers();
+        City(money: 6000).onClickDiggers();
+        PlayerListGUI list = Assert.IsType<PlayerListGUI>(TORVORO.getActivePanel());
+        Button<BtnChoosePlayerScript>(list, 0).onClickedUnlockChoose();
+        Assert.True(GC.digger(0).isDiggerUnlocked);
+        Assert.Equal(1000, GC.game().money);
+        GameFixture.RunFrames(1);
+        Assert.Null(Button<BtnChoosePlayerScript>(list, 0));
+
+        Button<BtnChoosePlayerScript>(list, 1).onClickedUnlockChoose();
+        Assert.IsType<ConvertDialogUI>(TORVORO.getActivePanel());
+        Assert.False(GC.digger(1).isDiggerUnlocked);
+        Assert.Equal(1000, GC.game().money);
+    }
+
+    [Fact]
+    public void BrowsingTheOwnedDiggersChangesTheCityDigger()
+    {
+        FreshDiggers();
+        GC.digger(0).unlock();
+        GC.digger(2).unlock();
+        City().onClickOurDiggers();
+        OurDiggerListUI list = Assert.IsType<OurDiggerListUI>(TORVORO.getActivePanel());
+        Button<BtnOurDiggerScript>(list, 2).onClickedDigger();
+        PlayerCardGUI card = Assert.IsType<PlayerCardGUI>(TORVORO.getActivePanel());
+        Assert.Equal(2, GC.cityDigger().diggerID);
+        card.onClickedNextPlayer();
+        Assert.Equal(DiggerTypes.STANDARD, GC.cityDigger().diggerID);
+        card.onClickedPrevPlayer();
+        card.onClickedPrevPlayer();
+        Assert.Equal(0, GC.cityDigger().diggerID);
+        Assert.False(card.btnPrev.activeSelf);
+    }
+
+    [Fact]
+    public void UpgradingAStatRaisesItsLevelForItsPrice()
+    {
+        FreshDiggers();
+        City(money: 1000).onClickPlayerCard(DiggerTypes.STANDARD);
+        PlayerCardGUI card = Assert.IsType<PlayerCardGUI>(TORVORO.getActivePanel());
+        Button<BtnUpgradeDiggerScript>(card.getTab(1), (int)GameIds.Ico_Fuel_Max).onClickedButton();
+        UpdatePreviewDiggerGUI preview = Assert.IsType<UpdatePreviewDiggerGUI>(TORVORO.getActivePanel());
+        preview.onClickedUpdate();
+        Assert.Equal(1, GC.cityDigger().levelArray[(int)GameIds.Ico_Fuel_Max]);
+        Assert.Equal(1000 - 450, GC.game().money);
+    }
+
+    [Fact]
+    public void RaisingTheDiggerLevelAtItsThresholdTakesTheLevelsPrice()
+    {
+        FreshDiggers();
+        for (int stat = 0; stat < 5; stat++)
+        {
+            GC.digger(DiggerTypes.STANDARD).levelArray[stat] = 1;
+        }
+        City(money: 1500).onClickPlayerCard(DiggerTypes.STANDARD);
+        DiggerStatsGUI stats = (DiggerStatsGUI)((PlayerCardGUI)TORVORO.getActivePanel()).getTab(0);
+        Assert.True(stats.btnUpdate.gameObject.activeSelf);
+        stats.onClickedUpdatePlayer();
+        Assert.Equal(1, GC.cityDigger().getCurrentLevel());
+        Assert.Equal(500, GC.game().money);
+        Assert.IsType<DialogShowUpdatesDataGUI>(TORVORO.getActivePanel());
+    }
+
+    [Fact]
+    public void AnActionItemUnlocksForDiamondsAtItsLevelAndLevelsUpToItsMaximum()
+    {
+        CityGUI city = City(diamonds: 200);
+        GC.game().userLevel = 1;
+        GC.game().unlockedActions[1] = 0;
+        GC.game().actionLevels[1] = 0;
+        city.onClickItems();
+        BtnUpgradeItemsScript bomb = Button<BtnUpgradeItemsScript>(TORVORO.getActivePanel(), 1);
+        bomb.onClickedUnlockedButton();
+        Assert.True(GC.game().isUnlockedAction((GameIds)1));
+        Assert.Equal(180, GC.game().diamonds);
+        for (int tap = 0; tap < 5; tap++)
+        {
+            bomb.onClickedButton();
+        }
+        Assert.Equal(4, GC.game().getActionLevelForId((GameIds)1));
+        Assert.Equal(180 - 10 - 20 - 30 - 40, GC.game().diamonds);
+        Assert.True(bomb.goFull.activeSelf);
+    }
+
+    [Fact]
+    public void ClaimingTheAvailableRewardDayCreditsItAndMarksItClaimed()
+    {
+        CityGUI city = City();
+        GC.game().activeRewardSet = 0;
+        GC.game().rewardStates = new byte[DiggerGameConfig.REWARD_DAYS];
+        GC.game().nextRewardTimeInSec = 0;
+        city.onClickRewards();
+        RewardGUI rewards = Assert.IsType<RewardGUI>(TORVORO.getActivePanel());
+        BtnRewardScript first = Button<BtnRewardScript>(rewards, 0);
+        Assert.True(first.available.activeSelf);
+        first.onClickedClaim();
+        Assert.Equal(GameData.getActiveRewardFor(0).rewards_value, GC.game().money);
+        Assert.Equal(RewardTypes.RewardClaimed, GC.game().getRewardsState(0));
+        Assert.True(first.claimed.activeSelf);
+        Assert.True(Button<BtnRewardScript>(rewards, 1).locked.activeSelf);
+        LetTheToastEnd();
+    }
+
+    [Fact]
+    public void FreeMoneyAndThePacksPayTheirAmountGrownByTheUserLevel()
+    {
+        CityGUI city = City(diamonds: 20);
+        GC.game().userLevel = 2;
+        GC.game().freeRewardTimeInSec = new long[4];
+        for (int i = 0; i < 3; i++)
+        {
+            PlayerPrefs.SetInt("reward_new_" + i, 0);
+        }
+        city.onClickMoney();
+        MoneyGUI panel = Assert.IsType<MoneyGUI>(TORVORO.getActivePanel());
+        panel.onClaimFreeMoney();
+        Assert.Equal(605, GC.game().money);
+        panel.moneyInsideUI.buttonsBuying[1].onClickedButton();
+        Assert.Equal(605 + 2420, GC.game().money);
+        Assert.Equal(0, GC.game().diamonds);
+        LetTheToastEnd();
+    }
+
+    [Fact]
+    public void StorePurchasesCreditNothingUnpaidAndTheProductOncePaid()
+    {
+        CityGUI city = City();
+        GC.game().areAdsAvailable = true;
+        city.onClickDiamonds();
+        BtnDiamondsScript pack = (BtnDiamondsScript)((DiamondsGUI)TORVORO.getActivePanel().getTab(0)).buttonsBuying[0];
+        PauseGUI pause = PauseGUI.create();
+        pack.onClickedBuy();
+        pause.onClickedRemoveAds();
+        Assert.Equal(0, GC.game().diamonds);
+        Assert.True(GC.game().areAdsAvailable);
+        try
+        {
+            EasyMobile.InAppPurchasing.TestAnswerPaid = true;
+            pack.onClickedBuy();
+            Assert.Equal(TORVORO.data().getIArrayValue("diamondsPacks", 0, 0), GC.game().diamonds);
+            pause.onClickedRemoveAds();
+            Assert.False(GC.game().areAdsAvailable);
+        }
+        finally
+        {
+            EasyMobile.InAppPurchasing.TestAnswerPaid = false;
+            GC.game().areAdsAvailable = true;
+        }
+        City().onClickSettings();
+        SettingsMainGUI settings = (SettingsMainGUI)TORVORO.getActivePanel().getTab(0);
+        Assert.Contains("Restore purchases: failed", Logged(settings.onClickedRestorePurchases));
+    }
+
+    [Fact]
+    public void PayingAPriceDeductsWhenAffordableElseConvertsDiamondsIntoTheMissingCoins()
+    {
+        City(money: 3000, diamonds: 100);
+        bool? paid = null;
+        Assert.True(GUtils.tryToBuyForMoney(1000, ok => paid = ok));
+        Assert.Equal(2000, GC.game().money);
+        Assert.False(GUtils.tryToBuyForMoney(10000, ok => paid = ok));
+        Assert.Null(paid);
+        ConvertDialogUI convert = Assert.IsType<ConvertDialogUI>(TORVORO.getActivePanel());
+        convert.onClickedBuy();
+        Assert.True(paid);
+        Assert.Equal(0, GC.game().money);
+        Assert.Equal(100 - 20, GC.game().diamonds);
+    }
+}
