@@ -1,0 +1,438 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>
+/// Jobs around the run: achievements, puzzle animals, the forge and its neighbours, settings,
+/// language and feedback, the developer panel and the city tutorial.
+/// </summary>
+[Collection("Game")]
+public class AroundJobsTests
+{
+    private readonly GameFixture game;
+
+    public AroundJobsTests(GameFixture game)
+    {
+        this.game = game;
+    }
+
+    /// <summary>The city with its own panel on top: no tutorial, no rate dialog.</summary>
+    public static CityGUI EnterPlainCity()
+    {
+        GC.get().needToOpenInCity = ToOpenInCityIds.DEFAULT;
+        TORVORO.conf().updateLastShowRateDialogDate();
+        GameFixture.EnterCity();
+        return Assert.IsType<CityGUI>(TORVORO.getActivePanel());
+    }
+
+    /// <summary>A live run with the user panel open (GameGUI's user button).</summary>
+    private static GameUserUI OpenUserPanel()
+    {
+        GameFixture.StartRun();
+        GameGUI.create().onClickedUserPanel();
+        return Assert.IsType<GameUserUI>(TORVORO.getActivePanel());
+    }
+
+    /// <summary>The first active grid item under parent whose T matches.</summary>
+    private static T Item<T>(Component parent, Predicate<T> match) where T : Component
+    {
+        foreach (Transform child in parent.transform)
+        {
+            T item = child.gameObject.activeSelf ? child.GetComponent<T>() : null;
+            if (item != null && match(item))
+            {
+                return item;
+            }
+        }
+        return null;
+    }
+
+    private static T Top<T>() where T : TORVOROGuiPanelInterface
+    {
+        return Assert.IsAssignableFrom<T>(TORVORO.getActivePanel());
+    }
+
+    [Fact]
+    public void AnUnlockedAchievementIsClaimedOnceForItsDiamondsAndExperience()
+    {
+        GameUserUI user = OpenUserPanel();
+        // The world's mineral sprites, as the dig scene's inspector holds them: a mineral without
+        // one has no achievement.
+        FactoryWorldEarthSprite.factory().worldMinerals = new Sprite[] { Sprite.Create(null, default(Rect), Vector2.zero) };
+        GC.game().achievementList[0] = 1;
+        Assert.True(AchievementsUtils.unlockAchievement(0, (MineralType)0));
+        AchievementsGUI panel = (AchievementsGUI)user.openTab(1).getTab(1);
+        GC.game().userExp = 0;
+        long diamonds = GC.game().diamonds + GameData.getAchievementRewardFor(0, 0);
+        BtnAchievementsScript button = Item<BtnAchievementsScript>(panel.grid, b => b.getBtnId() == 0);
+        try
+        {
+            button.onClickedButton();
+            Assert.Equal(diamonds, GC.game().diamonds);
+            Assert.True(AchievementsUtils.isAchievementClaimed(0, (MineralType)0));
+            // The reward popup hands over to the daily cards; the experience comes once they close.
+            Top<GlobalRewardAchieveGUI>().onSaveAndHide();
+            Top<DailyRewardGUI>().btnRewards[0].onClickedButton();
+            Assert.True(GameFixture.RunUntil(() => GC.game().userExp > 0, 3));
+            Assert.Equal(GameData.getAchievementExpFor(0, 0), GC.game().userExp);
+            button.onClickedButton();
+            Assert.Equal(diamonds, GC.game().diamonds);
+        }
+        finally
+        {
+            Time.timeScale = 1f;
+        }
+    }
+
+    [Fact]
+    public void AFoundPuzzlePieceUnlocksALockedPartAndPaysItsReward()
+    {
+        GameFixture.StartRun();
+        foreach (AnimalPartsData animal in GC.game().animalParts)
+        {
+            animal.reset();
+        }
+        GC.game().userExp = 0;
+        long diamonds = GC.game().diamonds;
+        bool ended = false;
+        PlayerController.get().unlockNewPuzzleItem(() => ended = true);
+        Assert.Equal(1, GC.game().animalParts.Sum(a => a.partsToUnlock.Count(p => p == 1)));
+        Assert.Equal(0f, Time.timeScale);
+        Top<FoundPuzzleItemUI>().onClickedHidePopup();
+        Assert.True(ended);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(diamonds + TORVORO.data().getInt("diamondsPerFoundPuzzleItem", 0), GC.game().diamonds);
+        Assert.Equal(TORVORO.data().getInt("expPerFoundPuzzleItem", 0), GC.game().userExp);
+    }
+
+    [Fact]
+    public void ACompleteAnimalPaysItsRewardOnce()
+    {
+        GameUserUI user = OpenUserPanel();
+        GC.game().animalParts[1].reset();
+        for (int p = 0; p < GameData.NumberOfAnimalParts[1]; p++)
+        {
+            GC.game().unlockPuzzleAnimalPart(p, (PuzzleAnimalType)1);
+        }
+        GC.game().userLevel = 10;
+        GC.game().userExp = 0;
+        long money = GC.game().money, diamonds = GC.game().diamonds;
+        PuzzleUI panel = (PuzzleUI)user.openTab(2).getTab(2);
+        Item<BtnSelectAnimal>(panel.grid, b => b.getBtnId() == 1).onClickedButton();
+        Assert.True(panel.btnClaimReward.activeSelf);
+        panel.onClickGetReward();
+        Top<GlobalRewardAchieveGUI>().onSaveAndHide();
+        int[] reward = TORVORO.data().getIArray("animalPuzzleFoundAll");
+        Assert.Equal(diamonds + reward[0], GC.game().diamonds);
+        Assert.Equal(money + reward[1], GC.game().money);
+        Assert.Equal(reward[2], GC.game().userExp);
+        user.openTab(2);
+        Assert.False(panel.btnClaimReward.activeSelf);
+    }
+
+    [Fact]
+    public void TheForgeShowsItsEmptyCraftingAndMissionsAndEventsTheirRows()
+    {
+        CityGUI city = EnterPlainCity();
+        long money = GC.game().money, diamonds = GC.game().diamonds;
+        city.onClickForge();
+        ForgeBuildingUI forge = Top<ForgeBuildingUI>();
+        Assert.True(forge.getTab(0) is CraftingUI && forge.getTab(0).gameObject.activeSelf);
+        Assert.Equal(money, GC.game().money);
+        Assert.Equal(diamonds, GC.game().diamonds);
+        GameFixture.StartRun();
+        MissionsGUI missions = (MissionsGUI)TORVOROGuiPanelInterface.create<MissionsGUI>("Panels/Game/MissionsUI", "MissionsUI").onShow();
+        Assert.Null(Item<BtnMissionsScript>(missions.grid, b => true));
+        EventsGUI events = (EventsGUI)TORVOROGuiPanelInterface.create<EventsGUI>("Panels/Game/EventsUI", "EventsUI").onShow();
+        BtnEventScript row = Item<BtnEventScript>(events.grid, b => b.getBtnId() == 4);
+        Assert.Equal("BOMB 4", row.lName.text);
+    }
+
+    [Fact]
+    public void SettingsSwitchTheLanguageAskTheServicesAndKeepTheFeedbackDraft()
+    {
+        bool online = TORVOROConst.isInternetConnection;
+        SettingsGUI settings = OpenSettings(true);
+        try
+        {
+            SettingsMainGUI main = (SettingsMainGUI)settings.getTab(0);
+            main.onClickedLanguages();
+            Top<LanguageDialog>().onChooseLanguage("Polski");
+            Assert.Same(settings, TORVORO.getActivePanel());
+            Assert.Equal("Uwaga", TORVOROLoc.Get("global_warning"));
+            Assert.Equal("Polish", PlayerPrefs.GetString(TORVOROLocalization.prefsKey));
+            TORVOROLocalization.setLanguage("English");
+
+            main.onClickedOnlineSavesLoad();
+            Assert.Equal(TORVOROLoc.Get("settingsui_need_to_be_connected_to_gp"), Top<TORVORODialogBase>().lMessage.text);
+            Top<TORVORODialogBase>().onClickedOK();
+
+            FeedbackGUI feedback = (FeedbackGUI)settings.openTab(1).getTab(1);
+            feedback.tvEmail.text = "player@example.com";
+            feedback.tvFeedback.text = "More worlds, please";
+            feedback.onClickedFeedback();
+            Assert.True(GameFixture.RunUntil(() => TORVORO.getActivePanel() is TORVORODialogBase, 5));
+            Assert.Equal(TORVOROLoc.Get("dialog_send_feedback_failed"), Top<TORVORODialogBase>().lMessage.text);
+            Assert.NotEmpty(Directory.GetFiles(Path.Combine(TORVOROConst.gameSavePath, "outbox")));
+            Top<TORVORODialogBase>().onClickedOK();
+            feedback.onHide();
+            Assert.Equal("More worlds, please", PlayerPrefs.GetString("latest_feedback"));
+        }
+        finally
+        {
+            TORVOROConst.isInternetConnection = online;
+            TORVOROLocalization.setLanguage("English");
+        }
+    }
+
+    /// <summary>Settings from the city; online, the device has just found its connection.</summary>
+    private static SettingsGUI OpenSettings(bool online = false)
+    {
+        CityGUI city = EnterPlainCity();
+        if (online)
+        {
+            PlayerPrefs.SetInt("lastInternetCheck", TORVOROUtils.getTimeInSecondsAsInt());
+            TORVOROConst.isInternetConnection = true;
+        }
+        city.onClickSettings();
+        return Top<SettingsGUI>();
+    }
+
+    [Fact]
+    public void TheDeveloperPanelEditsTheSavedConfig()
+    {
+        DeveloperUI dev = (DeveloperUI)OpenSettings().openTab(3).getTab(3);
+        GC.game().money = 1;
+        int level = GC.game().userLevel;
+        dev.onClickedAddMoney();
+        dev.onClickedResetDiamond();
+        dev.onClickedAddLevel();
+        dev.onClickedLockDiggers();
+        GC.game().achievementList[5] = 3;
+        dev.onClickedClearAchievement();
+        string[] tutorials = { TutorialTypes.CityTutorial, TutorialTypes.GameTutorial, TutorialTypes.BaseTutorial };
+        int[] shown = Array.ConvertAll(tutorials, t => PlayerPrefs.GetInt(t, -1));
+        dev.onClickedResetTutorial();
+        Assert.All(tutorials, t => Assert.Equal(-1, PlayerPrefs.GetInt(t)));
+        for (int i = 0; i < tutorials.Length; i++)
+        {
+            PlayerPrefs.SetInt(tutorials[i], shown[i]);
+        }
+        DiggerGameConfig saved = TORVOROFilesUtils.Load<DiggerGameConfig>("gameConfigSave", "saves/");
+        Assert.Equal(650001, saved.money);
+        Assert.Equal(0, saved.diamonds);
+        Assert.Equal(level + 1, saved.userLevel);
+        Assert.Equal(1, saved.achievementList[5]);
+        Assert.True(GC.digger(4).isUnlocked());
+        Assert.False(GC.digger(DiggerTypes.COBRA_H5000_QualityRock).isUnlocked());
+    }
+
+    [Fact]
+    public void TheCityTutorialRunsEachStepsActionOnNextAndMarksItselfDone()
+    {
+        PlayerPrefs.SetInt(TutorialTypes.CityTutorial, -1);
+        GC.game().wasTutorialShowed = false;
+        GC.game().freeRewardTimeInSec = new long[4];
+        // As on a first open, no run is kept.
+        PlayerController.get().clearWorld();
+        GC.get().needToOpenInCity = ToOpenInCityIds.OPEN_ADS;
+        GameFixture.EnterCity();
+        TORVOROFilesUtils.DeleteSave("gameSave", "saves/");
+        Top<TutorialUI>();
+        foreach (int step in new int[] { 2, 3, 4, 452, 5, 6, 8, 9, 11 })
+        {
+            Next(step);
+        }
+        Assert.True(GC.digger(DiggerTypes.COBRA_H5000_QualityRock).isUnlocked());
+        Assert.Equal(RewardTypes.RewardClaimed, GC.game().getRewardsState(0));
+        foreach (int step in new int[] { 12, 13, 14 })
+        {
+            Next(step);
+        }
+        long money = GC.game().money;
+        Next(16);
+        Assert.True(GC.game().money > money);
+        Assert.True(GameFixture.RunUntil(() => !CongratsUI.create().gameObject.activeSelf, 2));
+        foreach (int step in new int[] { 28, 29, 30, 31 })
+        {
+            Next(step);
+        }
+        // The last step starts the run (which hands over to the game tutorial) and ends this one.
+        TutorialUI.create().onClickedNext();
+        Assert.Equal(2, PlayerPrefs.GetInt(TutorialTypes.CityTutorial));
+        Assert.False(TutorialController.get().showTutorialFor(TutorialTypes.CityTutorial));
+        Assert.True(GameFixture.RunUntil(() => SceneManager.GetActiveScene().buildIndex == RSceneIds.GAME, 5));
+    }
+
+    private static void Next(int step)
+    {
+        TutorialUI.create().onClickedNext();
+        Assert.True(GameFixture.RunUntil(() => PlayerPrefs.GetInt(TutorialTypes.TutorialKey) == step, 4), "tutorial step " + step + " did not show");
+    }
+
+    // ---------------- rules the jobs rest on ----------------
+
+    [Fact]
+    public void AnAchievementGoesOnlyFromAvailableToUnlockedToClaimedInItsWorldsSlot()
+    {
+        byte[] slots = GC.game().achievementList;
+        slots[5] = 1;
+        slots[AchievementsUtils.WORLD_OFFSET + 5] = 1;
+        slots[6] = 0;
+        Assert.False(AchievementsUtils.claimAchievement(1, (MineralType)5));
+        Assert.True(AchievementsUtils.unlockAchievement(1, (MineralType)5));
+        Assert.Equal(2, slots[AchievementsUtils.WORLD_OFFSET + 5]);
+        Assert.Equal(1, slots[5]);
+        Assert.False(AchievementsUtils.unlockAchievement(1, (MineralType)5));
+        Assert.True(AchievementsUtils.claimAchievement(1, (MineralType)5));
+        Assert.False(AchievementsUtils.claimAchievement(1, (MineralType)5));
+        Assert.False(AchievementsUtils.unlockAchievement(0, (MineralType)6));
+        Assert.False(AchievementsUtils.unlockAchievement(0, MineralType.Count));
+    }
+
+    [Fact]
+    public void ThePuzzleClaimShowsOnlyForACompleteAnimalAndNoPieceComesWhenAllAreFound()
+    {
+        GameUserUI user = OpenUserPanel();
+        AnimalPartsData[] animals = GC.game().animalParts;
+        animals[2].reset();
+        PuzzleUI panel = (PuzzleUI)user.openTab(2).getTab(2);
+        BtnSelectAnimal third = Item<BtnSelectAnimal>(panel.grid, b => b.getBtnId() == 2);
+        third.onClickedButton();
+        Assert.True(panel.lNothingFound.gameObject.activeSelf);
+        GC.game().unlockPuzzleAnimalPart(0, (PuzzleAnimalType)2);
+        third.onClickedButton();
+        Assert.False(panel.lNothingFound.gameObject.activeSelf);
+        Assert.False(panel.btnClaimReward.activeSelf);
+        foreach (AnimalPartsData animal in animals)
+        {
+            animal.setAsDone();
+        }
+        bool ended = false;
+        PlayerController.get().unlockNewPuzzleItem(() => ended = true);
+        Assert.False(ended);
+        Assert.Same(user, TORVORO.getActivePanel());
+    }
+
+    [Fact]
+    public void FeedbackWithABadEmailOrAShortTextOrOfflineIsRefusedAndNothingIsSent()
+    {
+        bool online = TORVOROConst.isInternetConnection;
+        FeedbackGUI feedback = (FeedbackGUI)OpenSettings(true).openTab(1).getTab(1);
+        string outbox = Path.Combine(TORVOROConst.gameSavePath, "outbox");
+        int sent = Directory.Exists(outbox) ? Directory.GetFiles(outbox).Length : 0;
+        try
+        {
+            Refused(feedback, "player@example", "More worlds, please", "settingsui_wrong_email_format");
+            Refused(feedback, "player@example.com", "Nice", "settingsui_add_your_feedback");
+            Refused(feedback, "player@example.com", TORVOROLoc.Get("settingsui_your_feedback"), "settingsui_add_your_feedback");
+            TORVOROConst.isInternetConnection = false;
+            Refused(feedback, "player@example.com", "More worlds, please", "dialog_no_internet");
+            Assert.Equal(sent, Directory.Exists(outbox) ? Directory.GetFiles(outbox).Length : 0);
+        }
+        finally
+        {
+            TORVOROConst.isInternetConnection = online;
+        }
+    }
+
+    private static void Refused(FeedbackGUI feedback, string email, string text, string messageKey)
+    {
+        feedback.tvEmail.text = email;
+        feedback.tvFeedback.text = text;
+        feedback.onClickedFeedback();
+        TORVORODialogBase dialog = Top<TORVORODialogBase>();
+        Assert.Equal(TORVOROLoc.Get(messageKey), dialog.lMessage.text);
+        dialog.onClickedOK();
+    }
+
+    [Fact]
+    public void ALanguageWithoutAColumnChangesNothingAndAMissingTextFallsBackToEnglish()
+    {
+        ((SettingsMainGUI)OpenSettings().getTab(0)).onClickedLanguages();
+        LanguageDialog dialog = Top<LanguageDialog>();
+        try
+        {
+            dialog.onChooseLanguage("Japanese");
+            Assert.Same(dialog, TORVORO.getActivePanel());
+            Assert.Equal("English", TORVOROLocalization.language);
+            dialog.onChooseLanguage("PL");
+            Assert.Equal("Czy na pewno?", Localization.Get("settingsui_are_you_sure"));
+            Assert.Equal("Thank you for your feedback!", Localization.Get("dialog_send_feedback_success"));
+        }
+        finally
+        {
+            TORVOROLocalization.setLanguage("English");
+        }
+    }
+
+    [Fact]
+    public void DeveloperFullLevelStopsAtTheLastUsefulLevelAndRelockingClearsIt()
+    {
+        DeveloperUI dev = (DeveloperUI)OpenSettings().openTab(3).getTab(3);
+        dev.onClickedUnlockedDiggers();
+        dev.onClickedFullLevelDiggers();
+        for (int i = 0; i < GameData.getAllDiggersCount(); i++)
+        {
+            Assert.True(GC.digger(i).isUnlocked());
+            Assert.False(GC.digger(i).canWeUpdateDiggerToTheNewLevel());
+        }
+        // Relocking clears the levels, also of the default digger it unlocks again.
+        Assert.True(GC.digger(4).getCurrentLevel() > 0);
+        dev.onClickedLockDiggers();
+        Assert.Equal(0, GC.digger(4).getCurrentLevel());
+    }
+
+    [Fact]
+    public void ResetAllWipesThePrefsAndTheSavesAndQuits()
+    {
+        DeveloperUI dev = (DeveloperUI)OpenSettings().openTab(3).getTab(3);
+        string savePath = TORVOROConst.gameSavePath, device = Path.Combine(game.DataPath, "reset-device");
+        string config = Path.Combine(device, "saves", "gameConfigSave");
+        // The wipe runs on a device folder of its own, so the shared game keeps its prefs and files.
+        PlayerPrefs.Save();
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", device);
+        TORVOROConst.gameSavePath = Application.persistentDataPath + "/";
+        try
+        {
+            GC.get().saveConfig();
+            PlayerPrefs.SetInt(TutorialTypes.CityTutorial, 2);
+            Assert.True(File.Exists(config));
+            dev.onClickedReset();
+            Assert.False(File.Exists(config));
+            Assert.False(PlayerPrefs.HasKey(TutorialTypes.CityTutorial));
+            Assert.True(UnityHost.QuitRequested);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("GAME_DATA_PATH", game.DataPath);
+            TORVOROConst.gameSavePath = savePath;
+            GC.get().saveConfig();
+            Directory.Delete(device, true);
+        }
+    }
+
+    [Fact]
+    public void SkippingTheCityTutorialMarksItDoneAndReopensTheCity()
+    {
+        PlayerPrefs.SetInt(TutorialTypes.CityTutorial, -1);
+        GC.game().wasTutorialShowed = false;
+        EnterPlainCity();
+        Assert.True(TutorialController.get().showTutorialFor(TutorialTypes.CityTutorial));
+        // Skip is offered once the Cobra is unlocked, at step 5.
+        Assert.False(Top<TutorialUI>().btnSkip.activeSelf);
+        foreach (int step in new int[] { 2, 3, 4, 452, 5 })
+        {
+            Next(step);
+        }
+        Assert.True(Top<TutorialUI>().btnSkip.activeSelf);
+        Top<TutorialUI>().onClickedSkip();
+        Assert.Equal(2, PlayerPrefs.GetInt(TutorialTypes.CityTutorial));
+        Assert.Equal(1, PlayerPrefs.GetInt(TutorialTypes.TutorialKey));
+        Assert.True(TutorialController.get().allowMoveCamera);
+        Top<CityGUI>();
+    }
+}
