@@ -28,4 +28,19 @@ public static class RunPrefabs
         RespawnGUI respawn = Prefabs.Of<RespawnGUI>("Panels/Game/RespawnUI");
         respawn.itemsWithLostCount = new IcoValueScript[] { Prefabs.Child<IcoValueScript>(respawn, "coins"), Prefabs.Child<IcoValueScript>(respawn, "minerals"), Prefabs.Child<IcoValueScript>(respawn, "items") };
     }
+
+    /// <summary>
+    /// The dig scene's world, its field template holding the blast effects the tiles play
+    /// (0 explosion, 1 small explosion) before the pool is cloned from it.
+    /// </summary>
+    public static GameWorld World()
+    {
+        GameObject placeholder = UnityHost.CreatePlaceholder("GameWorld");
+        placeholder.SetActive(false);
+        GameWorld world = placeholder.GetComponent<GameWorld>();
+        FieldParticleEmiterScript emitter = world.oneLineXObj.insideScript.fieldScript.emitter;
+        emitter.particles = new StartStopParticleScript[] { Prefabs.Child<StartStopParticleScript>(emitter, "explosion"), Prefabs.Child<StartStopParticleScript>(emitter, "smallExplosion") };
+        placeholder.SetActive(true);
+        return world;
+    }
 }

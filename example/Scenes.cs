@@ -66,9 +66,8 @@ public static class Scenes
         // The scene's one world, in place of the blank one the placeholder gave the field.
         inGame.gameWorld.gameObject.SetActive(false);
         Object.Destroy(inGame.gameWorld.gameObject);
-        inGame.gameWorld = Add<GameWorld>("GameWorld");
-        Add<BaseControllerScript>("Bases");
-        Add<BossCageController>("BossCage");
+        inGame.gameWorld = RunPrefabs.World();
+        FinishPrefabs.PlaceBossCage(Add<BossCageController>("BossCage"));
         Add<GameSC>("GameSC");
     }
 
@@ -81,7 +80,11 @@ public static class Scenes
     private static void BuildMapWorld()
     {
         Add<FactoryWorldEarthSprite>("FactoryWorldEarthSprite");
-        Add<MapWorld>("MapWorld");
-        Add<MapMovableCameraScript>("MapCamera");
+        // The map's window of fields follows the camera the player drags.
+        Transform camera = Add<MapMovableCameraScript>("MapCamera").transform;
+        GameObject map = UnityHost.CreatePlaceholder("MapWorld");
+        map.SetActive(false);
+        map.GetComponent<MapWorld>().movableObject = camera;
+        map.SetActive(true);
     }
 }

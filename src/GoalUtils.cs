@@ -27,8 +27,7 @@ public class GoalUtils {
 		if(saveValue >= newValue) {
 			return;
 		}
-		// Adds the new value rather than setting it, so the stored total becomes old plus new.
-		activeWorld.upgradeGoalFor((uint)newValue, ID);
+		activeWorld.setGoalFor((uint)newValue, ID);
 	}
 
 	public static void	setNewGoalWorldValueFor(SaveWorld activeWorld, int ID, long newValue){

@@ -137,6 +137,8 @@ public class Player : MonoBehaviour
             gameWorld.movableObject = transform;
             gameWorld.repositionWorld();
         }
+        // The digger's level goal takes the level the digger comes into the run with.
+        PlayerController.get().callUpdateDiggerLevelGoal();
     }
 
     public void startPlayerWithParticle(PlayerParticleTypes particleType)
