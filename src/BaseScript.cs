@@ -168,7 +168,7 @@ public class BaseScript : MonoBehaviour
 		if (tagValue == playerTag) {
 			InGameController.getPlayer().updateIfIsInsideBase(isBuild);
 			// A built base shows the enter button, an unbuilt one the build button.
-			UIController.updateVisibilityForBaseButtons(isBuild, !isBuild);
+			UIController.updateVisibilityForBaseButtons(!isBuild, isBuild);
 			playInsideAnimation();
 		}
 	}

@@ -12,6 +12,7 @@ public class BuyActionsGUI : TORVOROHorizontalGridGuiPanelInterface
 	private List<GameObject> staticActionList = new List<GameObject>();
 
 	public override void onAwake(TORVOROData data){
+		getNumberOfUnlockedActions();
 		createGrid();
 		updateGrid();
 		createGridForStaticAction();

@@ -1,0 +1,275 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The jobs of a run around the bases (J21, J23-J26): action items, the backpack, the base shop,
+/// building a base, teleport and navigation. Each starts from the call its prefab or the physics makes.
+/// </summary>
+[Collection("Game")]
+public class BaseJobsTests
+{
+    public BaseJobsTests(GameFixture game)
+    {
+    }
+
+    /// <summary>A live run, the digger on the surface at field (14, 0) beside the first base.</summary>
+    public static SaveWorld Run(long money = 0, long diamonds = 0, long wood = 0)
+    {
+        GameFixture.StartRun();
+        PlayerPrefs.SetInt(TutorialTypes.BaseTutorial, 2);
+        GC.game().money = money;
+        GC.game().diamonds = diamonds;
+        GC.game().wood = wood;
+        return PlayerController.world();
+    }
+
+    /// <summary>The physics reports the digger inside the base's trigger.</summary>
+    public static void TouchBase(BaseScript baseScript)
+    {
+        Player player = InGameController.getPlayer();
+        player.gameObject.tag = "Player";
+        UnityHost.ReportTriggerStay(baseScript.GetComponent<Collider2D>(), player.GetComponent<Collider2D>());
+    }
+
+    /// <summary>Teleports the digger into the cell (x, -row), emptied, and waits until it may act.</summary>
+    public static Player PlaceDigger(int x, int row)
+    {
+        if (!GameWorldHelper.isEmptyInWorld(x, -row))
+        {
+            GameWorldHelper.updateWorld(MineralType.MineralEmpty, x, -row);
+        }
+        Player player = InGameController.getPlayer();
+        InGameController.get().teleportPlayerTo(x, row);
+        Assert.True(GameFixture.RunUntil(player.checkIfPlayerMayDoAction, 5), "the digger did not restart");
+        return player;
+    }
+
+    /// <summary>The shown list item of the grid that stands for id.</summary>
+    public static T Item<T>(UIGrid grid, int id) where T : TORVOROButtonBaseScript
+    {
+        foreach (Transform child in grid.transform)
+        {
+            T button = child.GetComponent<T>();
+            if (child.gameObject.activeSelf && button.getBtnId() == id)
+            {
+                return button;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>Waits until the run's save file shows what the test expects.</summary>
+    public static bool SavedRunShows(Func<SaveWorld, bool> check)
+    {
+        return GameFixture.RunUntil(() =>
+        {
+            lock (TORVORO.instance().fileLockThis)
+            {
+                SaveWorld saved = TORVOROFilesUtils.Load<SaveWorld>("gameSave", "saves/");
+                return saved != null && check(saved);
+            }
+        }, 5);
+    }
+
+    public static GameGUI Game()
+    {
+        return PhoneSC.get().getGameUI();
+    }
+
+    /// <summary>Adds to the player's currencies the base build cost of the run's part, each less by less.</summary>
+    public static void GiveBuildCost(long less)
+    {
+        foreach (TypeValueData item in GameData.getWorldPartFor(PlayerController.world().worldPart).baseBuildCost)
+        {
+            GUtils.changeValueFor(item.type, item.needValue - less);
+        }
+    }
+
+    /// <summary>City item levels set for a test and put back after it.</summary>
+    public sealed class ItemLevels : IDisposable
+    {
+        private readonly int[] saved = (int[])GC.game().actionLevels.Clone();
+
+        public ItemLevels(params (GameIds id, int level)[] levels)
+        {
+            foreach ((GameIds id, int level) in levels)
+            {
+                GC.game().actionLevels[(int)id - 200] = level;
+            }
+        }
+
+        public void Dispose()
+        {
+            GC.game().actionLevels = saved;
+        }
+    }
+
+    [Fact]
+    public void ABombBlowsUpTheFieldsAroundTheDiggerAndIsUsedUp()
+    {
+        SaveWorld world = Run();
+        PlaceDigger(20, 5);
+        world.activeBackpackActions[(int)GameIds.ActionBomb - 200] = 1;
+
+        using (new ItemLevels((GameIds.ActionBomb, 0)))
+        {
+            Assert.True(GUtils.executeActionWithId(GameIds.ActionBomb));
+        }
+        foreach ((int x, int y) in new[] { (21, -5), (19, -5), (20, -4), (20, -6) })
+        {
+            Assert.Equal(MineralType.MineralExplosion, GameWorldHelper.getWorld(x, y));
+        }
+        // Level 0 is the plus of radius 1: the diagonals stay.
+        Assert.NotEqual(MineralType.MineralExplosion, GameWorldHelper.getWorld(21, -6));
+        Assert.Equal(0, PlayerController.get().getActionNumberForId(GameIds.ActionBomb));
+
+        GameWorldHelper.updateWorld(MineralType.MineralGroundOnly, 21, -5);
+        Assert.False(GUtils.executeActionWithId(GameIds.ActionBomb));
+        Assert.Equal(MineralType.MineralGroundOnly, GameWorldHelper.getWorld(21, -5));
+    }
+
+    [Fact]
+    public void ThrowingAwayAMineralAndChoosingTheActionSlotsIsSaved()
+    {
+        SaveWorld world = Run();
+        world.activeBackpackMinerals[3] = 2;
+        Game().onClickedBackpack();
+        GameBackpackUI backpack = Assert.IsType<GameBackpackUI>(TORVORO.getActivePanel());
+        BackpackGUI minerals = (BackpackGUI)backpack.tabs[0];
+
+        Item<BtnBackpackMineral>(minerals.grid, 3).onRemoveItemIn();
+        Assert.Equal(1, world.activeBackpackMinerals[3]);
+
+        backpack.openTab(1);
+        BackpackActionsChangeGUI actions = (BackpackActionsChangeGUI)backpack.tabs[1];
+        Item<BtnBackpackActionsChoose>(actions.grid, 2).onClickedButton();
+        Item<BtnBackpackActionsChoose>(actions.grid, 0).onClickedButton();
+        Assert.Equal(new byte[] { 2, 0, 255, 255 }, world.activeUserChoosedActions);
+        actions.btnActiveActions[0].onClickedRemoveButton();
+        Assert.Equal(new byte[] { 255, 0, 255, 255 }, world.activeUserChoosedActions);
+        Assert.True(SavedRunShows(saved => saved.activeUserChoosedActions[0] == 255 && saved.activeUserChoosedActions[1] == 0 && saved.activeBackpackMinerals[3] == 1));
+    }
+
+    [Fact]
+    public void InsideABuiltBaseTheShopSellsMineralsRefillsAndRepairs()
+    {
+        SaveWorld world = Run(money: 1000);
+        TouchBase(InGameController.getGameWorld().baseContrl.startBase);
+        Assert.True(Game().shopButtonsScript.buttons[(int)ShopButtons.EnterBase].activeSelf);
+        Assert.False(Game().shopButtonsScript.buttons[(int)ShopButtons.BuildBase].activeSelf);
+        world.activeBackpackMinerals[2] = 5;
+        world.activeFuel = 10;
+        world.activeLife = 70;
+
+        Game().onClickedBaseShopEnter();
+        GameShopUI shop = Assert.IsType<GameShopUI>(TORVORO.getActivePanel());
+        Assert.Equal(0f, Time.timeScale);
+        RepairFuelSellGUI repair = (RepairFuelSellGUI)shop.openTab(ShopGuiTabByID.TAB_REPAIR_FUEL_SELL).tabs[0];
+        long price = (long)GUtils.getMineralValueFor(2, world.world);
+        repair.onClickedSellAllMinerals();
+        Assert.Equal(1000 + 5 * price, GC.game().money);
+        Assert.Equal(0, world.activeBackpackMinerals[2]);
+
+        // 40 fuel missing: (40 - 10) * 4 + 20; 5 life missing: 5 * 2.
+        repair.onClickedRefill();
+        repair.onClickedRepair();
+        Assert.Equal(1000 + 5 * price - 140 - 10, GC.game().money);
+        Assert.Equal(PlayerController.get().getMaxFuel(), world.activeFuel);
+        Assert.Equal(PlayerController.get().getMaxLife(), world.activeLife);
+
+        shop.onClickClose();
+        Assert.True(GameFixture.RunIsLive());
+    }
+
+    [Fact]
+    public void TheShopSellsAnActionItemForCoins()
+    {
+        SaveWorld world = Run(money: 100);
+        using ItemLevels levels = new ItemLevels((GameIds.ActionDynamite, 0));
+        Game().onClickedBaseShopEnter();
+        BuyActionsGUI buy = (BuyActionsGUI)((GameShopUI)TORVORO.getActivePanel()).openTab(ShopGuiTabByID.TAB_DIGGERS_BASIC).tabs[1];
+
+        Item<BtnBuyActionScript>(buy.grid, 0).onClickedButton();
+        Assert.Equal(100 - GameData.getActionFor(0).actions_cost_in_game, GC.game().money);
+        Assert.Equal(1, world.activeBackpackActions[0]);
+        Assert.True(SavedRunShows(saved => saved.activeBackpackActions[0] == 1));
+    }
+
+    [Fact]
+    public void TheDiamondDialogRefillsTheMissingShareOfFuel()
+    {
+        SaveWorld world = Run(diamonds: 20);
+        world.activeFuel = PlayerController.get().getMaxFuel() / 2;
+        Game().onClickedLifeFuel();
+        RepairRefuelDialog dialog = Assert.IsType<RepairRefuelDialog>(TORVORO.getActivePanel());
+        // Half the fuel missing: half of fastRepairRefillCost[1]; life is full, so no repair.
+        Assert.Equal(TORVORO.data().getIArrayValue("fastRepairRefillCost", 1, 0) / 2, dialog.actualCostFuel);
+        Assert.False(dialog.btnRepair.activeSelf);
+
+        dialog.onClickedBuyFuel();
+        Assert.Equal(20 - dialog.actualCostFuel, GC.game().diamonds);
+        Assert.Equal(PlayerController.get().getMaxFuel(), world.activeFuel);
+        Assert.True(GameFixture.RunIsLive());
+    }
+
+    [Fact]
+    public void NearAnUnbuiltBaseTheBaseIsBuiltForItsCost()
+    {
+        SaveWorld world = Run(money: 500, wood: 1);
+        GiveBuildCost(0);
+        BuildData base1 = world.baseBuildings[1];
+        PlaceDigger(base1.baseTeleportX, base1.baseTeleportY);
+        BaseScript near = InGameController.getGameWorld().baseContrl.baseToBuild;
+        Assert.Equal(1, near.getBaseId());
+        TouchBase(near);
+        Assert.True(Game().shopButtonsScript.buttons[(int)ShopButtons.BuildBase].activeSelf);
+
+        Game().onClickedBaseBuild();
+        BuildBaseGUI dialog = Assert.IsType<BuildBaseGUI>(TORVORO.getActivePanel());
+        Assert.True(dialog.btnBuildBase.activeSelf);
+        dialog.onClickedBuild();
+        Assert.True(base1.isBuild);
+        Assert.Equal(500, GC.game().money);
+        Assert.Equal(1, GC.game().wood);
+        // The build-bases goal counts only in parts that have it.
+        bool counted = Array.Exists(GameData.getWorldPartFor(world.worldPart).availableGoals, goal => goal.type == GameIds.Goal_Build_Bases);
+        Assert.Equal(counted ? 1 : 0, world.getGoalValueFor((int)GameIds.Goal_Build_Bases - 100));
+        Assert.True(GameFixture.RunIsLive());
+    }
+
+    [Fact]
+    public void TheTeleportDialogMovesTheDiggerToABuiltBase()
+    {
+        SaveWorld world = Run();
+        BuildData base1 = world.baseBuildings[1];
+        base1.isBuild = true;
+        Game().onClickedTeleport();
+        TeleportGUI teleport = Assert.IsType<TeleportGUI>(TORVORO.getActivePanel());
+
+        teleport.basesTeleports[1].onClickedButton();
+        Player player = InGameController.getPlayer();
+        Assert.Equal(base1.baseTeleportX, player.getPlayerFieldX());
+        Assert.Equal(-base1.baseTeleportY, player.getPlayerFieldY());
+        Assert.True(GameFixture.RunUntil(() => !player.isWaitingForMap(), 3));
+        Assert.True(GameFixture.RunIsLive());
+    }
+
+    [Fact]
+    public void TheCompassPointsToTheNearestBaseAndSwitchesOffOnArrival()
+    {
+        SaveWorld world = Run();
+        Game().onClickedNavigation();
+        NavigationGUI navigation = Assert.IsType<NavigationGUI>(TORVORO.getActivePanel());
+        navigation.getObjectAt((int)CompasType.compasFindNearBase - 1).GetComponent<BtnNavigationScript>().onClickedButton();
+        PlayerNavigationScript compass = Game().transform.Find("lifeFuelBar").GetComponent<PlayerNavigationScript>();
+
+        Assert.True(GameFixture.RunUntil(() => compass.childWithArrow.activeSelf, 3));
+        Assert.Equal(CompasType.compasFindNearBase, world.compasType);
+        // The digger at x 14.5 is 4 units from the first base at x 10.
+        Assert.Equal("4", compass.tvDistance.text);
+
+        PlaceDigger(11, 0);
+        Assert.True(GameFixture.RunUntil(() => world.compasType == CompasType.compasNone, 3));
+    }
+}
