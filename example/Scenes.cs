@@ -55,9 +55,27 @@ public static class Scenes
         Add<PhoneSC>("PhoneSC");
     }
 
+    /// <summary>The world's sprite factory with a blank sprite for each mineral and treasure of the ice world.</summary>
+    private static void AddWorldSprites()
+    {
+        FactoryWorldEarthSprite sprites = Add<FactoryWorldEarthSprite>("FactoryWorldEarthSprite");
+        sprites.worldMinerals = BlankSprites((int)MineralType.TreasureBullDog);
+        sprites.worldTreasures = BlankSprites(MineralType.TreasureAmphora - MineralType.TreasureBullDog + 1);
+    }
+
+    private static Sprite[] BlankSprites(int count)
+    {
+        Sprite[] sprites = new Sprite[count];
+        for (int i = 0; i < count; i++)
+        {
+            sprites[i] = Sprite.Create(new Texture2D(1, 1), new Rect(0f, 0f, 1f, 1f), Vector2.zero);
+        }
+        return sprites;
+    }
+
     private static void BuildGameWorld()
     {
-        Add<FactoryWorldEarthSprite>("FactoryWorldEarthSprite");
+        AddWorldSprites();
         GameObject controller = UnityHost.CreatePlaceholder("InGameController");
         GameObject player = UnityHost.CreatePlaceholder("Player1");
         player.transform.SetParent(controller.transform);
@@ -79,7 +97,7 @@ public static class Scenes
 
     private static void BuildMapWorld()
     {
-        Add<FactoryWorldEarthSprite>("FactoryWorldEarthSprite");
+        AddWorldSprites();
         // The map's window of fields follows the camera the player drags.
         Transform camera = Add<MapMovableCameraScript>("MapCamera").transform;
         GameObject map = UnityHost.CreatePlaceholder("MapWorld");

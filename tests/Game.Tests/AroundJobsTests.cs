@@ -59,9 +59,6 @@ public class AroundJobsTests
     public void AnUnlockedAchievementIsClaimedOnceForItsDiamondsAndExperience()
     {
         GameUserUI user = OpenUserPanel();
-        // The world's mineral sprites, as the dig scene's inspector holds them: a mineral without
-        // one has no achievement.
-        FactoryWorldEarthSprite.factory().worldMinerals = new Sprite[] { Sprite.Create(null, default(Rect), Vector2.zero) };
         GC.game().achievementList[0] = 1;
         Assert.True(AchievementsUtils.unlockAchievement(0, (MineralType)0));
         AchievementsGUI panel = (AchievementsGUI)user.openTab(1).getTab(1);
