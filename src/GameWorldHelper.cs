@@ -92,7 +92,7 @@ public static class GameWorldHelper
     private const int SKY = -2;
 
     /// <summary>
-    /// Array index of the cell; SKY for y at or above 0, -1 outside the world or with no world.
+    /// Array index of the cell; SKY for y at or above 0 or with no world, -1 outside the world.
     /// </summary>
     private static int toIndex(int x, int y)
     {

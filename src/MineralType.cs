@@ -23,7 +23,6 @@ public enum MineralType : byte
     Count = 46,
 
     MineralSpecial_1 = 97,
-    MineralSpecial_2 = 98,
     MineralSpecial_3 = 99,
     MineralTeleport = 97,
     MineralWoodHolder = 98,
@@ -43,8 +42,6 @@ public enum MineralType : byte
     MineralWater_0 = 110,
 
     MineralPortal_0 = 111,
-    MineralPortal_1 = 112,
-    MineralPortal_2 = 113,
     MineralPortal_3 = 114,
     MineralHardToDestroy_1 = 111,
     MineralHardToDestroy_2 = 112,

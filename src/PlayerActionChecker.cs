@@ -148,9 +148,4 @@ public class PlayerActionChecker : MonoBehaviour
         }
         GameWorldHelper.updateWorldIfNotImmortal(MineralType.MineralExplosion, x, y);
     }
-
-    public bool isDefusingMine()
-    {
-        return isMineDialogOpen;
-    }
 }

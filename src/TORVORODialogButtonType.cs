@@ -1,7 +1,7 @@
 /// <summary>
 /// The button that closed a dialog. The positive names are one value, so a panel that answers
-/// DialogOK satisfies callers testing Yes, DialogYes, POSITIVE or TORVORODialogButtonOK; the same
-/// holds for the negative names. DialogClose is sent when a panel is closed without a choice.
+/// DialogOK satisfies callers testing Yes, DialogYes, POSITIVE or TORVORODialogButtonOK; likewise
+/// DialogNO and No. DialogClose is sent when a panel is closed without a choice.
 /// </summary>
 public enum TORVORODialogButtonType
 {
@@ -15,11 +15,6 @@ public enum TORVORODialogButtonType
 
     DialogNO = 2,
     No = DialogNO,
-    DialogNo = DialogNO,
-    NEGATIVE = DialogNO,
-    TORVORODialogButtonNO = DialogNO,
 
     DialogClose = 3,
-    Cancel = DialogClose,
-    TORVORODialogButtonClose = DialogClose,
 }

@@ -15,7 +15,6 @@ public class TORVOROGuiPanelInterface : MonoBehaviour, IButtonToParentNotifier
     public bool removeDelegatesOnHide = true;
     public string inAnimationName = "";
     public TORVOROGuiPanelInterface[] tabs;
-    public TORVOROTabBarProvider tabBarProvider;
 
     protected DelegateOnDialogClicked delegateDialog;
     protected DelegateOnDialogClickedWithReturn delegateReturnDialog;
@@ -267,10 +266,6 @@ public class TORVOROGuiPanelInterface : MonoBehaviour, IButtonToParentNotifier
             tabs[tab].awakeOnce();
             tabs[tab].onShowUpdate();
             tabs[tab].gameObject.SetActive(true);
-        }
-        if (tabBarProvider != null)
-        {
-            tabBarProvider.selectTab(tab);
         }
         if (TORVOROFactorySound.Instance() != null)
         {

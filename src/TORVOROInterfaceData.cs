@@ -68,16 +68,6 @@ public class TORVOROInterfaceData
         return def;
     }
 
-    public string getString(string key, string def)
-    {
-        string value;
-        if (key != null && strings.TryGetValue(key, out value))
-        {
-            return value;
-        }
-        return def;
-    }
-
     /// <summary>
     /// Null when the key is missing.
     /// </summary>

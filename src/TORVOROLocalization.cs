@@ -21,12 +21,6 @@ public static class TORVOROLocalization
     public static string language
     {
         get { return currentColumn < languages.Count ? languages[currentColumn] : english; }
-        set { setLanguage(value); }
-    }
-
-    public static string[] getLanguages()
-    {
-        return languages.ToArray();
     }
 
     public static void loadLocalization()

@@ -19,9 +19,6 @@ public class TORVOROSavableGameConfig : TORVOROSavable
     public string userID = string.Empty;
     public bool wasRateClicked = false;
     public int launchCount = 0;
-    public long firstLaunchDay = -1;
-    public long lastLaunchDay = -1;
-    public int launchDaysCount = 0;
     public long lastDailyRewardDay = -1;
     public long lastRateDialogDay = -1;
 
@@ -31,21 +28,11 @@ public class TORVOROSavableGameConfig : TORVOROSavable
     }
 
     /// <summary>
-    /// Called on every launch: counts the launch and each new calendar day played.
+    /// Called on every launch: counts the launch (the rate dialog waits for a few).
     /// </summary>
     public void recountGameConfigTimes()
     {
-        long day = today();
         launchCount++;
-        if (firstLaunchDay < 0)
-        {
-            firstLaunchDay = day;
-        }
-        if (lastLaunchDay != day)
-        {
-            launchDaysCount++;
-            lastLaunchDay = day;
-        }
     }
 
     /// <summary>

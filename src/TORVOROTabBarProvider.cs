@@ -1,20 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The strip of tab buttons of a panel: marks the selected tab when the panel opens one.
+/// The strip of tab buttons on a tabbed panel's prefab (UserTabBarProvider); the panel itself
+/// switches its tabs in openTab.
 /// </summary>
 public class TORVOROTabBarProvider : MonoBehaviour
 {
-    public GameObject[] selectedTabMarks;
-
-    public void selectTab(int tab)
-    {
-        for (int i = 0; i < selectedTabMarks.Length; i++)
-        {
-            if (selectedTabMarks[i] != null)
-            {
-                selectedTabMarks[i].SetActive(i == tab);
-            }
-        }
-    }
 }

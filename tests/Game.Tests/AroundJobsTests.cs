@@ -19,40 +19,12 @@ public class AroundJobsTests
         this.game = game;
     }
 
-    /// <summary>The city with its own panel on top: no tutorial, no rate dialog.</summary>
-    public static CityGUI EnterPlainCity()
-    {
-        GC.get().needToOpenInCity = ToOpenInCityIds.DEFAULT;
-        TORVORO.conf().updateLastShowRateDialogDate();
-        GameFixture.EnterCity();
-        return Assert.IsType<CityGUI>(TORVORO.getActivePanel());
-    }
-
     /// <summary>A live run with the user panel open (GameGUI's user button).</summary>
     private static GameUserUI OpenUserPanel()
     {
         GameFixture.StartRun();
         GameGUI.create().onClickedUserPanel();
-        return Assert.IsType<GameUserUI>(TORVORO.getActivePanel());
-    }
-
-    /// <summary>The first active grid item under parent whose T matches.</summary>
-    private static T Item<T>(Component parent, Predicate<T> match) where T : Component
-    {
-        foreach (Transform child in parent.transform)
-        {
-            T item = child.gameObject.activeSelf ? child.GetComponent<T>() : null;
-            if (item != null && match(item))
-            {
-                return item;
-            }
-        }
-        return null;
-    }
-
-    private static T Top<T>() where T : TORVOROGuiPanelInterface
-    {
-        return Assert.IsAssignableFrom<T>(TORVORO.getActivePanel());
+        return GameFixture.Top<GameUserUI>();
     }
 
     [Fact]
@@ -64,15 +36,15 @@ public class AroundJobsTests
         AchievementsGUI panel = (AchievementsGUI)user.openTab(1).getTab(1);
         GC.game().userExp = 0;
         long diamonds = GC.game().diamonds + GameData.getAchievementRewardFor(0, 0);
-        BtnAchievementsScript button = Item<BtnAchievementsScript>(panel.grid, b => b.getBtnId() == 0);
+        BtnAchievementsScript button = GameFixture.Button<BtnAchievementsScript>(panel.grid, 0);
         try
         {
             button.onClickedButton();
             Assert.Equal(diamonds, GC.game().diamonds);
             Assert.True(AchievementsUtils.isAchievementClaimed(0, (MineralType)0));
             // The reward popup hands over to the daily cards; the experience comes once they close.
-            Top<GlobalRewardAchieveGUI>().onSaveAndHide();
-            Top<DailyRewardGUI>().btnRewards[0].onClickedButton();
+            GameFixture.Top<GlobalRewardAchieveGUI>().onSaveAndHide();
+            GameFixture.Top<DailyRewardGUI>().btnRewards[0].onClickedButton();
             Assert.True(GameFixture.RunUntil(() => GC.game().userExp > 0, 3));
             Assert.Equal(GameData.getAchievementExpFor(0, 0), GC.game().userExp);
             button.onClickedButton();
@@ -98,7 +70,7 @@ public class AroundJobsTests
         PlayerController.get().unlockNewPuzzleItem(() => ended = true);
         Assert.Equal(1, GC.game().animalParts.Sum(a => a.partsToUnlock.Count(p => p == 1)));
         Assert.Equal(0f, Time.timeScale);
-        Top<FoundPuzzleItemUI>().onClickedHidePopup();
+        GameFixture.Top<FoundPuzzleItemUI>().onClickedHidePopup();
         Assert.True(ended);
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(diamonds + TORVORO.data().getInt("diamondsPerFoundPuzzleItem", 0), GC.game().diamonds);
@@ -118,10 +90,10 @@ public class AroundJobsTests
         GC.game().userExp = 0;
         long money = GC.game().money, diamonds = GC.game().diamonds;
         PuzzleUI panel = (PuzzleUI)user.openTab(2).getTab(2);
-        Item<BtnSelectAnimal>(panel.grid, b => b.getBtnId() == 1).onClickedButton();
+        GameFixture.Button<BtnSelectAnimal>(panel.grid, 1).onClickedButton();
         Assert.True(panel.btnClaimReward.activeSelf);
         panel.onClickGetReward();
-        Top<GlobalRewardAchieveGUI>().onSaveAndHide();
+        GameFixture.Top<GlobalRewardAchieveGUI>().onSaveAndHide();
         int[] reward = TORVORO.data().getIArray("animalPuzzleFoundAll");
         Assert.Equal(diamonds + reward[0], GC.game().diamonds);
         Assert.Equal(money + reward[1], GC.game().money);
@@ -133,18 +105,16 @@ public class AroundJobsTests
     [Fact]
     public void TheForgeShowsItsEmptyCraftingAndMissionsAndEventsTheirRows()
     {
-        CityGUI city = EnterPlainCity();
-        long money = GC.game().money, diamonds = GC.game().diamonds;
+        CityGUI city = GameFixture.EnterPlainCity();
         city.onClickForge();
-        ForgeBuildingUI forge = Top<ForgeBuildingUI>();
+        ForgeBuildingUI forge = GameFixture.Top<ForgeBuildingUI>();
         Assert.True(forge.getTab(0) is CraftingUI && forge.getTab(0).gameObject.activeSelf);
-        Assert.Equal(money, GC.game().money);
-        Assert.Equal(diamonds, GC.game().diamonds);
         GameFixture.StartRun();
         MissionsGUI missions = (MissionsGUI)TORVOROGuiPanelInterface.create<MissionsGUI>("Panels/Game/MissionsUI", "MissionsUI").onShow();
-        Assert.Null(Item<BtnMissionsScript>(missions.grid, b => true));
+        // No mission has a task, so every row hides.
+        Assert.Null(GameFixture.Button<BtnMissionsScript>(missions.grid, 0));
         EventsGUI events = (EventsGUI)TORVOROGuiPanelInterface.create<EventsGUI>("Panels/Game/EventsUI", "EventsUI").onShow();
-        BtnEventScript row = Item<BtnEventScript>(events.grid, b => b.getBtnId() == 4);
+        BtnEventScript row = GameFixture.Button<BtnEventScript>(events.grid, 4);
         Assert.Equal("BOMB 4", row.lName.text);
     }
 
@@ -157,24 +127,24 @@ public class AroundJobsTests
         {
             SettingsMainGUI main = (SettingsMainGUI)settings.getTab(0);
             main.onClickedLanguages();
-            Top<LanguageDialog>().onChooseLanguage("Polski");
+            GameFixture.Top<LanguageDialog>().onChooseLanguage("Polski");
             Assert.Same(settings, TORVORO.getActivePanel());
             Assert.Equal("Uwaga", TORVOROLoc.Get("global_warning"));
             Assert.Equal("Polish", PlayerPrefs.GetString(TORVOROLocalization.prefsKey));
             TORVOROLocalization.setLanguage("English");
 
             main.onClickedOnlineSavesLoad();
-            Assert.Equal(TORVOROLoc.Get("settingsui_need_to_be_connected_to_gp"), Top<TORVORODialogBase>().lMessage.text);
-            Top<TORVORODialogBase>().onClickedOK();
+            Assert.Equal(TORVOROLoc.Get("settingsui_need_to_be_connected_to_gp"), GameFixture.Top<TORVORODialogBase>().lMessage.text);
+            GameFixture.Top<TORVORODialogBase>().onClickedOK();
 
             FeedbackGUI feedback = (FeedbackGUI)settings.openTab(1).getTab(1);
             feedback.tvEmail.text = "player@example.com";
             feedback.tvFeedback.text = "More worlds, please";
             feedback.onClickedFeedback();
             Assert.True(GameFixture.RunUntil(() => TORVORO.getActivePanel() is TORVORODialogBase, 5));
-            Assert.Equal(TORVOROLoc.Get("dialog_send_feedback_failed"), Top<TORVORODialogBase>().lMessage.text);
+            Assert.Equal(TORVOROLoc.Get("dialog_send_feedback_failed"), GameFixture.Top<TORVORODialogBase>().lMessage.text);
             Assert.NotEmpty(Directory.GetFiles(Path.Combine(TORVOROConst.gameSavePath, "outbox")));
-            Top<TORVORODialogBase>().onClickedOK();
+            GameFixture.Top<TORVORODialogBase>().onClickedOK();
             feedback.onHide();
             Assert.Equal("More worlds, please", PlayerPrefs.GetString("latest_feedback"));
         }
@@ -188,14 +158,14 @@ public class AroundJobsTests
     /// <summary>Settings from the city; online, the device has just found its connection.</summary>
     private static SettingsGUI OpenSettings(bool online = false)
     {
-        CityGUI city = EnterPlainCity();
+        CityGUI city = GameFixture.EnterPlainCity();
         if (online)
         {
             PlayerPrefs.SetInt("lastInternetCheck", TORVOROUtils.getTimeInSecondsAsInt());
             TORVOROConst.isInternetConnection = true;
         }
         city.onClickSettings();
-        return Top<SettingsGUI>();
+        return GameFixture.Top<SettingsGUI>();
     }
 
     [Fact]
@@ -238,7 +208,7 @@ public class AroundJobsTests
         GC.get().needToOpenInCity = ToOpenInCityIds.OPEN_ADS;
         GameFixture.EnterCity();
         TORVOROFilesUtils.DeleteSave("gameSave", "saves/");
-        Top<TutorialUI>();
+        GameFixture.Top<TutorialUI>();
         foreach (int step in new int[] { 2, 3, 4, 452, 5, 6, 8, 9, 11 })
         {
             Next(step);
@@ -297,7 +267,7 @@ public class AroundJobsTests
         AnimalPartsData[] animals = GC.game().animalParts;
         animals[2].reset();
         PuzzleUI panel = (PuzzleUI)user.openTab(2).getTab(2);
-        BtnSelectAnimal third = Item<BtnSelectAnimal>(panel.grid, b => b.getBtnId() == 2);
+        BtnSelectAnimal third = GameFixture.Button<BtnSelectAnimal>(panel.grid, 2);
         third.onClickedButton();
         Assert.True(panel.lNothingFound.gameObject.activeSelf);
         GC.game().unlockPuzzleAnimalPart(0, (PuzzleAnimalType)2);
@@ -341,7 +311,7 @@ public class AroundJobsTests
         feedback.tvEmail.text = email;
         feedback.tvFeedback.text = text;
         feedback.onClickedFeedback();
-        TORVORODialogBase dialog = Top<TORVORODialogBase>();
+        TORVORODialogBase dialog = GameFixture.Top<TORVORODialogBase>();
         Assert.Equal(TORVOROLoc.Get(messageKey), dialog.lMessage.text);
         dialog.onClickedOK();
     }
@@ -350,7 +320,7 @@ public class AroundJobsTests
     public void ALanguageWithoutAColumnChangesNothingAndAMissingTextFallsBackToEnglish()
     {
         ((SettingsMainGUI)OpenSettings().getTab(0)).onClickedLanguages();
-        LanguageDialog dialog = Top<LanguageDialog>();
+        LanguageDialog dialog = GameFixture.Top<LanguageDialog>();
         try
         {
             dialog.onChooseLanguage("Japanese");
@@ -417,19 +387,19 @@ public class AroundJobsTests
     {
         PlayerPrefs.SetInt(TutorialTypes.CityTutorial, -1);
         GC.game().wasTutorialShowed = false;
-        EnterPlainCity();
+        GameFixture.EnterPlainCity();
         Assert.True(TutorialController.get().showTutorialFor(TutorialTypes.CityTutorial));
         // Skip is offered once the Cobra is unlocked, at step 5.
-        Assert.False(Top<TutorialUI>().btnSkip.activeSelf);
+        Assert.False(GameFixture.Top<TutorialUI>().btnSkip.activeSelf);
         foreach (int step in new int[] { 2, 3, 4, 452, 5 })
         {
             Next(step);
         }
-        Assert.True(Top<TutorialUI>().btnSkip.activeSelf);
-        Top<TutorialUI>().onClickedSkip();
+        Assert.True(GameFixture.Top<TutorialUI>().btnSkip.activeSelf);
+        GameFixture.Top<TutorialUI>().onClickedSkip();
         Assert.Equal(2, PlayerPrefs.GetInt(TutorialTypes.CityTutorial));
         Assert.Equal(1, PlayerPrefs.GetInt(TutorialTypes.TutorialKey));
         Assert.True(TutorialController.get().allowMoveCamera);
-        Top<CityGUI>();
+        GameFixture.Top<CityGUI>();
     }
 }

@@ -32,49 +32,14 @@ public class BaseJobsTests
         UnityHost.ReportTriggerStay(baseScript.GetComponent<Collider2D>(), player.GetComponent<Collider2D>());
     }
 
-    /// <summary>Teleports the digger into the cell (x, -row), emptied, and waits until it may act.</summary>
-    public static Player PlaceDigger(int x, int row)
-    {
-        if (!GameWorldHelper.isEmptyInWorld(x, -row))
-        {
-            GameWorldHelper.updateWorld(MineralType.MineralEmpty, x, -row);
-        }
-        Player player = InGameController.getPlayer();
-        InGameController.get().teleportPlayerTo(x, row);
-        Assert.True(GameFixture.RunUntil(player.checkIfPlayerMayDoAction, 5), "the digger did not restart");
-        return player;
-    }
-
-    /// <summary>The shown list item of the grid that stands for id.</summary>
-    public static T Item<T>(UIGrid grid, int id) where T : TORVOROButtonBaseScript
-    {
-        foreach (Transform child in grid.transform)
-        {
-            T button = child.GetComponent<T>();
-            if (child.gameObject.activeSelf && button.getBtnId() == id)
-            {
-                return button;
-            }
-        }
-        return null;
-    }
-
     /// <summary>Waits until the run's save file shows what the test expects.</summary>
     public static bool SavedRunShows(Func<SaveWorld, bool> check)
     {
         return GameFixture.RunUntil(() =>
         {
-            lock (TORVORO.instance().fileLockThis)
-            {
-                SaveWorld saved = TORVOROFilesUtils.Load<SaveWorld>("gameSave", "saves/");
-                return saved != null && check(saved);
-            }
+            SaveWorld saved = GameFixture.SavedRun();
+            return saved != null && check(saved);
         }, 5);
-    }
-
-    public static GameGUI Game()
-    {
-        return PhoneSC.get().getGameUI();
     }
 
     /// <summary>Adds to the player's currencies the base build cost of the run's part, each less by less.</summary>
@@ -84,6 +49,14 @@ public class BaseJobsTests
         {
             GUtils.changeValueFor(item.type, item.needValue - less);
         }
+    }
+
+    /// <summary>Chooses the search on GameGUI's navigation panel; gives the compass it drives.</summary>
+    public static PlayerNavigationScript Navigate(CompasType type)
+    {
+        GameFixture.GameUI().onClickedNavigation();
+        GameFixture.Top<NavigationGUI>().getObjectAt((int)type - 1).GetComponent<BtnNavigationScript>().onClickedButton();
+        return GameFixture.GameUI().transform.Find("lifeFuelBar").GetComponent<PlayerNavigationScript>();
     }
 
     /// <summary>City item levels set for a test and put back after it.</summary>
@@ -109,7 +82,7 @@ public class BaseJobsTests
     public void ABombBlowsUpTheFieldsAroundTheDiggerAndIsUsedUp()
     {
         SaveWorld world = Run();
-        PlaceDigger(20, 5);
+        GameFixture.PlaceDigger(20, 5);
         world.activeBackpackActions[(int)GameIds.ActionBomb - 200] = 1;
 
         using (new ItemLevels((GameIds.ActionBomb, 0)))
@@ -134,17 +107,17 @@ public class BaseJobsTests
     {
         SaveWorld world = Run();
         world.activeBackpackMinerals[3] = 2;
-        Game().onClickedBackpack();
-        GameBackpackUI backpack = Assert.IsType<GameBackpackUI>(TORVORO.getActivePanel());
+        GameFixture.GameUI().onClickedBackpack();
+        GameBackpackUI backpack = GameFixture.Top<GameBackpackUI>();
         BackpackGUI minerals = (BackpackGUI)backpack.tabs[0];
 
-        Item<BtnBackpackMineral>(minerals.grid, 3).onRemoveItemIn();
+        GameFixture.Button<BtnBackpackMineral>(minerals.grid, 3).onRemoveItemIn();
         Assert.Equal(1, world.activeBackpackMinerals[3]);
 
         backpack.openTab(1);
         BackpackActionsChangeGUI actions = (BackpackActionsChangeGUI)backpack.tabs[1];
-        Item<BtnBackpackActionsChoose>(actions.grid, 2).onClickedButton();
-        Item<BtnBackpackActionsChoose>(actions.grid, 0).onClickedButton();
+        GameFixture.Button<BtnBackpackActionsChoose>(actions.grid, 2).onClickedButton();
+        GameFixture.Button<BtnBackpackActionsChoose>(actions.grid, 0).onClickedButton();
         Assert.Equal(new byte[] { 2, 0, 255, 255 }, world.activeUserChoosedActions);
         actions.btnActiveActions[0].onClickedRemoveButton();
         Assert.Equal(new byte[] { 255, 0, 255, 255 }, world.activeUserChoosedActions);
@@ -156,14 +129,14 @@ public class BaseJobsTests
     {
         SaveWorld world = Run(money: 1000);
         TouchBase(InGameController.getGameWorld().baseContrl.startBase);
-        Assert.True(Game().shopButtonsScript.buttons[(int)ShopButtons.EnterBase].activeSelf);
-        Assert.False(Game().shopButtonsScript.buttons[(int)ShopButtons.BuildBase].activeSelf);
+        Assert.True(GameFixture.GameUI().shopButtonsScript.buttons[(int)ShopButtons.EnterBase].activeSelf);
+        Assert.False(GameFixture.GameUI().shopButtonsScript.buttons[(int)ShopButtons.BuildBase].activeSelf);
         world.activeBackpackMinerals[2] = 5;
         world.activeFuel = 10;
         world.activeLife = 70;
 
-        Game().onClickedBaseShopEnter();
-        GameShopUI shop = Assert.IsType<GameShopUI>(TORVORO.getActivePanel());
+        GameFixture.GameUI().onClickedBaseShopEnter();
+        GameShopUI shop = GameFixture.Top<GameShopUI>();
         Assert.Equal(0f, Time.timeScale);
         RepairFuelSellGUI repair = (RepairFuelSellGUI)shop.openTab(ShopGuiTabByID.TAB_REPAIR_FUEL_SELL).tabs[0];
         long price = (long)GUtils.getMineralValueFor(2, world.world);
@@ -187,10 +160,10 @@ public class BaseJobsTests
     {
         SaveWorld world = Run(money: 100);
         using ItemLevels levels = new ItemLevels((GameIds.ActionDynamite, 0));
-        Game().onClickedBaseShopEnter();
+        GameFixture.GameUI().onClickedBaseShopEnter();
         BuyActionsGUI buy = (BuyActionsGUI)((GameShopUI)TORVORO.getActivePanel()).openTab(ShopGuiTabByID.TAB_DIGGERS_BASIC).tabs[1];
 
-        Item<BtnBuyActionScript>(buy.grid, 0).onClickedButton();
+        GameFixture.Button<BtnBuyActionScript>(buy.grid, 0).onClickedButton();
         Assert.Equal(100 - GameData.getActionFor(0).actions_cost_in_game, GC.game().money);
         Assert.Equal(1, world.activeBackpackActions[0]);
         Assert.True(SavedRunShows(saved => saved.activeBackpackActions[0] == 1));
@@ -201,8 +174,8 @@ public class BaseJobsTests
     {
         SaveWorld world = Run(diamonds: 20);
         world.activeFuel = PlayerController.get().getMaxFuel() / 2;
-        Game().onClickedLifeFuel();
-        RepairRefuelDialog dialog = Assert.IsType<RepairRefuelDialog>(TORVORO.getActivePanel());
+        GameFixture.GameUI().onClickedLifeFuel();
+        RepairRefuelDialog dialog = GameFixture.Top<RepairRefuelDialog>();
         // Half the fuel missing: half of fastRepairRefillCost[1]; life is full, so no repair.
         Assert.Equal(TORVORO.data().getIArrayValue("fastRepairRefillCost", 1, 0) / 2, dialog.actualCostFuel);
         Assert.False(dialog.btnRepair.activeSelf);
@@ -219,14 +192,14 @@ public class BaseJobsTests
         SaveWorld world = Run(money: 500, wood: 1);
         GiveBuildCost(0);
         BuildData base1 = world.baseBuildings[1];
-        PlaceDigger(base1.baseTeleportX, base1.baseTeleportY);
+        GameFixture.PlaceDigger(base1.baseTeleportX, base1.baseTeleportY);
         BaseScript near = InGameController.getGameWorld().baseContrl.baseToBuild;
         Assert.Equal(1, near.getBaseId());
         TouchBase(near);
-        Assert.True(Game().shopButtonsScript.buttons[(int)ShopButtons.BuildBase].activeSelf);
+        Assert.True(GameFixture.GameUI().shopButtonsScript.buttons[(int)ShopButtons.BuildBase].activeSelf);
 
-        Game().onClickedBaseBuild();
-        BuildBaseGUI dialog = Assert.IsType<BuildBaseGUI>(TORVORO.getActivePanel());
+        GameFixture.GameUI().onClickedBaseBuild();
+        BuildBaseGUI dialog = GameFixture.Top<BuildBaseGUI>();
         Assert.True(dialog.btnBuildBase.activeSelf);
         dialog.onClickedBuild();
         Assert.True(base1.isBuild);
@@ -244,8 +217,8 @@ public class BaseJobsTests
         SaveWorld world = Run();
         BuildData base1 = world.baseBuildings[1];
         base1.isBuild = true;
-        Game().onClickedTeleport();
-        TeleportGUI teleport = Assert.IsType<TeleportGUI>(TORVORO.getActivePanel());
+        GameFixture.GameUI().onClickedTeleport();
+        TeleportGUI teleport = GameFixture.Top<TeleportGUI>();
 
         teleport.basesTeleports[1].onClickedButton();
         Player player = InGameController.getPlayer();
@@ -259,17 +232,14 @@ public class BaseJobsTests
     public void TheCompassPointsToTheNearestBaseAndSwitchesOffOnArrival()
     {
         SaveWorld world = Run();
-        Game().onClickedNavigation();
-        NavigationGUI navigation = Assert.IsType<NavigationGUI>(TORVORO.getActivePanel());
-        navigation.getObjectAt((int)CompasType.compasFindNearBase - 1).GetComponent<BtnNavigationScript>().onClickedButton();
-        PlayerNavigationScript compass = Game().transform.Find("lifeFuelBar").GetComponent<PlayerNavigationScript>();
+        PlayerNavigationScript compass = Navigate(CompasType.compasFindNearBase);
 
         Assert.True(GameFixture.RunUntil(() => compass.childWithArrow.activeSelf, 3));
         Assert.Equal(CompasType.compasFindNearBase, world.compasType);
         // The digger at x 14.5 is 4 units from the first base at x 10.
         Assert.Equal("4", compass.tvDistance.text);
 
-        PlaceDigger(11, 0);
+        GameFixture.PlaceDigger(11, 0);
         Assert.True(GameFixture.RunUntil(() => world.compasType == CompasType.compasNone, 3));
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using Xunit;
 
@@ -25,7 +24,7 @@ public class BaseRulesTests
     /// <summary>Checks the message dialog on top shows the text of key and taps its OK.</summary>
     private static void CloseMessage(string key)
     {
-        TORVORODialogBase dialog = Assert.IsAssignableFrom<TORVORODialogBase>(TORVORO.getActivePanel());
+        TORVORODialogBase dialog = GameFixture.Top<TORVORODialogBase>();
         Assert.Equal(TORVOROLoc.Get(key), dialog.lMessage.text);
         dialog.onClickedOK();
     }
@@ -34,7 +33,7 @@ public class BaseRulesTests
     public void ItemLevelsSetTheSizeOfRefillsRepairsAndAuras()
     {
         SaveWorld world = BaseJobsTests.Run();
-        BaseJobsTests.PlaceDigger(30, 5);
+        GameFixture.PlaceDigger(30, 5);
         float maxFuel = PlayerController.get().getMaxFuel();
         float maxLife = PlayerController.get().getMaxLife();
         world.activeFuel = 1;
@@ -70,7 +69,7 @@ public class BaseRulesTests
     {
         SaveWorld world = BaseJobsTests.Run();
         using BaseJobsTests.ItemLevels levels = new BaseJobsTests.ItemLevels((GameIds.ActionStationTeleport, 0));
-        BaseJobsTests.PlaceDigger(40, 5);
+        GameFixture.PlaceDigger(40, 5);
         short[] actions = Give(GameIds.ActionStationTeleport, GameIds.ActionStationTeleport, GameIds.ActionStationTeleport, GameIds.ActionWoodenHoler);
         Assert.True(GUtils.executeActionWithId(GameIds.ActionStationTeleport));
         Assert.Equal(MineralType.MineralTeleport, GameWorldHelper.getWorld(40, -5));
@@ -84,9 +83,9 @@ public class BaseRulesTests
         Assert.Equal(1, actions[(int)GameIds.ActionWoodenHoler - 200]);
 
         // Item level 0 allows 2 teleports.
-        BaseJobsTests.PlaceDigger(44, 5);
+        GameFixture.PlaceDigger(44, 5);
         Assert.True(GUtils.executeActionWithId(GameIds.ActionStationTeleport));
-        BaseJobsTests.PlaceDigger(48, 5);
+        GameFixture.PlaceDigger(48, 5);
         Assert.False(GUtils.executeActionWithId(GameIds.ActionStationTeleport));
         CloseMessage("dialog_cant_build_need_to_upgrade_teleports");
         Assert.True(GameFixture.RunIsLive());
@@ -101,7 +100,7 @@ public class BaseRulesTests
     public void TheTeleportItemGoesByItsLevel()
     {
         SaveWorld world = BaseJobsTests.Run();
-        Player player = BaseJobsTests.PlaceDigger(30, 5);
+        Player player = GameFixture.PlaceDigger(30, 5);
         short[] actions = Give(GameIds.ActionTeleport, GameIds.ActionTeleport, GameIds.ActionTeleport);
         const int teleport = (int)GameIds.ActionTeleport - 200;
 
@@ -117,7 +116,7 @@ public class BaseRulesTests
         using (new BaseJobsTests.ItemLevels((GameIds.ActionTeleport, 1)))
         {
             // Level 1: the nearest built base, here the first one.
-            BaseJobsTests.PlaceDigger(30, 5);
+            GameFixture.PlaceDigger(30, 5);
             GUtils.executeActionWithId(GameIds.ActionTeleport);
             Assert.Equal(world.baseBuildings[0].getWorldPosition() + new Vector3(0.5f, 0, 0), player.transform.position);
             Assert.Equal(1, actions[teleport]);
@@ -126,9 +125,9 @@ public class BaseRulesTests
         using (new BaseJobsTests.ItemLevels((GameIds.ActionTeleport, 2)))
         {
             // Level 2: the chooser; closing it keeps the item, a chosen base uses it.
-            BaseJobsTests.PlaceDigger(30, 5);
+            GameFixture.PlaceDigger(30, 5);
             GUtils.executeActionWithId(GameIds.ActionTeleport);
-            Assert.IsType<TeleportGUI>(TORVORO.getActivePanel()).onClickClose();
+            GameFixture.Top<TeleportGUI>().onClickClose();
             Assert.Equal(1, actions[teleport]);
             Assert.True(GameFixture.RunIsLive());
             GUtils.executeActionWithId(GameIds.ActionTeleport);
@@ -142,7 +141,7 @@ public class BaseRulesTests
     public void ADiggerOnTheMoveMayRefillButNotBlast()
     {
         SaveWorld world = BaseJobsTests.Run();
-        Player player = BaseJobsTests.PlaceDigger(20, 5);
+        Player player = GameFixture.PlaceDigger(20, 5);
         short[] actions = Give(GameIds.ActionDynamite, GameIds.ActionFuel);
         InGameController.get().teleportPlayerTo(20, 5);
 
@@ -167,19 +166,19 @@ public class BaseRulesTests
         SaveWorld world = BaseJobsTests.Run();
         world.activeBackpackMinerals[3] = 1;
         world.activeBackpackMinerals[5] = 1;
-        BaseJobsTests.Game().onClickedBackpack();
+        GameFixture.GameUI().onClickedBackpack();
         GameBackpackUI backpack = (GameBackpackUI)TORVORO.getActivePanel();
         BackpackGUI minerals = (BackpackGUI)backpack.tabs[0];
-        BaseJobsTests.Item<BtnBackpackMineral>(minerals.grid, 3).onRemoveItemIn();
+        GameFixture.Button<BtnBackpackMineral>(minerals.grid, 3).onRemoveItemIn();
         Assert.Equal(0, world.activeBackpackMinerals[3]);
-        Assert.Null(BaseJobsTests.Item<BtnBackpackMineral>(minerals.grid, 3));
-        Assert.NotNull(BaseJobsTests.Item<BtnBackpackMineral>(minerals.grid, 5));
+        Assert.Null(GameFixture.Button<BtnBackpackMineral>(minerals.grid, 3));
+        Assert.NotNull(GameFixture.Button<BtnBackpackMineral>(minerals.grid, 5));
 
         // A chosen action leaves the list; with the four slots taken a choice changes nothing.
         world.activeUserChoosedActions = new byte[] { 0, 9, 10, 11 };
         BackpackActionsChangeGUI actions = (BackpackActionsChangeGUI)backpack.openTab(1).tabs[1];
-        Assert.Null(BaseJobsTests.Item<BtnBackpackActionsChoose>(actions.grid, 0));
-        BaseJobsTests.Item<BtnBackpackActionsChoose>(actions.grid, 2).onClickedButton();
+        Assert.Null(GameFixture.Button<BtnBackpackActionsChoose>(actions.grid, 0));
+        GameFixture.Button<BtnBackpackActionsChoose>(actions.grid, 2).onClickedButton();
         Assert.Equal(new byte[] { 0, 9, 10, 11 }, world.activeUserChoosedActions);
     }
 
@@ -225,7 +224,7 @@ public class BaseRulesTests
         // 60 life missing costs (60 - 50) * 6 + 60 = 120: more than is left.
         world.activeLife = PlayerController.get().getMaxLife() - 60;
         repair.onClickedRepair();
-        Assert.IsType<RepairRefuelDialog>(TORVORO.getActivePanel());
+        GameFixture.Top<RepairRefuelDialog>();
         Assert.Equal(90, GC.game().money);
         Assert.Equal(PlayerController.get().getMaxLife() - 60, world.activeLife);
         GC.game().money = 120;
@@ -240,10 +239,10 @@ public class BaseRulesTests
     {
         SaveWorld world = BaseJobsTests.Run(diamonds: 1);
         world.activeLife = 1;
-        BaseJobsTests.Game().onClickedLifeFuel();
+        GameFixture.GameUI().onClickedLifeFuel();
         RepairRefuelDialog dialog = (RepairRefuelDialog)TORVORO.getActivePanel();
         dialog.onClickedBuyLife();
-        Assert.IsType<GemsGUI>(TORVORO.getActivePanel());
+        GameFixture.Top<GemsGUI>();
         Assert.Equal(1, GC.game().diamonds);
         Assert.Equal(1, world.activeLife);
     }
@@ -255,7 +254,7 @@ public class BaseRulesTests
         using BaseJobsTests.ItemLevels levels = new BaseJobsTests.ItemLevels((GameIds.ActionFuel, 0));
         UIController.getUI().openShop();
         BuyActionsGUI buy = (BuyActionsGUI)((GameShopUI)TORVORO.getActivePanel()).openTab(1).tabs[1];
-        BtnBuyActionScript fuel = BaseJobsTests.Item<BtnBuyActionScript>(buy.grid, 2);
+        BtnBuyActionScript fuel = GameFixture.Button<BtnBuyActionScript>(buy.grid, 2);
         long cost = GameData.getActionFor(2).actions_cost_in_game;
 
         world.activeBackpackActions[0] = (short)PlayerController.get().getMaxActionsCapacity();
@@ -267,7 +266,7 @@ public class BaseRulesTests
         world.activeBackpackActions[0] = 0;
         GC.game().money = cost - 1;
         fuel.onClickedButton();
-        Assert.IsType<ConvertDialogUI>(TORVORO.getActivePanel());
+        GameFixture.Top<ConvertDialogUI>();
         Assert.Equal(0, world.activeBackpackActions[2]);
 
         GC.game().actionLevels[2] = 2;
@@ -284,10 +283,10 @@ public class BaseRulesTests
         BaseJobsTests.GiveBuildCost(1);
         long money = GC.game().money;
         BuildData base1 = world.baseBuildings[1];
-        BaseJobsTests.PlaceDigger(base1.baseTeleportX, base1.baseTeleportY);
+        GameFixture.PlaceDigger(base1.baseTeleportX, base1.baseTeleportY);
         BaseControllerScript bases = InGameController.getGameWorld().baseContrl;
-        BaseJobsTests.Game().onClickedBaseBuild();
-        BuildBaseGUI dialog = Assert.IsType<BuildBaseGUI>(TORVORO.getActivePanel());
+        GameFixture.GameUI().onClickedBaseBuild();
+        BuildBaseGUI dialog = GameFixture.Top<BuildBaseGUI>();
         Assert.False(dialog.btnBuildBase.activeSelf);
         Assert.True(dialog.lNotEnoughtItems.activeSelf);
         dialog.onClickClose();
@@ -299,12 +298,12 @@ public class BaseRulesTests
         BaseJobsTests.TouchBase(bases.baseToBuild);
         Player player = InGameController.getPlayer();
         UnityHost.ReportTriggerExit(bases.baseToBuild.GetComponent<Collider2D>(), player.GetComponent<Collider2D>());
-        Assert.All(BaseJobsTests.Game().shopButtonsScript.buttons, b => Assert.False(b.activeSelf));
+        Assert.All(GameFixture.GameUI().shopButtonsScript.buttons, b => Assert.False(b.activeSelf));
 
         // Base 0 asks no confirmation.
         world.baseBuildings[0].isBuild = false;
         bases.baseToBuild.buildBaseIn(0, false);
-        BaseJobsTests.Game().onClickedBaseBuild();
+        GameFixture.GameUI().onClickedBaseBuild();
         Assert.True(world.baseBuildings[0].isBuild);
         Assert.True(GameFixture.RunIsLive());
     }
@@ -313,12 +312,12 @@ public class BaseRulesTests
     public void TheTeleportDialogListsBuiltTeleportsAndIgnoresUnbuiltBases()
     {
         SaveWorld world = BaseJobsTests.Run();
-        BaseJobsTests.PlaceDigger(40, 5);
+        GameFixture.PlaceDigger(40, 5);
         Give(GameIds.ActionStationTeleport);
         GUtils.executeActionWithId(GameIds.ActionStationTeleport);
-        Player player = BaseJobsTests.PlaceDigger(20, 3);
+        Player player = GameFixture.PlaceDigger(20, 3);
 
-        BaseJobsTests.Game().onClickedTeleport();
+        GameFixture.GameUI().onClickedTeleport();
         TeleportGUI teleport = (TeleportGUI)TORVORO.getActivePanel();
         Assert.True(teleport.basesTeleports[0].GetComponent<UIButton>().enabled);
         Assert.False(teleport.basesTeleports[2].GetComponent<UIButton>().enabled);
@@ -331,21 +330,14 @@ public class BaseRulesTests
     public void TheCompassFindsAGemInRangeAndGoesOffWhenNothingIsThere()
     {
         SaveWorld world = BaseJobsTests.Run();
-        PlayerNavigationScript compass = BaseJobsTests.Game().transform.Find("lifeFuelBar").GetComponent<PlayerNavigationScript>();
-        Action<CompasType> choose = type =>
-        {
-            BaseJobsTests.Game().onClickedNavigation();
-            ((NavigationGUI)TORVORO.getActivePanel()).getObjectAt((int)type - 1).GetComponent<BtnNavigationScript>().onClickedButton();
-        };
-
         GameWorldHelper.updateWorld(MineralType.Mineral_Special_Treasure_1, 16, -2);
-        choose(CompasType.compasFindGems);
+        PlayerNavigationScript compass = BaseJobsTests.Navigate(CompasType.compasFindGems);
         Assert.True(GameFixture.RunUntil(() => compass.childWithArrow.activeSelf, 3));
         Assert.Equal(CompasType.compasFindGems, world.compasType);
         Assert.Equal("2", compass.tvDistance.text);
 
         // No station teleport is built: the search gives up.
-        choose(CompasType.compasTeleport);
+        BaseJobsTests.Navigate(CompasType.compasTeleport);
         Assert.True(GameFixture.RunUntil(() => world.compasType == CompasType.compasNone && !compass.childWithArrow.activeSelf, 3));
     }
 }

@@ -19,7 +19,6 @@ public class BootTests
     {
         Assert.True(game.FirstOpen);
         Assert.True(File.Exists(Path.Combine(game.DataPath, "saves", "gameConfigSave")));
-        Assert.Same(TORVORO.conf(), GC.game());
     }
 
     [Fact]

@@ -13,43 +13,15 @@ public class CityJobsTests
     {
     }
 
-    /// <summary>The city is showing, its opening lock is free and the player holds what is given.</summary>
+    /// <summary>The plain city, the player holding what is given at user level 0.</summary>
     public static CityGUI City(long money = 0, long diamonds = 0)
     {
-        GC.get().needToOpenInCity = ToOpenInCityIds.DEFAULT;
-        TORVORO.conf().updateLastShowRateDialogDate();
-        GameFixture.EnterCity();
-        Assert.True(GameFixture.RunUntil(() => CitySC.get().isUnlockedOpeningUI, 2));
-        if (!(TORVORO.getActivePanel() is CityGUI))
-        {
-            CitySC.get().openCity();
-        }
+        CityGUI city = GameFixture.EnterPlainCity();
         GC.game().money = money;
         GC.game().diamonds = diamonds;
         GC.game().userLevel = 0;
         GC.game().userExp = 0;
-        return (CityGUI)TORVORO.getActivePanel();
-    }
-
-    /// <summary>The shown list button of a panel for an id (the template itself stays hidden).</summary>
-    public static T Button<T>(Component panel, int id) where T : TORVOROButtonBaseScript
-    {
-        foreach (Transform child in panel.transform)
-        {
-            foreach (T button in child.GetComponents<T>())
-            {
-                if (button.gameObject.activeSelf && button.getBtnId() == id)
-                {
-                    return button;
-                }
-            }
-            T inner = Button<T>(child, id);
-            if (inner != null)
-            {
-                return inner;
-            }
-        }
-        return null;
+        return city;
     }
 
     /// <summary>Runs the action with the console captured, and gives back what the game logged.</summary>
@@ -103,7 +75,7 @@ public class CityJobsTests
             CitySC.get().openFromCity(building);
             Assert.IsType(panel, TORVORO.getActivePanel());
             TORVORO.getActivePanel().onClickClose();
-            Assert.IsType<CityGUI>(TORVORO.getActivePanel());
+            GameFixture.Top<CityGUI>();
         }
     }
 
@@ -116,9 +88,9 @@ public class CityJobsTests
         Assert.True(city.btnGameAds.activeSelf);
         city.onClickRewardsAds();
         Assert.Equal(TORVORO.data().getInt("diamondsPerRewardAds", 0), GC.game().diamonds);
-        Assert.IsType<GlobalRewardAchieveGUI>(TORVORO.getActivePanel());
+        GameFixture.Top<GlobalRewardAchieveGUI>();
         TORVORO.getActivePanel().onClickClose();
-        Assert.IsType<CityGUI>(TORVORO.getActivePanel());
+        GameFixture.Top<CityGUI>();
         Assert.False(city.btnGameAds.activeSelf);
     }
 
@@ -130,7 +102,7 @@ public class CityJobsTests
         GC.game().userExp = 70;
         GC.game().updateGlobalGiftDate();
         city.onClickUserPlayerPanel();
-        UserPlayerGUI profile = Assert.IsType<UserPlayerGUI>(TORVORO.getActivePanel());
+        UserPlayerGUI profile = GameFixture.Top<UserPlayerGUI>();
         Assert.Equal("", profile.lPlayerName.text);
         Assert.Equal("ID: " + GC.game().userID, profile.lPlayerID.text);
         Assert.EndsWith(": 3", profile.lPlayerLevel.text);
@@ -149,15 +121,15 @@ public class CityJobsTests
     {
         FreshDiggers();
         City(money: 6000).onClickDiggers();
-        PlayerListGUI list = Assert.IsType<PlayerListGUI>(TORVORO.getActivePanel());
-        Button<BtnChoosePlayerScript>(list, 0).onClickedUnlockChoose();
+        PlayerListGUI list = GameFixture.Top<PlayerListGUI>();
+        GameFixture.Button<BtnChoosePlayerScript>(list, 0).onClickedUnlockChoose();
         Assert.True(GC.digger(0).isDiggerUnlocked);
         Assert.Equal(1000, GC.game().money);
         GameFixture.RunFrames(1);
-        Assert.Null(Button<BtnChoosePlayerScript>(list, 0));
+        Assert.Null(GameFixture.Button<BtnChoosePlayerScript>(list, 0));
 
-        Button<BtnChoosePlayerScript>(list, 1).onClickedUnlockChoose();
-        Assert.IsType<ConvertDialogUI>(TORVORO.getActivePanel());
+        GameFixture.Button<BtnChoosePlayerScript>(list, 1).onClickedUnlockChoose();
+        GameFixture.Top<ConvertDialogUI>();
         Assert.False(GC.digger(1).isDiggerUnlocked);
         Assert.Equal(1000, GC.game().money);
     }
@@ -169,9 +141,9 @@ public class CityJobsTests
         GC.digger(0).unlock();
         GC.digger(2).unlock();
         City().onClickOurDiggers();
-        OurDiggerListUI list = Assert.IsType<OurDiggerListUI>(TORVORO.getActivePanel());
-        Button<BtnOurDiggerScript>(list, 2).onClickedDigger();
-        PlayerCardGUI card = Assert.IsType<PlayerCardGUI>(TORVORO.getActivePanel());
+        OurDiggerListUI list = GameFixture.Top<OurDiggerListUI>();
+        GameFixture.Button<BtnOurDiggerScript>(list, 2).onClickedDigger();
+        PlayerCardGUI card = GameFixture.Top<PlayerCardGUI>();
         Assert.Equal(2, GC.cityDigger().diggerID);
         card.onClickedNextPlayer();
         Assert.Equal(DiggerTypes.STANDARD, GC.cityDigger().diggerID);
@@ -186,9 +158,9 @@ public class CityJobsTests
     {
         FreshDiggers();
         City(money: 1000).onClickPlayerCard(DiggerTypes.STANDARD);
-        PlayerCardGUI card = Assert.IsType<PlayerCardGUI>(TORVORO.getActivePanel());
-        Button<BtnUpgradeDiggerScript>(card.getTab(1), (int)GameIds.Ico_Fuel_Max).onClickedButton();
-        UpdatePreviewDiggerGUI preview = Assert.IsType<UpdatePreviewDiggerGUI>(TORVORO.getActivePanel());
+        PlayerCardGUI card = GameFixture.Top<PlayerCardGUI>();
+        GameFixture.Button<BtnUpgradeDiggerScript>(card.getTab(1), (int)GameIds.Ico_Fuel_Max).onClickedButton();
+        UpdatePreviewDiggerGUI preview = GameFixture.Top<UpdatePreviewDiggerGUI>();
         preview.onClickedUpdate();
         Assert.Equal(1, GC.cityDigger().levelArray[(int)GameIds.Ico_Fuel_Max]);
         Assert.Equal(1000 - 450, GC.game().money);
@@ -208,7 +180,7 @@ public class CityJobsTests
         stats.onClickedUpdatePlayer();
         Assert.Equal(1, GC.cityDigger().getCurrentLevel());
         Assert.Equal(500, GC.game().money);
-        Assert.IsType<DialogShowUpdatesDataGUI>(TORVORO.getActivePanel());
+        GameFixture.Top<DialogShowUpdatesDataGUI>();
     }
 
     [Fact]
@@ -219,7 +191,7 @@ public class CityJobsTests
         GC.game().unlockedActions[1] = 0;
         GC.game().actionLevels[1] = 0;
         city.onClickItems();
-        BtnUpgradeItemsScript bomb = Button<BtnUpgradeItemsScript>(TORVORO.getActivePanel(), 1);
+        BtnUpgradeItemsScript bomb = GameFixture.Button<BtnUpgradeItemsScript>(TORVORO.getActivePanel(), 1);
         bomb.onClickedUnlockedButton();
         Assert.True(GC.game().isUnlockedAction((GameIds)1));
         Assert.Equal(180, GC.game().diamonds);
@@ -240,14 +212,14 @@ public class CityJobsTests
         GC.game().rewardStates = new byte[DiggerGameConfig.REWARD_DAYS];
         GC.game().nextRewardTimeInSec = 0;
         city.onClickRewards();
-        RewardGUI rewards = Assert.IsType<RewardGUI>(TORVORO.getActivePanel());
-        BtnRewardScript first = Button<BtnRewardScript>(rewards, 0);
+        RewardGUI rewards = GameFixture.Top<RewardGUI>();
+        BtnRewardScript first = GameFixture.Button<BtnRewardScript>(rewards, 0);
         Assert.True(first.available.activeSelf);
         first.onClickedClaim();
         Assert.Equal(GameData.getActiveRewardFor(0).rewards_value, GC.game().money);
         Assert.Equal(RewardTypes.RewardClaimed, GC.game().getRewardsState(0));
         Assert.True(first.claimed.activeSelf);
-        Assert.True(Button<BtnRewardScript>(rewards, 1).locked.activeSelf);
+        Assert.True(GameFixture.Button<BtnRewardScript>(rewards, 1).locked.activeSelf);
         LetTheToastEnd();
     }
 
@@ -262,7 +234,7 @@ public class CityJobsTests
             PlayerPrefs.SetInt("reward_new_" + i, 0);
         }
         city.onClickMoney();
-        MoneyGUI panel = Assert.IsType<MoneyGUI>(TORVORO.getActivePanel());
+        MoneyGUI panel = GameFixture.Top<MoneyGUI>();
         panel.onClaimFreeMoney();
         Assert.Equal(605, GC.game().money);
         panel.moneyInsideUI.buttonsBuying[1].onClickedButton();
@@ -310,7 +282,7 @@ public class CityJobsTests
         Assert.Equal(2000, GC.game().money);
         Assert.False(GUtils.tryToBuyForMoney(10000, ok => paid = ok));
         Assert.Null(paid);
-        ConvertDialogUI convert = Assert.IsType<ConvertDialogUI>(TORVORO.getActivePanel());
+        ConvertDialogUI convert = GameFixture.Top<ConvertDialogUI>();
         convert.onClickedBuy();
         Assert.True(paid);
         Assert.Equal(0, GC.game().money);

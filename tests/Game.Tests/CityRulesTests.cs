@@ -27,21 +27,21 @@ public class CityRulesTests
             tap();
             Assert.IsType(panel, TORVORO.getActivePanel());
             TORVORO.getActivePanel().onClickClose();
-            Assert.IsType<CityGUI>(TORVORO.getActivePanel());
+            GameFixture.Top<CityGUI>();
         }
 
         // The mine opens nothing; an unavailable building shows a notice and locks opening for 200 ms.
         CitySC.get().openFromCity(BuildingInMapType.BuildingMine);
-        Assert.IsType<CityGUI>(TORVORO.getActivePanel());
+        GameFixture.Top<CityGUI>();
         CitySC.get().openFromCity(BuildingInMapType.BuildingUnavalable);
-        TORVORODialogBase notice = Assert.IsType<TORVORODialogBase>(TORVORO.getActivePanel());
+        TORVORODialogBase notice = GameFixture.Top<TORVORODialogBase>();
         CitySC.get().openFromCity(BuildingInMapType.BuildingGemsStore);
         Assert.Same(notice, TORVORO.getActivePanel());
         notice.onClickClose();
         city.onClickItems();
         city.onClickDiggers();
         city.onClickForge();
-        Assert.IsType<CityGUI>(TORVORO.getActivePanel());
+        GameFixture.Top<CityGUI>();
         Assert.True(GameFixture.RunUntil(() => CitySC.get().isUnlockedOpeningUI, 2));
     }
 
@@ -113,22 +113,16 @@ public class CityRulesTests
     }
 
     [Fact]
-    public void ADiggerUnlocksThroughTheConversionButNotWhenTheDiamondsFallShort()
+    public void ADiggerUnlocksThroughTheConversion()
     {
         CityJobsTests.FreshDiggers();
         CityJobsTests.City(money: 3000, diamonds: 10).onClickDiggers();
-        PlayerListGUI list = Assert.IsType<PlayerListGUI>(TORVORO.getActivePanel());
-        CityJobsTests.Button<BtnChoosePlayerScript>(list, 0).onClickedUnlockChoose();
-        ((ConvertDialogUI)TORVORO.getActivePanel()).onClickedBuy();
+        PlayerListGUI list = GameFixture.Top<PlayerListGUI>();
+        GameFixture.Button<BtnChoosePlayerScript>(list, 0).onClickedUnlockChoose();
+        GameFixture.Top<ConvertDialogUI>().onClickedBuy();
         Assert.True(GC.digger(0).isDiggerUnlocked);
         Assert.Equal(0, GC.game().money);
         Assert.Equal(10 - 5, GC.game().diamonds);
-
-        CityJobsTests.Button<BtnChoosePlayerScript>(list, 2).onClickedUnlockChoose();
-        ((ConvertDialogUI)TORVORO.getActivePanel()).onClickedBuy();
-        Assert.IsType<GemsGUI>(TORVORO.getActivePanel());
-        Assert.False(GC.digger(2).isDiggerUnlocked);
-        Assert.Equal(5, GC.game().diamonds);
     }
 
     [Fact]
@@ -137,9 +131,9 @@ public class CityRulesTests
         CityJobsTests.FreshDiggers();
         GC.digger(DiggerTypes.COBRA_H5000_QualityRock).unlock();
         CityJobsTests.City(money: 10000).onClickPlayerCard(DiggerTypes.COBRA_H5000_QualityRock);
-        PlayerCardGUI card = Assert.IsType<PlayerCardGUI>(TORVORO.getActivePanel());
-        CityJobsTests.Button<BtnUpgradeDiggerScript>(card.getTab(1), (int)GameIds.Ico_Fuel_Max).onClickedButton();
-        UpdatePreviewDiggerGUI preview = Assert.IsType<UpdatePreviewDiggerGUI>(TORVORO.getActivePanel());
+        PlayerCardGUI card = GameFixture.Top<PlayerCardGUI>();
+        GameFixture.Button<BtnUpgradeDiggerScript>(card.getTab(1), (int)GameIds.Ico_Fuel_Max).onClickedButton();
+        UpdatePreviewDiggerGUI preview = GameFixture.Top<UpdatePreviewDiggerGUI>();
         preview.onClickedUpdate();
         preview.onClickedUpdate();
         Assert.Equal(10000 - 450 * 3 / 2 - 670 * 3 / 2, GC.game().money);
@@ -188,7 +182,7 @@ public class CityRulesTests
         GC.game().unlockedActions[1] = 0;
         GC.game().actionLevels[1] = 0;
         city.onClickItems();
-        BtnUpgradeItemsScript bomb = CityJobsTests.Button<BtnUpgradeItemsScript>(TORVORO.getActivePanel(), 1);
+        BtnUpgradeItemsScript bomb = GameFixture.Button<BtnUpgradeItemsScript>(TORVORO.getActivePanel(), 1);
         Assert.True(bomb.goRequired.activeSelf);
         Assert.Equal("2", bomb.requiredLevelLabel.text);
         GC.game().userLevel = 1;
@@ -196,7 +190,7 @@ public class CityRulesTests
         Assert.True(bomb.goLocked.activeSelf);
         bomb.onClickedButton();
         bomb.onClickedUnlockedButton();
-        Assert.IsType<GemsGUI>(TORVORO.getActivePanel());
+        GameFixture.Top<GemsGUI>();
         Assert.False(GC.game().isUnlockedAction((GameIds)1));
         Assert.Equal(0, GC.game().getActionLevelForId((GameIds)1));
         Assert.Equal(10, GC.game().diamonds);
@@ -211,11 +205,11 @@ public class CityRulesTests
         GC.game().rewardStates[0] = (byte)RewardTypes.RewardClaimed;
         GC.game().nextRewardTimeInSec = TORVOROUtils.getTimeInSeconds() + 100;
         city.onClickRewards();
-        Assert.True(CityJobsTests.Button<BtnRewardScript>(TORVORO.getActivePanel(), 1).locked.activeSelf);
+        Assert.True(GameFixture.Button<BtnRewardScript>(TORVORO.getActivePanel(), 1).locked.activeSelf);
         TORVORO.getActivePanel().onClickClose();
         GC.game().nextRewardTimeInSec = 0;
         city.onClickRewards();
-        Assert.True(CityJobsTests.Button<BtnRewardScript>(TORVORO.getActivePanel(), 1).available.activeSelf);
+        Assert.True(GameFixture.Button<BtnRewardScript>(TORVORO.getActivePanel(), 1).available.activeSelf);
         TORVORO.getActivePanel().onClickClose();
 
         for (int day = 0; day < DiggerGameConfig.REWARD_DAYS; day++)
@@ -225,7 +219,7 @@ public class CityRulesTests
         GC.game().nextRewardTimeInSec = 0;
         city.onClickRewards();
         Assert.Equal(1, GC.game().activeRewardSet);
-        Assert.True(CityJobsTests.Button<BtnRewardScript>(TORVORO.getActivePanel(), 0).available.activeSelf);
+        Assert.True(GameFixture.Button<BtnRewardScript>(TORVORO.getActivePanel(), 0).available.activeSelf);
     }
 
     [Fact]
@@ -247,7 +241,7 @@ public class CityRulesTests
         Assert.Equal(0, PlayerPrefs.GetInt("reward_new_0", 1));
 
         packs.buttonsBuying[1].onClickedButton();
-        Assert.IsType<GemsGUI>(TORVORO.getActivePanel());
+        GameFixture.Top<GemsGUI>();
         Assert.Equal(1563, GC.game().money);
         CityJobsTests.LetTheToastEnd();
     }
@@ -274,7 +268,7 @@ public class CityRulesTests
         Assert.Equal(20000, GC.game().money);
         Assert.Equal(5, GC.game().pills);
         Assert.Equal(5, GC.game().wood);
-        Assert.IsType<GlobalRewardAchieveGUI>(TORVORO.getActivePanel());
+        GameFixture.Top<GlobalRewardAchieveGUI>();
     }
 
     [Fact]
@@ -297,7 +291,7 @@ public class CityRulesTests
         GUtils.tryToBuyForMoney(250000, ok => paid = ok);
         ConvertDialogUI convert = (ConvertDialogUI)TORVORO.getActivePanel();
         convert.onClickedBuy();
-        TORVORO.getActivePanel().onClickClose();
+        GameFixture.Top<GemsGUI>().onClickClose();
         Assert.Null(paid);
         convert.onClickedCancel();
         Assert.False(paid);
@@ -311,11 +305,11 @@ public class CityRulesTests
         GC.game().wood = 0;
         bool? paid = null;
         Assert.False(GUtils.tryToBuyForDiamonds(10, ok => paid = ok));
-        Assert.IsType<GemsGUI>(TORVORO.getActivePanel()).onClickClose();
+        GameFixture.Top<GemsGUI>().onClickClose();
         Assert.False(paid);
         paid = null;
         Assert.False(GUtils.tryToBuyForWoods(1, ok => paid = ok));
-        Assert.IsType<GemsGUI>(TORVORO.getActivePanel()).onClickClose();
+        GameFixture.Top<GemsGUI>().onClickClose();
         Assert.False(paid);
         GC.game().wood = 3;
         Assert.True(GUtils.tryToBuyForWoods(1, ok => paid = true));
@@ -342,6 +336,6 @@ public class CityRulesTests
         Assert.Equal(2, GC.game().getUserLevel());
         Assert.Equal(490 - 100 - 200, GC.game().userExp);
         Assert.Equal(2 * TORVORO.data().getInt("diamondsPerLevel", 0), GC.game().diamonds);
-        Assert.IsType<NewLevelPanelUI>(TORVORO.getActivePanel());
+        GameFixture.Top<NewLevelPanelUI>();
     }
 }

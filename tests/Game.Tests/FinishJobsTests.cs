@@ -24,14 +24,7 @@ public class FinishJobsTests
         GC.game().setLevelAsPassed(part - 1);
         TORVOROFilesUtils.DeleteSave("gameSave", "saves/");
         ChoosePlayerAndMapGUI choose = CitySC.get().openChooseMap();
-        foreach (Transform item in choose.grid.transform)
-        {
-            BtnPartWorldScript button = item.GetComponent<BtnPartWorldScript>();
-            if (item.gameObject.activeSelf && button.getBtnId() == part)
-            {
-                button.onClickedButton();
-            }
-        }
+        GameFixture.Button<BtnPartWorldScript>(choose.grid, part).onClickedButton();
         choose.onClickedLetsPlay();
     }
 
@@ -45,27 +38,6 @@ public class FinishJobsTests
         Assert.Equal(part, PlayerController.world().worldPart);
     }
 
-    /// <summary>Teleports the digger to the field (x, positive row) and waits until it runs again.</summary>
-    public static void MoveDigger(float x, int row)
-    {
-        InGameController.get().teleportPlayerTo(x, row);
-        Assert.True(GameFixture.RunUntil(() => !InGameController.getPlayer().isWaitingForMap(), 3));
-    }
-
-    /// <summary>The saved run, read under the lock the game's background save holds.</summary>
-    public static SaveWorld SavedRun()
-    {
-        lock (TORVORO.instance().fileLockThis)
-        {
-            return TORVOROFilesUtils.Load<SaveWorld>("gameSave", "saves/");
-        }
-    }
-
-    public static GameGUI Hud()
-    {
-        return UIController.getUI().getGameUI();
-    }
-
     /// <summary>The T of each child of the parent.</summary>
     public static System.Collections.Generic.List<T> Children<T>(Transform parent) where T : Component
     {
@@ -75,11 +47,6 @@ public class FinishJobsTests
             list.Add(child.GetComponent<T>());
         }
         return list;
-    }
-
-    public static T Top<T>() where T : TORVOROGuiPanelInterface
-    {
-        return Assert.IsType<T>(TORVORO.getActivePanel());
     }
 
     /// <summary>The goal value the run holds for a goal kind.</summary>
@@ -111,7 +78,7 @@ public class FinishJobsTests
         StartPart(1);
         // Enough life for the stones and the boss's blows of the fight.
         PlayerController.world().activeLife = 10000;
-        MoveDigger(50, 105);
+        GameFixture.PlaceDigger(50, 105);
         Assert.True(GameFixture.RunUntil(BossCageController.isBossMode, 3));
         return BossCageController.getBossController();
     }
@@ -133,7 +100,7 @@ public class FinishJobsTests
         float x = InGameController.getPlayer().transform.position.x;
         Assert.Contains(Children<BossFallingStone>(BossCageController.get().fallingStoneStartPos), s => s.gameObject.activeSelf && s.transform.position.x == x);
 
-        MoveDigger(boss.transform.position.x, 110);
+        GameFixture.PlaceDigger(boss.transform.position.x, 110);
         int hit = GameData.getInt(GameData.getActionFor(1).actions_boss_hit, PlayerController.get().getActionLevelFor((GameIds)1));
         int bombs = 1;
         while (Bomb() > 0 && bombs < 50)
@@ -146,7 +113,7 @@ public class FinishJobsTests
         Assert.Equal(1, Goal(GameIds.Goal_Beat_Boss));
 
         // Leaving the cage seals the way in for good.
-        MoveDigger(49, 97);
+        GameFixture.PlaceDigger(49, 97);
         Assert.True(GameFixture.RunUntil(() => GameWorldHelper.getWorld(50, -98) == MineralType.MineralImmortal_Base, 3));
         Assert.Equal(0f, boss.getCurrentBossLifeValue());
     }
@@ -159,32 +126,32 @@ public class FinishJobsTests
         MeetPartZeroGoals();
         // The game UI checks every 5 s.
         GameFixture.RunFrames(160);
-        FinishWorldGUI finish = Top<FinishWorldGUI>();
+        FinishWorldGUI finish = GameFixture.Top<FinishWorldGUI>();
         Assert.True(GC.game().isLevelPassed(0));
         finish.onClickedGoToNewWorld();
         Assert.True(GameFixture.RunUntil(() => TORVORO.getActivePanel() is ChoosePlayerAndMapGUI, 20));
-        ChoosePlayerAndMapGUI choose = Top<ChoosePlayerAndMapGUI>();
+        ChoosePlayerAndMapGUI choose = GameFixture.Top<ChoosePlayerAndMapGUI>();
         Assert.Equal(1, choose.getSelectedWorldPart());
         Assert.True(choose.btnPlay.activeSelf);
-        Assert.Contains(Children<BtnPartWorldScript>(choose.grid.transform), b => b.getBtnId() == 1 && b.objUnlocked.activeSelf);
+        Assert.True(GameFixture.Button<BtnPartWorldScript>(choose.grid, 1).objUnlocked.activeSelf);
     }
 
     [Fact]
     public void PauseSavesTheRunContinueResumesAndMainMenuLoadsTheCity()
     {
         StartPart(0);
-        MoveDigger(20, 3);
+        GameFixture.PlaceDigger(20, 3);
         TORVOROFilesUtils.DeleteSave("gameSave", "saves/");
-        Hud().onClickedPause();
-        PauseGUI pause = Top<PauseGUI>();
+        GameFixture.GameUI().onClickedPause();
+        PauseGUI pause = GameFixture.Top<PauseGUI>();
         Assert.Equal(0f, Time.timeScale);
         Assert.True(GameFixture.RunUntil(() => TORVOROFilesUtils.ExistSave("gameSave", "saves/"), 5));
-        Assert.Equal(-3f, SavedRun().diggerPosY);
+        Assert.Equal(-3f, GameFixture.SavedRun().diggerPosY);
 
         pause.onClickedContinue();
         Assert.True(GameFixture.RunIsLive());
-        Hud().onClickedPause();
-        Top<PauseGUI>().onClickedMainMenu();
+        GameFixture.GameUI().onClickedPause();
+        GameFixture.Top<PauseGUI>().onClickedMainMenu();
         Assert.True(GameFixture.RunUntil(Program.CityShows, 20));
     }
 
@@ -192,8 +159,8 @@ public class FinishJobsTests
     public void TheMapShowsTheDiggersSurroundingsWithinItsRangeAndClosesBackToTheRun()
     {
         StartPart(0);
-        MoveDigger(20, 12);
-        Hud().onClickedMap();
+        GameFixture.PlaceDigger(20, 12);
+        GameFixture.GameUI().onClickedMap();
         Assert.True(GameFixture.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 3 && TORVORO.getActivePanel() is MapUI, 10));
         // The map scene starts 50 ms after its world.
         GameFixture.RunUntil(() => false, 0.3f);
@@ -252,7 +219,10 @@ public class FinishJobsTests
         PlayerPrefs.SetInt(TutorialTypes.GameTutorial, 2);
         LetsPlay(0);
         Assert.True(GameFixture.RunUntil(() => TORVORO.getActivePanel() is DailyRewardGUI, 20));
-        DailyRewardButton card = Top<DailyRewardGUI>().btnRewards[1];
+        // The cards hold the run until one is taken.
+        GameFixture.RunFrames(30);
+        Assert.False(InGameController.getPlayer().isPlayerStarted());
+        DailyRewardButton card = GameFixture.Top<DailyRewardGUI>().btnRewards[1];
         DiggerGameConfig config = GC.game();
         config.userLevel = 0;
         config.userExp = 0;
@@ -261,23 +231,30 @@ public class FinishJobsTests
         // The flip animation's event.
         card.onFlipImage();
         long won = long.Parse(card.lText.text.Substring(1));
+        Assert.True(won > 0);
         Assert.Equal(before + won, config.money + config.diamonds + config.userExp + PlayerController.get().getCurrentActionCapacity());
 
-        Assert.True(GameFixture.RunUntil(GameFixture.RunIsLive, 5));
+        Assert.True(GameFixture.RunUntil(() => GameFixture.RunIsLive() && InGameController.getPlayer().isPlayerStarted(), 5));
         Assert.False(TORVORO.conf().canShowDailyRewardDialog());
         LetsPlay(0);
         Assert.True(GameFixture.RunUntil(GameFixture.RunIsLive, 20));
     }
 
-    [Fact]
-    public void TheGameTutorialShowsItsStepsOnNextAndIsDoneAtTheEnd()
+    /// <summary>Let's Play on part 0 with the game tutorial not yet shown, until the tutorial shows.</summary>
+    public static TutorialUI StartGameTutorial()
     {
         TORVORO.conf().updateDailyRewardLastDate();
         PlayerPrefs.SetInt(TutorialTypes.GameTutorial, 0);
         GC.game().wasTutorialShowed = false;
         LetsPlay(0);
         Assert.True(GameFixture.RunUntil(() => TORVORO.getActivePanel() is TutorialUI, 20));
-        TutorialUI tutorial = Top<TutorialUI>();
+        return GameFixture.Top<TutorialUI>();
+    }
+
+    [Fact]
+    public void TheGameTutorialShowsItsStepsOnNextAndIsDoneAtTheEnd()
+    {
+        TutorialUI tutorial = StartGameTutorial();
         for (int step = 1; step <= 7; step++)
         {
             Assert.Equal(step, PlayerPrefs.GetInt(TutorialTypes.TutorialKey));
@@ -301,8 +278,8 @@ public class FinishJobsTests
         GC.game().money = 0;
         try
         {
-            Hud().onClickedBaseShopEnter();
-            TutorialUI tutorial = Top<TutorialUI>();
+            GameFixture.GameUI().onClickedBaseShopEnter();
+            TutorialUI tutorial = GameFixture.Top<TutorialUI>();
             tutorial.onClickedNext();
             Assert.Equal(300, GC.game().money);
             tutorial.onClickedNext();

@@ -20,14 +20,14 @@ public class FinishRulesTests
         BossController boss = EnterTheCage();
         // Inside, the way in next to the restart point stays open.
         Assert.Equal(MineralType.MineralEmpty, GameWorldHelper.getWorld(50, -98));
-        MoveDigger(boss.transform.position.x, 110);
+        GameFixture.PlaceDigger(boss.transform.position.x, 110);
         float life = Bomb();
         Assert.True(life < 1);
         // The boss patrols 6 fields around x 50; a bomb hurts it within 5 fields.
-        MoveDigger(32, 110);
+        GameFixture.PlaceDigger(32, 110);
         Assert.Equal(life, Bomb());
 
-        MoveDigger(49, 97);
+        GameFixture.PlaceDigger(49, 97);
         Assert.True(GameFixture.RunUntil(() => !BossCageController.isBossMode(), 3));
         Assert.Equal(1f, boss.getCurrentBossLifeValue());
         Assert.DoesNotContain(Children<BossFallingStone>(BossCageController.get().fallingStoneStartPos), s => s.gameObject.activeSelf);
@@ -38,17 +38,17 @@ public class FinishRulesTests
     public void InTheBossFightTheMapAndTheMainMenuAskBeforeLeaving()
     {
         EnterTheCage();
-        Hud().onClickedMap();
-        Top<TORVORODialogBase>().onClickedNO();
+        GameFixture.GameUI().onClickedMap();
+        GameFixture.Top<TORVORODialogBase>().onClickedNO();
         GameFixture.RunFrames(3);
         Assert.Equal(RSceneIds.GAME, SceneManager.GetActiveScene().buildIndex);
 
-        Hud().onClickedPause();
-        Top<PauseGUI>().onClickedMainMenu();
-        Top<TORVORODialogBase>().onClickedOK();
+        GameFixture.GameUI().onClickedPause();
+        GameFixture.Top<PauseGUI>().onClickedMainMenu();
+        GameFixture.Top<TORVORODialogBase>().onClickedOK();
         Assert.True(GameFixture.RunUntil(Program.CityShows, 20));
         // The run is kept at the boss restart point, outside the cage.
-        SaveWorld saved = SavedRun();
+        SaveWorld saved = GameFixture.SavedRun();
         Assert.Equal(new Vector2(49.5f, -97f), new Vector2(saved.diggerPosX, saved.diggerPosY));
     }
 
@@ -56,7 +56,7 @@ public class FinishRulesTests
     public void APartWithoutTheBossGoalHasNoCage()
     {
         StartPart(0);
-        MoveDigger(50, 105);
+        GameFixture.PlaceDigger(50, 105);
         GameFixture.RunFrames(40);
         Assert.True(BossCageController.get() == null);
         Assert.False(BossCageController.isBossMode());
@@ -68,7 +68,7 @@ public class FinishRulesTests
         StartPart(0);
         MeetPartZeroGoals();
         GameFixture.RunFrames(160);
-        Top<FinishWorldGUI>().onClickedResumeThisWorld();
+        GameFixture.Top<FinishWorldGUI>().onClickedResumeThisWorld();
         Assert.True(GameFixture.RunIsLive());
         GameFixture.RunFrames(160);
         Assert.True(GameFixture.RunIsLive());
@@ -115,13 +115,13 @@ public class FinishRulesTests
     public void PauseOnTheMapBringsTheMapBackAndMainMenuLoadsTheCity()
     {
         StartPart(0);
-        Hud().onClickedMap();
+        GameFixture.GameUI().onClickedMap();
         Assert.True(GameFixture.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 3 && TORVORO.getActivePanel() is MapUI, 10));
         MapSC.get().getMapUI().onClickedPause();
-        Top<PauseGUI>().onClickedContinue();
-        Top<MapUI>();
+        GameFixture.Top<PauseGUI>().onClickedContinue();
+        GameFixture.Top<MapUI>();
         MapSC.get().getMapUI().onClickedPause();
-        Top<PauseGUI>().onClickedMainMenu();
+        GameFixture.Top<PauseGUI>().onClickedMainMenu();
         Assert.True(GameFixture.RunUntil(Program.CityShows, 20));
     }
 
@@ -136,14 +136,14 @@ public class FinishRulesTests
         try
         {
             DailyRewardGUI.show3RandomRewards(false, () => { });
-            DailyRewardButton[] cards = Top<DailyRewardGUI>().btnRewards;
+            DailyRewardButton[] cards = GameFixture.Top<DailyRewardGUI>().btnRewards;
             cards[0].refreshAs((int)GameIds.Ico_Coins);
             cards[0].onFlipImage();
             Assert.Contains(config.money - money, new long[] { 200, 300, 500, 800, 1000 });
             cards[1].refreshAs((int)GameIds.Ico_Exp);
             cards[1].onFlipImage();
             Assert.Contains(config.userExp, new long[] { 10, 20, 30, 50 });
-            Top<DailyRewardGUI>().onClickClose();
+            GameFixture.Top<DailyRewardGUI>().onClickClose();
         }
         finally
         {
@@ -154,12 +154,7 @@ public class FinishRulesTests
     [Fact]
     public void ASkippedTutorialIsDoneAndNoDoneOneShowsAgain()
     {
-        TORVORO.conf().updateDailyRewardLastDate();
-        PlayerPrefs.SetInt(TutorialTypes.GameTutorial, 0);
-        GC.game().wasTutorialShowed = false;
-        LetsPlay(0);
-        Assert.True(GameFixture.RunUntil(() => TORVORO.getActivePanel() is TutorialUI, 20));
-        Top<TutorialUI>().onClickedSkip();
+        StartGameTutorial().onClickedSkip();
         Assert.Equal(2, PlayerPrefs.GetInt(TutorialTypes.GameTutorial));
         Assert.Equal(1, PlayerPrefs.GetInt(TutorialTypes.TutorialKey));
         Assert.True(GameFixture.RunUntil(GameFixture.RunIsLive, 2));

@@ -81,6 +81,71 @@ public class GameFixture
             UnityHost.RunFrame(Program.FrameStep);
         }
     }
+
+    /// <summary>The city with its own panel on top (no rate dialog) and its opening lock free.</summary>
+    public static CityGUI EnterPlainCity()
+    {
+        GC.get().needToOpenInCity = ToOpenInCityIds.DEFAULT;
+        TORVORO.conf().updateLastShowRateDialogDate();
+        EnterCity();
+        Assert.True(RunUntil(() => CitySC.get().isUnlockedOpeningUI, 2));
+        return Top<CityGUI>();
+    }
+
+    /// <summary>The panel on top of the UI stack, which must be a T.</summary>
+    public static T Top<T>() where T : TORVOROGuiPanelInterface
+    {
+        return Assert.IsType<T>(TORVORO.getActivePanel());
+    }
+
+    /// <summary>The first shown list button for an id under the parent, depth first (list templates stay hidden).</summary>
+    public static T Button<T>(Component parent, int id) where T : TORVOROButtonBaseScript
+    {
+        foreach (Transform child in parent.transform)
+        {
+            foreach (T button in child.GetComponents<T>())
+            {
+                if (button.gameObject.activeSelf && button.getBtnId() == id)
+                {
+                    return button;
+                }
+            }
+            T inner = Button<T>(child, id);
+            if (inner != null)
+            {
+                return inner;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>Teleports the digger into the field (x, -row), emptied, and waits until it may act.</summary>
+    public static Player PlaceDigger(float x, int row)
+    {
+        if (!GameWorldHelper.isEmptyInWorld((int)x, -row))
+        {
+            GameWorldHelper.updateWorld(MineralType.MineralEmpty, (int)x, -row);
+        }
+        Player player = InGameController.getPlayer();
+        InGameController.get().teleportPlayerTo(x, row);
+        Assert.True(RunUntil(player.checkIfPlayerMayDoAction, 5), "the digger did not restart");
+        return player;
+    }
+
+    /// <summary>The run's game UI.</summary>
+    public static GameGUI GameUI()
+    {
+        return PhoneSC.get().getGameUI();
+    }
+
+    /// <summary>The saved run, read under the lock the game's background save holds.</summary>
+    public static SaveWorld SavedRun()
+    {
+        lock (TORVORO.instance().fileLockThis)
+        {
+            return TORVOROFilesUtils.Load<SaveWorld>("gameSave", "saves/");
+        }
+    }
 }
 
 [CollectionDefinition("Game")]

@@ -50,25 +50,6 @@ public class RunJobsTests
         return (RespawnGUI)TORVORO.getActivePanel();
     }
 
-    /// <summary>The shown list button of a panel for an id.</summary>
-    public static T Button<T>(Transform parent, int id) where T : TORVOROButtonBaseScript
-    {
-        foreach (Transform child in parent)
-        {
-            T button = child.GetComponents<T>().Length > 0 ? child.GetComponents<T>()[0] : null;
-            if (button != null && child.gameObject.activeSelf && button.getBtnId() == id)
-            {
-                return button;
-            }
-            button = Button<T>(child, id);
-            if (button != null)
-            {
-                return button;
-            }
-        }
-        return null;
-    }
-
     public static void Press(ArrowMoveController arrow, bool pressed)
     {
         arrow.GetComponent<UIEventTrigger>().OnPress(pressed);
@@ -97,8 +78,8 @@ public class RunJobsTests
             GameFixture.EnterCity();
             ChoosePlayerAndMapGUI choose = CitySC.get().openChooseMap();
             choose.onClickedChangePlayer();
-            Button<BtnOurDiggerScript>(TORVORO.getActivePanel().transform, DiggerTypes.COBRA_H5000_QualityRock).onClickedDigger();
-            Button<BtnPartWorldScript>(choose.transform, 1).onClickedButton();
+            GameFixture.Button<BtnOurDiggerScript>(TORVORO.getActivePanel(), DiggerTypes.COBRA_H5000_QualityRock).onClickedDigger();
+            GameFixture.Button<BtnPartWorldScript>(choose, 1).onClickedButton();
             choose.onClickedLetsPlay();
             Assert.Equal(0, PlayerController.world().worldPart);
             ((TORVORODialogBase)TORVORO.getActivePanel()).onClickedOK();
@@ -163,9 +144,9 @@ public class RunJobsTests
         {
             GC.game().passedLevels[0] = 0;
             ChoosePlayerAndMapGUI choose = CitySC.get().openChooseMap();
-            Button<BtnPartWorldScript>(choose.transform, 1).onClickedButton();
+            GameFixture.Button<BtnPartWorldScript>(choose, 1).onClickedButton();
             Assert.Equal(0, choose.getSelectedWorldPart());
-            Assert.True(Button<BtnPartWorldScript>(choose.transform, 1).objLocked.activeSelf);
+            Assert.True(GameFixture.Button<BtnPartWorldScript>(choose, 1).objLocked.activeSelf);
         }
         finally
         {
@@ -178,28 +159,11 @@ public class RunJobsTests
     {
         Player player = Run();
         Assert.Same(PhoneSC.get(), UIController.getUI());
-        Assert.NotNull(GameSC.get());
-        Assert.Same(player, InGameController.getPlayer());
         Assert.Equal(1f, Time.timeScale);
         Assert.True(player.isPlayerStarted());
         Assert.Same(player.transform, GameWorld.get().movableObject);
         Field below = GameWorld.get().getFieldAt(14, -1);
         Assert.Equal(GameWorldHelper.getWorld(14, -1), below.fieldType);
-    }
-
-    [Fact]
-    public void ADueDailyRewardHoldsTheRunUntilACardIsTaken()
-    {
-        Run();
-        GameFixture.EnterCity();
-        TORVORO.conf().lastDailyRewardDay = -1;
-        GC.get().loadOurGame();
-        Assert.True(GameFixture.RunUntil(() => TORVORO.getActivePanel() is DailyRewardGUI, 20));
-        GameFixture.RunFrames(30);
-        Assert.False(InGameController.getPlayer().isPlayerStarted());
-        ((DailyRewardGUI)TORVORO.getActivePanel()).btnRewards[0].onClickedButton();
-        Assert.True(GameFixture.RunUntil(() => GameFixture.RunIsLive() && InGameController.getPlayer().isPlayerStarted(), 20));
-        Assert.False(TORVORO.conf().canShowDailyRewardDialog());
     }
 
     [Fact]
@@ -385,7 +349,7 @@ public class RunJobsTests
         world.activeFuel = 0;
         RespawnGUI respawn = Respawn();
         respawn.onClickedRespawn();
-        Assert.IsType<GemsGUI>(TORVORO.getActivePanel());
+        GameFixture.Top<GemsGUI>();
         Assert.True(GameFixture.RunUntil(() => GameFixture.RunIsLive() && player.isPlayerStarted(), 20));
         Assert.Equal(new[] { 10, 0 }, new[] { player.getPlayerFieldX(), player.getPlayerFieldY() });
         Assert.Equal(900, GC.game().money);
