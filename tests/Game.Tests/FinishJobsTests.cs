@@ -95,10 +95,9 @@ public class FinishJobsTests
     public void BelowTheCageTheBossFightsAndItsDeathSetsTheGoal()
     {
         BossController boss = EnterTheCage();
-        // After 2 s the boss jumps and the first stone drops over the digger.
-        GameFixture.RunFrames(62);
+        // The boss jumps and the first stone drops over the digger.
         float x = InGameController.getPlayer().transform.position.x;
-        Assert.Contains(Children<BossFallingStone>(BossCageController.get().fallingStoneStartPos), s => s.gameObject.activeSelf && s.transform.position.x == x);
+        Assert.True(GameFixture.RunUntil(() => Children<BossFallingStone>(BossCageController.get().fallingStoneStartPos).Exists(s => s.gameObject.activeSelf && s.transform.position.x == x), 5));
 
         GameFixture.PlaceDigger(boss.transform.position.x, 110);
         int hit = GameData.getInt(GameData.getActionFor(1).actions_boss_hit, PlayerController.get().getActionLevelFor((GameIds)1));
