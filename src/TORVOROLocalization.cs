@@ -1,10 +1,9 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Texts by key and language, read from the tab-separated table "KEY, English, Polish...": a
-/// downloaded copy (TORVOROConst.localizableString) when there is one, else Resources/Localization.
+/// Texts by key and language, read from the tab-separated table "KEY, English, Polski..." (columns
+/// named by the keys of TORVOROConst.languageDictionary): a downloaded copy (TORVOROConst.localizableString) when there is one, else Resources/Localization.
 /// Get falls back to English, then to the key. The current language is also handed to NGUI's
 /// Localization, and the choice is kept in PlayerPrefs.
 /// </summary>
@@ -76,12 +75,12 @@ public static class TORVOROLocalization
     }
 
     /// <summary>
-    /// Accepts a column name ("Polish"), a key of TORVOROConst.languageDictionary ("Polski"), its
-    /// display name or its code ("PL"). False, and nothing changes, when no column matches.
+    /// Takes a column name, which is a key of TORVOROConst.languageDictionary ("Polski"). False, and
+    /// nothing changes, when no column has that name.
     /// </summary>
     public static bool setLanguage(string name)
     {
-        int column = findColumn(name);
+        int column = languages.IndexOf(name);
         if (column < 0)
         {
             TORVOROBaseAbstract.w("Localization: no language " + name);
@@ -92,45 +91,6 @@ public static class TORVOROLocalization
         PlayerPrefs.Save();
         pushToNGUI();
         return true;
-    }
-
-    private static int findColumn(string name)
-    {
-        if (string.IsNullOrEmpty(name))
-        {
-            return -1;
-        }
-        List<string> names = new List<string> { name };
-        foreach (KeyValuePair<string, string[]> entry in TORVOROConst.languageDictionary)
-        {
-            if (entry.Key == name || Array.IndexOf(entry.Value, name) >= 0)
-            {
-                names.Add(entry.Key);
-                names.AddRange(entry.Value);
-            }
-        }
-        foreach (string candidate in names)
-        {
-            int column = languages.FindIndex(l => string.Equals(l, candidate, StringComparison.OrdinalIgnoreCase));
-            if (column >= 0)
-            {
-                return column;
-            }
-        }
-        foreach (string candidate in names)
-        {
-            if (candidate.Length < 3)
-            {
-                continue;
-            }
-            string prefix = candidate.Substring(0, 3);
-            int column = languages.FindIndex(l => l.StartsWith(prefix, StringComparison.OrdinalIgnoreCase));
-            if (column >= 0)
-            {
-                return column;
-            }
-        }
-        return -1;
     }
 
     public static string Get(string key)

@@ -130,7 +130,7 @@ public class AroundJobsTests
             GameFixture.Top<LanguageDialog>().onChooseLanguage("Polski");
             Assert.Same(settings, TORVORO.getActivePanel());
             Assert.Equal("Uwaga", TORVOROLoc.Get("global_warning"));
-            Assert.Equal("Polish", PlayerPrefs.GetString(TORVOROLocalization.prefsKey));
+            Assert.Equal("Polski", PlayerPrefs.GetString(TORVOROLocalization.prefsKey));
             TORVOROLocalization.setLanguage("English");
 
             main.onClickedOnlineSavesLoad();
