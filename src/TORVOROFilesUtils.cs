@@ -32,7 +32,7 @@ public static class TORVOROFilesUtils
     }
 
     /// <summary>
-    /// Starts logs/log.txt afresh for this run; the previous run's log is kept as log_prev.txt.
+    /// Starts logs/log.txt afresh for this run.
     /// </summary>
     public static void createNewLogFile()
     {
@@ -43,10 +43,6 @@ public static class TORVOROFilesUtils
                 string dir = rootPath() + "logs/";
                 Directory.CreateDirectory(dir);
                 string path = dir + "log.txt";
-                if (File.Exists(path))
-                {
-                    File.Copy(path, dir + "log_prev.txt", true);
-                }
                 File.WriteAllText(path, "Log started " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + Environment.NewLine);
                 logFilePath = path;
             }
