@@ -17,11 +17,6 @@ public abstract class TORVOROFactorySound : MonoBehaviour
         return instance;
     }
 
-    public static TORVOROFactorySound factory()
-    {
-        return instance;
-    }
-
     protected abstract void onAwake();
     public abstract void playClickButton();
     public abstract void playChangeTab();

@@ -19,17 +19,6 @@ public class TORVOROFontMgr
         return instance;
     }
 
-    public Object getFont(string path)
-    {
-        Object font;
-        if (!fonts.TryGetValue(path, out font) || font == null)
-        {
-            font = Resources.Load(path);
-            fonts[path] = font;
-        }
-        return font;
-    }
-
     public void clearFonts()
     {
         fonts.Clear();
