@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -23,11 +22,6 @@ public class BadgeScript : MonoBehaviour
 
     private bool wasSelected = false;
 
-    private string dayKey()
-    {
-        return "badge_seen_day_" + (int)badgeType;
-    }
-
     public void checkBadge()
     {
         bool available = isAvailable();
@@ -41,7 +35,6 @@ public class BadgeScript : MonoBehaviour
     public void selectedBadge()
     {
         wasSelected = true;
-        PlayerPrefs.SetInt(dayKey(), DateTime.Now.DayOfYear);
         icoBadge.SetActive(false);
     }
 
@@ -50,8 +43,8 @@ public class BadgeScript : MonoBehaviour
         switch (badgeType)
         {
             case BadgeType.Diamonds:
-                // The gem store invites a visit once a day.
-                return PlayerPrefs.GetInt(dayKey(), -1) != DateTime.Now.DayOfYear;
+                // The gem store always has something on offer: lit until the shop is opened.
+                return true;
             case BadgeType.Money:
                 return GC.game().isFreeRewardAvailableFor(GameData.FreeRewardIDs.Money);
             case BadgeType.Rewards:
