@@ -194,7 +194,7 @@ public class CityGUI : TORVOROShareInterface
     public void onClickOpenActiveDigger()
     {
         var panel = CitySC.get().getPlayerCard();
-        panel.setShowDiggerWithID(PlayerController.world().diggerSettingsId);
+        panel.setShowDiggerWithID(PlayerController.world() != null ? PlayerController.world().diggerSettingsId : GC.cityDigger().diggerID);
         panel.setShowOnlyActiveDigger(true);
 
         var gui = CitySC.get().openPlayerCard();

@@ -154,6 +154,21 @@ public class CityJobsTests
     }
 
     [Fact]
+    public void WithoutARunTheActiveDiggerOpensTheCityDiggersCard()
+    {
+        FreshDiggers();
+        GC.digger(2).unlock();
+        TORVOROFilesUtils.DeleteSave("gameSave", "saves/");
+        TORVORO.instance().loadGame();
+        CityGUI city = City();
+        GC.setCityDigger(2);
+        city.onClickOpenActiveDigger();
+        PlayerCardGUI card = GameFixture.Top<PlayerCardGUI>();
+        Assert.Equal(2, GC.cityDigger().diggerID);
+        Assert.False(card.btnPrev.activeSelf);
+    }
+
+    [Fact]
     public void UpgradingAStatRaisesItsLevelForItsPrice()
     {
         FreshDiggers();
