@@ -65,6 +65,7 @@ public class TORVOROExportImportScript : TORVOROGuiPanelInterface
             TORVOROBaseAbstract.exc(e, "Import saves failed");
             return;
         }
+        TORVORO.instance().loadConfig();
         TORVORO.instance().loadGame();
         closeWith(TORVORODialogButtonType.DialogOK, null);
     }

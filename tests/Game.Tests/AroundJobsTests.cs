@@ -169,6 +169,31 @@ public class AroundJobsTests
     }
 
     [Fact]
+    public void ImportedSavesBringBackTheirProfileForGood()
+    {
+        SettingsMainGUI main = (SettingsMainGUI)OpenSettings().getTab(0);
+        TORVOROConst.enableExportingSaves = true;
+        try
+        {
+            GC.game().money = 1234;
+            GC.get().saveConfig();
+            main.onClickedExportImportSaves();
+            TORVOROExportImportScript dialog = GameFixture.Top<TORVOROExportImportScript>();
+            dialog.onClickedExport();
+            GC.game().money = 5;
+            GC.get().saveConfig();
+            dialog.onClickedImport();
+            Assert.Equal(1234, GC.game().money);
+            GameFixture.EnterPlainCity();
+            Assert.Equal(1234, GC.game().money);
+        }
+        finally
+        {
+            TORVOROConst.enableExportingSaves = false;
+        }
+    }
+
+    [Fact]
     public void TheDeveloperPanelEditsTheSavedConfig()
     {
         DeveloperUI dev = (DeveloperUI)OpenSettings().openTab(3).getTab(3);
