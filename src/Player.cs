@@ -32,6 +32,7 @@ public class Player : MonoBehaviour
     private bool waitingForMap = false;
     private bool insideBuiltBase = false;
     private bool isSleeping = false;
+    private bool onTeleport = false;
 
     /* ------------------- CREATION ------------------- */
 
@@ -192,6 +193,12 @@ public class Player : MonoBehaviour
         if (isDead)
         {
             return;
+        }
+        // A built teleport station under the digger shows the teleport button, leaving it hides it.
+        if (onTeleport != (GameWorldHelper.getWorld(getPlayerFieldX(), getPlayerFieldY()) == MineralType.MineralTeleport))
+        {
+            onTeleport = !onTeleport;
+            UIController.updateVisibilityForTeleport(onTeleport);
         }
         if (!isImmortal && !insideBuiltBase)
         {

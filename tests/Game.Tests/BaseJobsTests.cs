@@ -229,6 +229,22 @@ public class BaseJobsTests
     }
 
     [Fact]
+    public void OnABuiltTeleportStationTheTeleportButtonShowsAndOpensTheTeleportDialog()
+    {
+        SaveWorld world = Run();
+        using ItemLevels levels = new ItemLevels((GameIds.ActionStationTeleport, 0));
+        GameFixture.PlaceDigger(40, 5);
+        world.activeBackpackActions[(int)GameIds.ActionStationTeleport - 200] = 1;
+        Assert.True(GUtils.executeActionWithId(GameIds.ActionStationTeleport));
+        GameFixture.RunFrames(2);
+        Assert.True(GameFixture.GameUI().shopButtonsScript.btnTeleport.activeSelf);
+        GameFixture.GameUI().onClickedTeleport();
+        GameFixture.Top<TeleportGUI>().basesTeleports[0].onClickedButton();
+        Assert.True(GameFixture.RunUntil(GameFixture.RunIsLive, 3));
+        Assert.False(GameFixture.GameUI().shopButtonsScript.btnTeleport.activeSelf);
+    }
+
+    [Fact]
     public void TheCompassPointsToTheNearestBaseAndSwitchesOffOnArrival()
     {
         SaveWorld world = Run();
