@@ -20,12 +20,11 @@ public class PlayerCheckCollision : MonoBehaviour
     }
 
     /// <summary>
-    /// Air, explosions, built teleports and holders, and water can be entered.
+    /// Air, built teleports and holders, and water can be entered; a blast cell only once it cleared.
     /// </summary>
     public static bool isPassable(MineralType t)
     {
         return t == MineralType.MineralEmpty || t == MineralType.MineralBaseEmpty ||
-            t == MineralType.MineralExplosion || t == MineralType.MineralExplosion2 ||
             t == MineralType.MineralTeleport || t == MineralType.MineralWoodHolder ||
             t == MineralType.MineralWater_0;
     }
@@ -80,7 +79,8 @@ public class PlayerCheckCollision : MonoBehaviour
         {
             return false;
         }
-        if (t == MineralType.MineralDeath || t == MineralType.MineralDigging || (byte)t == 104 || (byte)t == 99)
+        if (t == MineralType.MineralDeath || t == MineralType.MineralDigging || (byte)t == 104 || (byte)t == 99 ||
+            t == MineralType.MineralExplosion || t == MineralType.MineralExplosion2)
         {
             return false;
         }

@@ -277,6 +277,22 @@ public class RunJobsTests
     }
 
     [Fact]
+    public void ABombSparesItsDiggerWhichWaitsForTheBlastBelowToClear()
+    {
+        Player player = Place(Run(), 20, -5);
+        PlayerController.world().activeBackpackActions[(int)GameIds.ActionBomb - 200] = 1;
+        float life = PlayerController.world().activeLife;
+        using (new BaseJobsTests.ItemLevels((GameIds.ActionBomb, 0)))
+        {
+            Assert.True(GUtils.executeActionWithId(GameIds.ActionBomb));
+        }
+        Assert.True(GameFixture.RunUntil(() => player.getPlayerFieldY() == -6, 5));
+        Assert.Equal(MineralType.MineralEmpty, GameWorldHelper.getWorld(20, -6));
+        GameFixture.RunFrames(30);
+        Assert.Equal(life, PlayerController.world().activeLife);
+    }
+
+    [Fact]
     public void DiggingNextToWaterLetsItSpreadAndItHurts()
     {
         Player player = Place(Run(), 14, -3);
