@@ -1287,9 +1287,7 @@ public class PlayerController
 
     private static long getLastSaveInSec()
     {
-        // The time is kept as a float in PlayerPrefs and cast back to long, so seconds values
-        // large enough to lose float precision come back rounded.
-        return (long)PlayerPrefs.GetFloat("getLastSaveInSec");
+        return PlayerPrefs.GetInt("getLastSaveInSec");
     }
 
     /// <summary>
@@ -1314,7 +1312,7 @@ public class PlayerController
             return false;
         }
 
-        PlayerPrefs.SetFloat("getLastSaveInSec", now);
+        PlayerPrefs.SetInt("getLastSaveInSec", (int)now);
         PlayerPrefs.Save();
         return true;
     }

@@ -293,6 +293,23 @@ public class RunJobsTests
     }
 
     [Fact]
+    public void InTheDigSceneASaveWithinTwoSecondsOfTheLastWritesNothing()
+    {
+        Run();
+        TORVOROFilesUtils.DeleteSave("gameSave", "saves/");
+        PlayerController.get().save(false);
+        long first = TORVOROUtils.getTimeInSeconds();
+        Assert.True(GameFixture.RunUntil(() => GameFixture.SavedRun() != null, 3));
+        TORVOROFilesUtils.DeleteSave("gameSave", "saves/");
+        Assert.True(GameFixture.RunUntil(() => TORVOROUtils.getTimeInSeconds() >= first + 1, 3));
+        PlayerController.get().save(false);
+        Assert.False(GameFixture.RunUntil(() => GameFixture.SavedRun() != null, 0.3f));
+        Assert.True(GameFixture.RunUntil(() => TORVOROUtils.getTimeInSeconds() >= first + 3, 3));
+        PlayerController.get().save(false);
+        Assert.True(GameFixture.RunUntil(() => GameFixture.SavedRun() != null, 3));
+    }
+
+    [Fact]
     public void DiggingNextToWaterLetsItSpreadAndItHurts()
     {
         Player player = Place(Run(), 14, -3);
