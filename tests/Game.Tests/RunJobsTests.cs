@@ -277,6 +277,39 @@ public class RunJobsTests
     }
 
     [Fact]
+    public void ABombSparesItsDiggerWhichWaitsForTheBlastBelowToClear()
+    {
+        Player player = Place(Run(), 20, -5);
+        PlayerController.world().activeBackpackActions[(int)GameIds.ActionBomb - 200] = 1;
+        float life = PlayerController.world().activeLife;
+        using (new BaseJobsTests.ItemLevels((GameIds.ActionBomb, 0)))
+        {
+            Assert.True(GUtils.executeActionWithId(GameIds.ActionBomb));
+        }
+        Assert.True(GameFixture.RunUntil(() => player.getPlayerFieldY() == -6, 5));
+        Assert.Equal(MineralType.MineralEmpty, GameWorldHelper.getWorld(20, -6));
+        GameFixture.RunFrames(30);
+        Assert.Equal(life, PlayerController.world().activeLife);
+    }
+
+    [Fact]
+    public void InTheDigSceneASaveWithinTwoSecondsOfTheLastWritesNothing()
+    {
+        Run();
+        TORVOROFilesUtils.DeleteSave("gameSave", "saves/");
+        PlayerController.get().save(false);
+        long first = TORVOROUtils.getTimeInSeconds();
+        Assert.True(GameFixture.RunUntil(() => GameFixture.SavedRun() != null, 3));
+        TORVOROFilesUtils.DeleteSave("gameSave", "saves/");
+        Assert.True(GameFixture.RunUntil(() => TORVOROUtils.getTimeInSeconds() >= first + 1, 3));
+        PlayerController.get().save(false);
+        Assert.False(GameFixture.RunUntil(() => GameFixture.SavedRun() != null, 0.3f));
+        Assert.True(GameFixture.RunUntil(() => TORVOROUtils.getTimeInSeconds() >= first + 3, 3));
+        PlayerController.get().save(false);
+        Assert.True(GameFixture.RunUntil(() => GameFixture.SavedRun() != null, 3));
+    }
+
+    [Fact]
     public void DiggingNextToWaterLetsItSpreadAndItHurts()
     {
         Player player = Place(Run(), 14, -3);
