@@ -26,8 +26,8 @@ public static class Scenes
     private static void BuildBoot()
     {
         FactorySound sound = Add<FactorySound>("Sound");
-        sound.efxTable = new AudioClip[41];
-        sound.musicTable = new AudioClip[3];
+        sound.efxTable = BlankClips("efx", 41);
+        sound.musicTable = BlankClips("music", 3);
         sound.gameObject.GetComponent<TORVOROSoundManager>();
         GameObject sprites = UnityHost.CreatePlaceholder("Sprites");
         sprites.GetComponent<GlobalSprites>();
@@ -40,6 +40,17 @@ public static class Scenes
         gc.GetComponent<UnityMainThreadDispatcher>();
         gc.GetComponent<GC>();
         Add<StartSceneController>("StartSceneController");
+    }
+
+    /// <summary>Blank clips named after their table and slot, so the clip that plays can be read back.</summary>
+    private static AudioClip[] BlankClips(string table, int count)
+    {
+        AudioClip[] clips = new AudioClip[count];
+        for (int i = 0; i < count; i++)
+        {
+            clips[i] = new AudioClip { name = table + " " + i };
+        }
+        return clips;
     }
 
     private static void BuildCity()

@@ -14,6 +14,27 @@ namespace UnityEngine
         public float length { get; set; }
     }
 
+    /// <summary>Holds what it plays: the clip, its volume and loop flag, and the last one-shot clip.</summary>
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip { get; set; }
+        public float volume { get; set; } = 1f;
+        public bool loop { get; set; }
+        public bool isPlaying { get; private set; }
+        public AudioClip oneShotClip { get; private set; }
+
+        /// <summary>As in Unity, a source with no clip does not start.</summary>
+        public void Play() => isPlaying = (object)clip != null;
+
+        public void Stop()
+        {
+            isPlaying = false;
+            oneShotClip = null;
+        }
+
+        public void PlayOneShot(AudioClip oneShot, float volumeScale) => oneShotClip = oneShot;
+    }
+
     public class Texture : Object
     {
         public int width { get; set; } = 1;

@@ -43,6 +43,17 @@ public class BootTests
     }
 
     [Fact]
+    public void EachSceneChangeLeavesTheScenesTrackPlaying()
+    {
+        AudioSource music = TORVOROSoundManager.sound().getMusicSource();
+        GameFixture.EnterCity();
+        Assert.Same(FactorySound.factory().musicTable[0], music.clip);
+        GameFixture.StartRun();
+        Assert.Same(FactorySound.factory().musicTable[1], music.clip);
+        Assert.True(music.isPlaying && music.loop);
+    }
+
+    [Fact]
     public void ALaterStartLoadsTheConfigTheFirstOneWrote()
     {
         string data = Path.Combine(game.DataPath, "second-start");
