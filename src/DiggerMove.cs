@@ -16,6 +16,8 @@ public class DiggerMove : MonoBehaviour
     private const int MAX_FLY_Y = 4;
     private const float BLOCKED_RETRY = 0.25f;
     private const float SLEEP_AFTER = 10f;
+    /// <summary>The fuel bar value at which the HUD starts warning.</summary>
+    private const float LOW_FUEL = 0.15f;
 
     private Player player;
     private PlayerCheckCollision collision;
@@ -106,6 +108,7 @@ public class DiggerMove : MonoBehaviour
     {
         float ax = 0f;
         float ay = 0f;
+        float fuelBefore = PlayerController.get().getCurrentFuelValue();
         DiggerInputManager input = DiggerInputManager.input();
         if (input != null)
         {
@@ -130,6 +133,10 @@ public class DiggerMove : MonoBehaviour
         }
 
         updateFuel(deltaTime);
+        if (fuelBefore > LOW_FUEL && PlayerController.get().getCurrentFuelValue() <= LOW_FUEL)
+        {
+            FactorySound.factory().playLowFuel();
+        }
         updateSleep(deltaTime);
     }
 
@@ -406,6 +413,7 @@ public class DiggerMove : MonoBehaviour
 
         if (result != MineralType.MineralEmpty)
         {
+            FactorySound.factory().playIceBreake();
             return;
         }
         actionChecker.collectFrom(digType, digX, digY);
@@ -462,6 +470,7 @@ public class DiggerMove : MonoBehaviour
         {
             return;
         }
+        MoveState oldState = state;
         state = newState;
         player.updateAnimBools(state == MoveState.Digging, state == MoveState.Flying);
         if (state == MoveState.Digging)
@@ -475,6 +484,10 @@ public class DiggerMove : MonoBehaviour
         else if (state == MoveState.Flying)
         {
             FactorySound.factory().playEngine();
+        }
+        else if (oldState == MoveState.Driving)
+        {
+            FactorySound.factory().stopDriving();
         }
         else
         {
