@@ -78,6 +78,7 @@ public static class Scenes
         AddWorldSprites();
         GameObject controller = UnityHost.CreatePlaceholder("InGameController");
         GameObject player = UnityHost.CreatePlaceholder("Player1");
+        player.tag = "Player";
         player.transform.SetParent(controller.transform);
         player.GetComponent<Player>();
         InGameController inGame = controller.GetComponent<InGameController>();

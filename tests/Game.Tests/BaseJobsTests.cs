@@ -27,9 +27,7 @@ public class BaseJobsTests
     /// <summary>The physics reports the digger inside the base's trigger.</summary>
     public static void TouchBase(BaseScript baseScript)
     {
-        Player player = InGameController.getPlayer();
-        player.gameObject.tag = "Player";
-        UnityHost.ReportTriggerStay(baseScript.GetComponent<Collider2D>(), player.GetComponent<Collider2D>());
+        UnityHost.ReportTriggerStay(baseScript.GetComponent<Collider2D>(), InGameController.getPlayer().GetComponent<Collider2D>());
     }
 
     /// <summary>Waits until the run's save file shows what the test expects.</summary>
