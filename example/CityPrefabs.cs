@@ -33,11 +33,14 @@ public static class CityPrefabs
         DialogShowUpdatesDataGUI levelUp = Prefabs.Of<DialogShowUpdatesDataGUI>("Panels/DialogShowUpdatesDataGUI");
         levelUp.updatesObjects = new OneUpdateDataScript[] { Prefabs.Child<OneUpdateDataScript>(levelUp, "level"), Prefabs.Child<OneUpdateDataScript>(levelUp, "upgrades"), Prefabs.Child<OneUpdateDataScript>(levelUp, "max") };
 
-        // The money panel: the free pack and the two diamond-priced packs, by their moneyPacks index.
-        TORVOROButtonBaseScript[] packs = Prefabs.Of<MoneyGUI>("Panels/MoneyUI").moneyInsideUI.buttonsBuying;
-        ((BtnDailyFreePackScript)packs[0]).moneyID = 0;
-        ((BtnPacksScript)packs[1]).moneyID = 1;
-        ((BtnPacksScript)packs[2]).moneyID = 2;
+        // The world dialog: a button per world (0 ice, 1 cloud, 2 earth), its play button inside objUnlocked.
+        WorldGUI worlds = Prefabs.Of<WorldGUI>("Panels/City/WorldsUI");
+        worlds.worlds = new BtnWorldScript[3];
+        for (int i = 0; i < worlds.worlds.Length; i++)
+        {
+            worlds.worlds[i] = Prefabs.Child<BtnWorldScript>(worlds, ((World)i).ToString());
+            Prefabs.Child<UIButton>(worlds.worlds[i].objUnlocked.transform, "play").onClick.Add(new EventDelegate(worlds.worlds[i], "onClickedPlay"));
+        }
 
         // The gem shop's first tab is the shop version of DiamondsGUI (no timer): the store products.
         GemsGUI gems = Prefabs.Of<GemsGUI>("Panels/DiamondsMoneyUI");
@@ -49,6 +52,9 @@ public static class CityPrefabs
         BtnMultiPackScript multi = Prefabs.Child<BtnMultiPackScript>(store, "multi");
         multi.multiPackID = 0;
         store.buttonsBuying = new TORVOROButtonBaseScript[] { pack, Prefabs.Child<BtnCustomDiamondScript>(store, "mega"), multi };
-        gems.tabs = new TORVOROGuiPanelInterface[] { store };
+        // Its second tab (pills) holds the money packs, as the money panel does.
+        DiamondsGUI money = Prefabs.Child<DiamondsGUI>(gems, "money");
+        Prefabs.MoneyPacks(money);
+        gems.tabs = new TORVOROGuiPanelInterface[] { store, money };
     }
 }

@@ -9,10 +9,9 @@ public static class Prefabs
 {
     public static void Register()
     {
-        DiamondsGUI money = Of<MoneyGUI>("Panels/MoneyUI").moneyInsideUI;
         PlayerCardGUI card = Of<PlayerCardGUI>("Panels/PlayerCardUI");
         card.tabs = new TORVOROGuiPanelInterface[] { Child<DiggerStatsGUI>(card, "stats"), Child<BuyUpgradeGUI>(card, "upgrades") };
-        money.buttonsBuying = new TORVOROButtonBaseScript[] { Child<BtnDailyFreePackScript>(money, "free"), Child<BtnPacksScript>(money, "pack1"), Child<BtnPacksScript>(money, "pack2") };
+        MoneyPacks(Of<MoneyGUI>("Panels/MoneyUI").moneyInsideUI);
         CityPrefabs.Register();
         RunPrefabs.Register();
         AroundPrefabs.Register();
@@ -28,6 +27,18 @@ public static class Prefabs
     public static T Child<T>(Component parent, string name) where T : Component
     {
         return parent.transform.Find(name).gameObject.GetComponent<T>();
+    }
+
+    /// <summary>The money packs of a panel: the free pack and the two diamond-priced packs, by their moneyPacks index.</summary>
+    public static void MoneyPacks(DiamondsGUI panel)
+    {
+        BtnDailyFreePackScript free = Child<BtnDailyFreePackScript>(panel, "free");
+        free.moneyID = 0;
+        BtnPacksScript pack1 = Child<BtnPacksScript>(panel, "pack1");
+        pack1.moneyID = 1;
+        BtnPacksScript pack2 = Child<BtnPacksScript>(panel, "pack2");
+        pack2.moneyID = 2;
+        panel.buttonsBuying = new TORVOROButtonBaseScript[] { free, pack1, pack2 };
     }
 
     /// <summary>A list panel's item template carries the panel's own button type.</summary>

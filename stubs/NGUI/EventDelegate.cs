@@ -1,10 +1,12 @@
 // Stand-in for NGUI's EventDelegate (NGUI UI library, not rebuilt): a callback, or a named public method
-// of a target MonoBehaviour invoked by reflection; statics run, add and set delegate lists.
+// of a target MonoBehaviour invoked by reflection; statics run, add and set delegate lists. Serializable, as
+// NGUI's is, so a prefab's wired target follows the clone.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
+[Serializable]
 public class EventDelegate
 {
     public delegate void Callback();

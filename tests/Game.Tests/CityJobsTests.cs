@@ -274,6 +274,38 @@ public class CityJobsTests
     }
 
     [Fact]
+    public void ThePillsButtonOpensTheShopOnItsMoneyPacks()
+    {
+        CityGUI city = City(diamonds: 20);
+        GC.game().userLevel = 2;
+        city.onClickPills();
+        GemsGUI shop = GameFixture.Top<GemsGUI>();
+        Assert.False(shop.tabs[0].gameObject.activeSelf);
+        DiamondsGUI packs = Assert.IsType<DiamondsGUI>(shop.tabs[1]);
+        Assert.True(packs.gameObject.activeSelf);
+        packs.buttonsBuying[1].onClickedButton();
+        Assert.Equal(2420, GC.game().money);
+        Assert.Equal(0, GC.game().diamonds);
+        LetTheToastEnd();
+    }
+
+    [Fact]
+    public void TheWorldDialogListsThreeWorldsAndPickingIceKeepsWorldZero()
+    {
+        City();
+        ChoosePlayerAndMapGUI choose = CitySC.get().openChooseMap();
+        choose.onClickedChangeWorld();
+        WorldGUI dialog = GameFixture.Top<WorldGUI>();
+        Assert.Equal(3, dialog.worlds.Length);
+        // Only world 0 can be played; the others say soon.
+        Assert.False(dialog.worlds[1].objUnlocked.activeSelf);
+        Assert.True(dialog.worlds[2].objSoon.activeSelf);
+        dialog.worlds[0].objUnlocked.transform.Find("play").GetComponent<UIButton>().OnClick();
+        Assert.Same(choose, GameFixture.Top<ChoosePlayerAndMapGUI>());
+        Assert.Equal((int)World.ice, choose.getSelectedWorld());
+    }
+
+    [Fact]
     public void PayingAPriceDeductsWhenAffordableElseConvertsDiamondsIntoTheMissingCoins()
     {
         City(money: 3000, diamonds: 100);
