@@ -10,7 +10,13 @@ public static class AroundPrefabs
         PuzzleUI puzzle = (PuzzleUI)Prefabs.Of<GameUserUI>("Panels/Game/UserUI").tabs[2];
         puzzle.gridItem = Prefabs.Child<BtnSelectAnimal>(puzzle, "item").gameObject;
         DailyRewardGUI daily = Prefabs.Of<DailyRewardGUI>("Panels/DailyRewardGUI");
-        daily.btnRewards = new DailyRewardButton[] { Prefabs.Child<DailyRewardButton>(daily, "card0"), Prefabs.Child<DailyRewardButton>(daily, "card1"), Prefabs.Child<DailyRewardButton>(daily, "card2") };
+        daily.btnRewards = new DailyRewardButton[3];
+        for (int i = 0; i < daily.btnRewards.Length; i++)
+        {
+            daily.btnRewards[i] = Prefabs.Child<DailyRewardButton>(daily, "card" + i);
+            // The flip clip's event turns the card over and grants its reward.
+            daily.btnRewards[i].GetComponent<Animator>().AddClipEvent("FlipAnim", "onFlipImage");
+        }
 
         // The forge's one tab is crafting; missions and events are panels of their own.
         ForgeBuildingUI forge = Prefabs.Of<ForgeBuildingUI>("Panels/Game/ForgeBuildingUI");

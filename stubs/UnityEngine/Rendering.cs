@@ -1,5 +1,6 @@
 // Stand-in for Unity's rendering, audio, animation, particle, camera and collider classes (Unity engine,
-// not rebuilt): plain state holders, nothing is drawn or heard. A particle system stops being alive once played.
+// not rebuilt): plain state holders, nothing is drawn or heard. A particle system stops being alive once
+// played; an Animator sends its clips' events.
 using System;
 using System.Collections.Generic;
 
@@ -132,11 +133,18 @@ namespace UnityEngine
         public float normalizedTime;
     }
 
-    /// <summary>Animator state holder: the last state played, the last trigger, bools and floats set.</summary>
+    /// <summary>
+    /// Animator state holder: the last state played, the last trigger, bools and floats set. The events
+    /// of a state's clip (the function names the host attaches as prefab content) are sent to the
+    /// object, as SendMessage does, once the clip reaches them: on the frame after Play.
+    /// </summary>
     public class Animator : Behaviour
     {
+        private static readonly List<Animator> playing = new List<Animator>();
         private readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         private readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        private Dictionary<string, List<string>> clipEvents = new Dictionary<string, List<string>>();
+        private int playFrame;
 
         public float speed { get; set; } = 1f;
         public string currentState { get; private set; } = "";
@@ -149,6 +157,42 @@ namespace UnityEngine
         {
             currentState = stateName;
             isPlaybackStopped = false;
+            playing.Remove(this);
+            if (clipEvents.ContainsKey(stateName))
+            {
+                playFrame = Time.frameCount;
+                playing.Add(this);
+            }
+        }
+
+        /// <summary>Host: the clip of the state calls the function by an animation event.</summary>
+        public void AddClipEvent(string stateName, string functionName)
+        {
+            if (!clipEvents.ContainsKey(stateName))
+            {
+                clipEvents[stateName] = new List<string>();
+            }
+            clipEvents[stateName].Add(functionName);
+        }
+
+        /// <summary>Sends the events of the clips played before this frame (UnityHost runs it after Update).</summary>
+        internal static void DeliverEvents()
+        {
+            foreach (Animator animator in playing.ToArray())
+            {
+                if (animator.destroyed)
+                {
+                    playing.Remove(animator);
+                }
+                else if (Time.frameCount > animator.playFrame && animator.isActiveAndEnabled)
+                {
+                    playing.Remove(animator);
+                    foreach (string functionName in animator.clipEvents[animator.currentState])
+                    {
+                        UnityHost.SendToObject(animator, functionName);
+                    }
+                }
+            }
         }
 
         public void SetTrigger(string name) => lastTrigger = name;

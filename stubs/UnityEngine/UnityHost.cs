@@ -1,6 +1,7 @@
 // Stand-in for the Unity player loop (Unity engine, not rebuilt): the scene's root objects, the
 // Awake/OnEnable/Start/Update/LateUpdate/OnDisable messages found by reflection, deferred destroys,
-// trigger contacts reported by the host, and the blank placeholders that stand for missing prefabs.
+// animation events and trigger contacts sent to an object, and the blank placeholders that stand for
+// missing prefabs.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -51,6 +52,7 @@ namespace UnityEngine
                         Send(b, "Update");
                     }
                 }
+                Animator.DeliverEvents();
                 foreach (MonoBehaviour b in snapshot)
                 {
                     if (b.started && CanRun(b))
@@ -392,7 +394,7 @@ namespace UnityEngine
             }
         }
 
-        private static void SendToObject(Component receiver, string message, object arg)
+        internal static void SendToObject(Component receiver, string message, params object[] args)
         {
             if (receiver == null || !receiver.gameObject.activeInHierarchy)
             {
@@ -402,7 +404,7 @@ namespace UnityEngine
             {
                 if (c is MonoBehaviour && c.awoken && !c.destroyed && !c.destroyPending)
                 {
-                    Send(c, message, arg);
+                    Send(c, message, args);
                 }
             }
         }

@@ -44,9 +44,13 @@ public class AroundJobsTests
             Assert.True(AchievementsUtils.isAchievementClaimed(0, (MineralType)0));
             // The reward popup hands over to the daily cards; the experience comes once they close.
             GameFixture.Top<GlobalRewardAchieveGUI>().onSaveAndHide();
-            GameFixture.Top<DailyRewardGUI>().btnRewards[0].onClickedButton();
-            Assert.True(GameFixture.RunUntil(() => GC.game().userExp > 0, 3));
-            Assert.Equal(GameData.getAchievementExpFor(0, 0), GC.game().userExp);
+            DailyRewardButton card = GameFixture.Top<DailyRewardGUI>().btnRewards[0];
+            card.onClickedButton();
+            Assert.True(GameFixture.RunUntil(() => card.lText.text != "", 1));
+            long cardExp = GC.game().userExp;
+            diamonds = GC.game().diamonds;
+            Assert.True(GameFixture.RunUntil(() => GC.game().userExp > cardExp, 3));
+            Assert.Equal(cardExp + GameData.getAchievementExpFor(0, 0), GC.game().userExp);
             button.onClickedButton();
             Assert.Equal(diamonds, GC.game().diamonds);
         }

@@ -227,8 +227,8 @@ public class FinishJobsTests
         config.userExp = 0;
         long before = config.money + config.diamonds + config.userExp + PlayerController.get().getCurrentActionCapacity();
         card.onClickedButton();
-        // The flip animation's event.
-        card.onFlipImage();
+        // The flip clip's event turns the card over.
+        Assert.True(GameFixture.RunUntil(() => card.lText.text != "", 1));
         long won = long.Parse(card.lText.text.Substring(1));
         Assert.True(won > 0);
         Assert.Equal(before + won, config.money + config.diamonds + config.userExp + PlayerController.get().getCurrentActionCapacity());

@@ -137,11 +137,13 @@ public class FinishRulesTests
         {
             DailyRewardGUI.show3RandomRewards(false, () => { });
             DailyRewardButton[] cards = GameFixture.Top<DailyRewardGUI>().btnRewards;
+            // Each card turned over by its flip clip, as a tap plays it.
             cards[0].refreshAs((int)GameIds.Ico_Coins);
-            cards[0].onFlipImage();
-            Assert.Contains(config.money - money, new long[] { 200, 300, 500, 800, 1000 });
+            cards[0].GetComponent<Animator>().Play("FlipAnim", -1, 0f);
             cards[1].refreshAs((int)GameIds.Ico_Exp);
-            cards[1].onFlipImage();
+            cards[1].GetComponent<Animator>().Play("FlipAnim", -1, 0f);
+            Assert.True(GameFixture.RunUntil(() => cards[1].lText.text != "", 1));
+            Assert.Contains(config.money - money, new long[] { 200, 300, 500, 800, 1000 });
             Assert.Contains(config.userExp, new long[] { 10, 20, 30, 50 });
             GameFixture.Top<DailyRewardGUI>().onClickClose();
         }
