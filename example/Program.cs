@@ -6,7 +6,8 @@ using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Starts the game as Unity would: registers the scenes, loads scene 0 and runs frames at a fixed
-/// step until the city shows (or until the seconds given on the command line have passed).
+/// step until the city shows (or until the seconds given on the command line have passed). With the
+/// argument "tools" it opens the world preview scene instead, as Unity's editor does.
 /// </summary>
 public static class Program
 {
@@ -14,6 +15,10 @@ public static class Program
 
     public static int Main(string[] args)
     {
+        if (args.Length > 0 && args[0] == "tools")
+        {
+            return Tools(args.Length > 1 ? float.Parse(args[1], CultureInfo.InvariantCulture) : 2f);
+        }
         float seconds = args.Length > 0 ? float.Parse(args[0], CultureInfo.InvariantCulture) : 60f;
         Scenes.Register();
         Prefabs.Register();
@@ -30,6 +35,30 @@ public static class Program
             }
             Thread.Sleep(5);
         }
+        UnityHost.Quit();
+        return 0;
+    }
+
+    /// <summary>Runs the world preview scene for the seconds given, then tells what its fields draw.</summary>
+    public static int Tools(float seconds)
+    {
+        Scenes.Register();
+        SceneManager.LoadScene(Scenes.Tools);
+        DateTime end = DateTime.Now.AddSeconds(seconds);
+        while (DateTime.Now < end && !UnityHost.QuitRequested)
+        {
+            UnityHost.RunFrame(FrameStep);
+            Thread.Sleep(5);
+        }
+        int ground = 0;
+        int special = 0;
+        foreach (Transform child in ToolsMap.getMap().worldParentObj.transform)
+        {
+            ToolField field = child.GetComponent<ToolField>();
+            ground += field.groundObj.activeSelf ? 1 : 0;
+            special += field.specialObj.activeSelf ? 1 : 0;
+        }
+        Console.WriteLine("The world preview draws " + ground + " ground fields, " + special + " of them with a mineral or special");
         UnityHost.Quit();
         return 0;
     }

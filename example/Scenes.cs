@@ -8,6 +8,9 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public static class Scenes
 {
+    /// <summary>The world preview scene, which Unity's editor opens (the game never loads it).</summary>
+    public const int Tools = 6;
+
     public static void Register()
     {
         SceneManager.RegisterScene(0, BuildBoot);
@@ -16,6 +19,7 @@ public static class Scenes
         SceneManager.RegisterScene(3, BuildMap);
         SceneManager.RegisterScene(SceneType.GAME_ICE, BuildGameWorld);
         SceneManager.RegisterScene(SceneType.GAME_MAP_ICE, BuildMapWorld);
+        SceneManager.RegisterScene(Tools, BuildTools);
     }
 
     private static T Add<T>(string name) where T : Component
@@ -104,6 +108,23 @@ public static class Scenes
         GameObject map = UnityHost.CreatePlaceholder("MapWorld");
         map.SetActive(false);
         map.GetComponent<MapWorld>().movableObject = camera;
+        map.SetActive(true);
+    }
+
+    /// <summary>
+    /// The world preview: its window of fields follows the camera the editor drags, over the world
+    /// its inspector holds, a new world 0 part 0 made from the design data.
+    /// </summary>
+    private static void BuildTools()
+    {
+        AddWorldSprites();
+        Transform camera = Add<ToolsMovableCamera>("ToolsCamera").transform;
+        GameObject map = UnityHost.CreatePlaceholder("ToolsMap");
+        map.SetActive(false);
+        ToolsMap tools = map.GetComponent<ToolsMap>();
+        tools.movableObject = camera;
+        CSVDataLoader.testLoadCSVData(TORVOROConst.encryptVector);
+        tools.activeWorld = WorldRandomizerUtils.newGame(World.ice, 0, MapWorldType.Normal, DiggerTypes.STANDARD);
         map.SetActive(true);
     }
 }

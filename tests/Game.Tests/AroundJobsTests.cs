@@ -7,7 +7,7 @@ using Xunit;
 
 /// <summary>
 /// Jobs around the run: achievements, puzzle animals, the forge and its neighbours, settings,
-/// language and feedback, the developer panel and the city tutorial.
+/// language and feedback, the developer panel, the city tutorial and the editor's world preview.
 /// </summary>
 [Collection("Game")]
 public class AroundJobsTests
@@ -405,5 +405,23 @@ public class AroundJobsTests
         Assert.Equal(1, PlayerPrefs.GetInt(TutorialTypes.TutorialKey));
         Assert.True(TutorialController.get().allowMoveCamera);
         GameFixture.Top<CityGUI>();
+    }
+
+    [Fact]
+    public void TheWorldPreviewDrawsTheFieldsOfItsWorldAroundTheCamera()
+    {
+        // The editor's scene over the booted game's city, which the next load takes away again.
+        GameFixture.EnterCity();
+        SceneManager.LoadScene(Scenes.Tools, LoadSceneMode.Additive);
+        ToolsMap map = ToolsMap.getMap();
+        ToolField[] fields = map.worldParentObj.transform.Cast<Transform>().Select(child => child.GetComponent<ToolField>()).ToArray();
+        // The camera keeps below row -9 (field row -18): the window follows it underground.
+        Assert.True(GameFixture.RunUntil(() => fields.All(field => field.fieldY < -8), 2));
+        foreach (ToolField field in fields)
+        {
+            Assert.Equal((MineralType)map.activeWorld.worldArray[-field.fieldY * WorldRandomizerUtils.WORLD_X_SIZE + field.fieldX], field.fieldType);
+            Assert.True(field.backObj.activeSelf);
+        }
+        GameFixture.EnterCity();
     }
 }
