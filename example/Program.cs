@@ -58,7 +58,7 @@ public static class Program
             ground += field.groundObj.activeSelf ? 1 : 0;
             special += field.specialObj.activeSelf ? 1 : 0;
         }
-        Console.WriteLine("The world preview draws " + ground + " ground fields, " + special + " of them with a mineral or special");
+        Console.WriteLine("The world preview draws " + ground + " ground fields and " + special + " minerals or specials");
         UnityHost.Quit();
         return 0;
     }
