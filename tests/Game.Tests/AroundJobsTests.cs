@@ -355,7 +355,7 @@ public class AroundJobsTests
             dialog.onChooseLanguage("Japanese");
             Assert.Same(dialog, TORVORO.getActivePanel());
             Assert.Equal("English", TORVOROLocalization.language);
-            dialog.onChooseLanguage("PL");
+            dialog.onChooseLanguage("Polski");
             Assert.Equal("Czy na pewno?", Localization.Get("settingsui_are_you_sure"));
             Assert.Equal("Thank you for your feedback!", Localization.Get("dialog_send_feedback_success"));
         }
