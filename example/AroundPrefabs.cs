@@ -18,15 +18,9 @@ public static class AroundPrefabs
             daily.btnRewards[i].GetComponent<Animator>().AddClipEvent("FlipAnim", "onFlipImage");
         }
 
-        // The forge's one tab is crafting; missions and events are panels of their own.
+        // The forge's one tab is crafting.
         ForgeBuildingUI forge = Prefabs.Of<ForgeBuildingUI>("Panels/Game/ForgeBuildingUI");
         forge.tabs = new TORVOROGuiPanelInterface[] { Prefabs.Child<CraftingUI>(forge, "crafting") };
-        MissionsGUI missions = Prefabs.Of<MissionsGUI>("Panels/Game/MissionsUI");
-        missions.gridItem = Prefabs.Child<BtnMissionsScript>(missions, "item").gameObject;
-        EventsGUI events = Prefabs.Of<EventsGUI>("Panels/Game/EventsUI");
-        BtnEventScript eventRow = Prefabs.Child<BtnEventScript>(events, "item");
-        eventRow.rewards = new IcoValueScript[] { Prefabs.Child<IcoValueScript>(eventRow, "reward") };
-        events.gridItem = eventRow.gameObject;
 
         // Settings: tab 0 the main settings, 1 feedback, 3 the developer panel (DeveloperUI reopens tab 3).
         SettingsGUI settings = Prefabs.Of<SettingsGUI>("Panels/SettingsUI");

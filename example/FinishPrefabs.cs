@@ -1,14 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// Prefab contents for the panels of the Finish jobs (see Prefabs).
+/// Prefab contents for the Finish jobs (see Prefabs).
 /// </summary>
 public static class FinishPrefabs
 {
-    public static void Register()
-    {
-    }
-
     /// <summary>
     /// The boss cage of the dig scene: the boss's start point and the stones' drop line sit on its
     /// platform, which the cage's Awake has moved to the arena floor (the boss one field above

@@ -16,7 +16,6 @@ public static class Prefabs
         RunPrefabs.Register();
         AroundPrefabs.Register();
         ShopPrefabs.Register();
-        FinishPrefabs.Register();
     }
 
     public static T Of<T>(string path) where T : Component

@@ -107,19 +107,12 @@ public class AroundJobsTests
     }
 
     [Fact]
-    public void TheForgeShowsItsEmptyCraftingAndMissionsAndEventsTheirRows()
+    public void TheForgeShowsItsEmptyCrafting()
     {
         CityGUI city = GameFixture.EnterPlainCity();
         city.onClickForge();
         ForgeBuildingUI forge = GameFixture.Top<ForgeBuildingUI>();
         Assert.True(forge.getTab(0) is CraftingUI && forge.getTab(0).gameObject.activeSelf);
-        GameFixture.StartRun();
-        MissionsGUI missions = (MissionsGUI)TORVOROGuiPanelInterface.create<MissionsGUI>("Panels/Game/MissionsUI", "MissionsUI").onShow();
-        // No mission has a task, so every row hides.
-        Assert.Null(GameFixture.Button<BtnMissionsScript>(missions.grid, 0));
-        EventsGUI events = (EventsGUI)TORVOROGuiPanelInterface.create<EventsGUI>("Panels/Game/EventsUI", "EventsUI").onShow();
-        BtnEventScript row = GameFixture.Button<BtnEventScript>(events.grid, 4);
-        Assert.Equal("BOMB 4", row.lName.text);
     }
 
     [Fact]

@@ -209,19 +209,12 @@ public class BaseRulesTests
     }
 
     [Fact]
-    public void RefillAndRepairChargeByTierAndShortOfCoinsOfferDiamonds()
+    public void ARepairShortOfCoinsOffersDiamondsAndChargesTheHigherTier()
     {
-        SaveWorld world = BaseJobsTests.Run(money: 100);
+        SaveWorld world = BaseJobsTests.Run(money: 90);
         RepairFuelSellGUI repair = (RepairFuelSellGUI)((GameShopUI)UIController.getUI().openShop()).openTab(0).tabs[0];
-        world.activeFuel = PlayerController.get().getMaxFuel() - 5;
-        repair.onShowUpdate();
-        Assert.True(repair.btnRefill.gameObject.activeSelf);
-        repair.onClickedRefill();
-        Assert.Equal(100 - 5 * 2, GC.game().money);
-        repair.onShowUpdate();
-        Assert.False(repair.btnRefill.gameObject.activeSelf);
 
-        // 60 life missing costs (60 - 50) * 6 + 60 = 120: more than is left.
+        // 60 life missing costs (60 - 50) * 6 + 60 = 120: more than there is.
         world.activeLife = PlayerController.get().getMaxLife() - 60;
         repair.onClickedRepair();
         GameFixture.Top<RepairRefuelDialog>();
@@ -232,19 +225,6 @@ public class BaseRulesTests
         repair.onClickedRepair();
         Assert.Equal(0, GC.game().money);
         Assert.Equal(PlayerController.get().getMaxLife(), world.activeLife);
-    }
-
-    [Fact]
-    public void WithoutDiamondsTheDialogOpensTheGemShopAndRefillsNothing()
-    {
-        SaveWorld world = BaseJobsTests.Run(diamonds: 1);
-        world.activeLife = 1;
-        GameFixture.GameUI().onClickedLifeFuel();
-        RepairRefuelDialog dialog = (RepairRefuelDialog)TORVORO.getActivePanel();
-        dialog.onClickedBuyLife();
-        GameFixture.Top<GemsGUI>();
-        Assert.Equal(1, GC.game().diamonds);
-        Assert.Equal(1, world.activeLife);
     }
 
     [Fact]

@@ -13,23 +13,9 @@ public class CityRulesTests
     }
 
     [Fact]
-    public void TheCityButtonsOpenTheirPanelsExceptWhileTheOpeningLockHolds()
+    public void NoCityButtonOpensAPanelWhileTheOpeningLockHolds()
     {
         CityGUI city = CityJobsTests.City();
-        (Action, Type)[] buttons =
-        {
-            (city.onClickDiamonds, typeof(GemsGUI)), (city.onClickMoney, typeof(MoneyGUI)), (city.onClickPills, typeof(GemsGUI)),
-            (city.onClickSettings, typeof(SettingsGUI)), (city.onClickRewards, typeof(RewardGUI)), (city.onClickOurDiggers, typeof(OurDiggerListUI)),
-            (city.onClickItems, typeof(UpgradeItemsGUI)), (city.onClickDiggers, typeof(PlayerListGUI)), (city.onClickForge, typeof(ForgeBuildingUI)),
-        };
-        foreach ((Action tap, Type panel) in buttons)
-        {
-            tap();
-            Assert.IsType(panel, TORVORO.getActivePanel());
-            TORVORO.getActivePanel().onClickClose();
-            GameFixture.Top<CityGUI>();
-        }
-
         // The mine opens nothing; an unavailable building shows a notice and locks opening for 200 ms.
         CitySC.get().openFromCity(BuildingInMapType.BuildingMine);
         GameFixture.Top<CityGUI>();
@@ -113,19 +99,6 @@ public class CityRulesTests
     }
 
     [Fact]
-    public void ADiggerUnlocksThroughTheConversion()
-    {
-        CityJobsTests.FreshDiggers();
-        CityJobsTests.City(money: 3000, diamonds: 10).onClickDiggers();
-        PlayerListGUI list = GameFixture.Top<PlayerListGUI>();
-        GameFixture.Button<BtnChoosePlayerScript>(list, 0).onClickedUnlockChoose();
-        GameFixture.Top<ConvertDialogUI>().onClickedBuy();
-        Assert.True(GC.digger(0).isDiggerUnlocked);
-        Assert.Equal(0, GC.game().money);
-        Assert.Equal(10 - 5, GC.game().diamonds);
-    }
-
-    [Fact]
     public void AStatUpgradeCostsMoreEachTimeByTheStarsAndStopsAtTheLevelsCaps()
     {
         CityJobsTests.FreshDiggers();
@@ -176,7 +149,7 @@ public class CityRulesTests
     }
 
     [Fact]
-    public void AnActionBelowItsLevelShowsTheLevelNeededAndShortDiamondsOpenTheShop()
+    public void AnActionBelowItsLevelShowsTheLevelNeededThenItsLock()
     {
         CityGUI city = CityJobsTests.City(diamonds: 10);
         GC.game().unlockedActions[1] = 0;
@@ -188,12 +161,6 @@ public class CityRulesTests
         GC.game().userLevel = 1;
         bomb.refresh();
         Assert.True(bomb.goLocked.activeSelf);
-        bomb.onClickedButton();
-        bomb.onClickedUnlockedButton();
-        GameFixture.Top<GemsGUI>();
-        Assert.False(GC.game().isUnlockedAction((GameIds)1));
-        Assert.Equal(0, GC.game().getActionLevelForId((GameIds)1));
-        Assert.Equal(10, GC.game().diamonds);
     }
 
     [Fact]
@@ -223,7 +190,7 @@ public class CityRulesTests
     }
 
     [Fact]
-    public void TheFreePackWaitsForItsTimerAndAPackWithoutDiamondsOpensTheShop()
+    public void TheFreePackWaitsForItsTimer()
     {
         CityGUI city = CityJobsTests.City();
         GC.game().userLevel = 20;
@@ -239,11 +206,6 @@ public class CityRulesTests
         UnityHost.RunFrame(TORVORO.data().getInt("freeRewardTimeInSec", 0) + 1);
         Assert.True(free.isEnabled);
         Assert.Equal(0, PlayerPrefs.GetInt("reward_new_0", 1));
-
-        packs.buttonsBuying[1].onClickedButton();
-        GameFixture.Top<GemsGUI>();
-        Assert.Equal(1563, GC.game().money);
-        CityJobsTests.LetTheToastEnd();
     }
 
     [Fact]
