@@ -15,6 +15,7 @@ public static class Program
     public static int Main(string[] args)
     {
         float seconds = args.Length > 0 ? float.Parse(args[0], CultureInfo.InvariantCulture) : 60f;
+        UseServerSetting();
         Scenes.Register();
         Prefabs.Register();
         SceneManager.LoadScene(0);
@@ -32,6 +33,17 @@ public static class Program
         }
         UnityHost.Quit();
         return 0;
+    }
+
+    /// <summary>
+    /// The game's data server: GAME_SERVER (e.g. http://127.0.0.1:8080/), with GAME_SERVER_LOGIN and
+    /// GAME_SERVER_PASSWORD when it asks for them; with none set the game runs offline.
+    /// </summary>
+    public static void UseServerSetting()
+    {
+        TORVOROConst.serverPath = Environment.GetEnvironmentVariable("GAME_SERVER") ?? string.Empty;
+        TORVOROConst.serverLogin = Environment.GetEnvironmentVariable("GAME_SERVER_LOGIN") ?? string.Empty;
+        TORVOROConst.serverPswd = Environment.GetEnvironmentVariable("GAME_SERVER_PASSWORD") ?? string.Empty;
     }
 
     /// <summary>The city is loaded and its panel, or on a first open its tutorial, is on top of the UI stack.</summary>

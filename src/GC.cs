@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -159,6 +160,20 @@ public class GC : TORVORO
             game().getDigger(DiggerTypes.STANDARD);
             AchievementsUtils.checkAchievementsAvability();
         }
+    }
+
+    /// <summary>
+    /// Besides the translations, the design data CSVDataLoader reads: the diggers and each world.
+    /// </summary>
+    protected override string[] dataFileNames()
+    {
+        List<string> names = new List<string>(base.dataFileNames());
+        names.Add("Digger2 - Diggers");
+        foreach (World world in Enum.GetValues(typeof(World)))
+        {
+            names.Add("Digger2 - World" + (int)world);
+        }
+        return names.ToArray();
     }
 
     public override void startGame()

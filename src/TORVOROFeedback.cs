@@ -1,11 +1,10 @@
 using System;
-using System.Text;
 using UnityEngine;
 
 /// <summary>
-/// Sends the player's feedback to TORVORO.email. This build has no mail transport, so every
-/// message is written to the outbox folder (outbox/feedback_<ms>.html) and reported as not sent:
-/// the caller keeps the player's draft and can try again.
+/// Sends the player's feedback, addressed to TORVORO.email, to the data server ("feedback") on a
+/// worker thread; onDone hears on the main thread whether the server took it, and on false the
+/// caller keeps the player's draft to try again.
 /// </summary>
 public class TORVOROFeedback : MonoBehaviour
 {
@@ -15,25 +14,16 @@ public class TORVOROFeedback : MonoBehaviour
         TORVORO game = TORVORO.instance();
         string header = "To: " + (game == null ? string.Empty : game.email) + "<br>"
             + "Subject: " + (game == null ? string.Empty : game.gameName) + " feedback<br><br>";
-        string fileName = "feedback_" + TORVOROUtils.getTimeInMiliseconds() + ".html";
-        bool queued = false;
+        bool sent = false;
         this.onStart(() =>
         {
-            try
-            {
-                TORVOROFilesUtils.SaveFastBinary(Encoding.UTF8.GetBytes(header + body), fileName, "outbox/");
-                queued = true;
-            }
-            catch (Exception e)
-            {
-                TORVOROBaseAbstract.exc(e, "Feedback not queued");
-            }
+            sent = TORVORODataRequestUtils.post("feedback", header + body);
         }, () =>
         {
-            TORVOROBaseAbstract.w("No mail transport: feedback " + (queued ? "kept in outbox/" + fileName : "lost") + ", not sent");
+            TORVOROBaseAbstract.i("Feedback sent: " + sent);
             if (onDone != null)
             {
-                onDone(false);
+                onDone(sent);
             }
         });
     }

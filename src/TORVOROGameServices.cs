@@ -140,8 +140,9 @@ public abstract class TORVOROGameServices : TORVOROBaseAbstract
     }
 
     /// <summary>
-    /// Runs on a worker thread: fetches new data files from the data server. Without a reachable
-    /// server the local files stay in use.
+    /// Runs on a worker thread: downloads from the data server the files read from data/ (the
+    /// translations and the game's dataFileNames) and stores each there as served. A file the server
+    /// does not give keeps its local copy; without a reachable server all do.
     /// </summary>
     public void checkForANewData()
     {
@@ -150,7 +151,23 @@ public abstract class TORVOROGameServices : TORVOROBaseAbstract
             i("No data server reachable: keeping the local data files");
             return;
         }
-        w("No network transport in this build: nothing downloaded from " + TORVOROConst.serverPath);
+        foreach (string name in dataFileNames())
+        {
+            byte[] data = TORVORODataRequestUtils.download(name);
+            if (data != null)
+            {
+                TORVOROFilesUtils.SaveFastBinary(data, name, "data/");
+                i("Downloaded data/" + name);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The data files checkForANewData fetches; the game adds its own design data.
+    /// </summary>
+    protected virtual string[] dataFileNames()
+    {
+        return new string[] { localizationFileName };
     }
 
     /// <summary>

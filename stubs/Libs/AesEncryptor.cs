@@ -13,6 +13,16 @@ namespace AvoEx
             0x62, 0x1e, 0xd9, 0x43, 0xb7, 0x08, 0x95, 0x2c, 0xee, 0x71, 0x3f, 0xca, 0x56, 0x9b, 0x04, 0xd8
         };
 
+        /// <summary>Encrypts data with the given 16-byte IV (the data server stand-in stores files so).</summary>
+        public static byte[] EncryptIV(byte[] data, byte[] iv)
+        {
+            using (Aes aes = Aes.Create())
+            {
+                aes.Key = key;
+                return aes.EncryptCbc(data, iv, PaddingMode.PKCS7);
+            }
+        }
+
         /// <summary>Decrypts data with the given 16-byte IV; null when data or iv is missing or decryption fails.</summary>
         public static byte[] DecryptIV(byte[] data, byte[] iv)
         {

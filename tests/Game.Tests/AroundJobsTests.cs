@@ -119,9 +119,10 @@ public class AroundJobsTests
     }
 
     [Fact]
-    public void SettingsSwitchTheLanguageAskTheServicesAndKeepTheFeedbackDraft()
+    public void SettingsSwitchTheLanguageAndAFeedbackTheServerDoesNotTakeKeepsTheDraft()
     {
         bool online = TORVOROConst.isInternetConnection;
+        string server = TORVOROConst.serverPath;
         SettingsGUI settings = OpenSettings(true);
         try
         {
@@ -133,30 +134,28 @@ public class AroundJobsTests
             Assert.Equal("Polish", PlayerPrefs.GetString(TORVOROLocalization.prefsKey));
             TORVOROLocalization.setLanguage("English");
 
-            main.onClickedOnlineSavesLoad();
-            Assert.Equal(TORVOROLoc.Get("settingsui_need_to_be_connected_to_gp"), GameFixture.Top<TORVORODialogBase>().lMessage.text);
-            GameFixture.Top<TORVORODialogBase>().onClickedOK();
-
+            // The connection went down after the last check: nothing answers at the server's address.
+            TORVOROConst.serverPath = "http://127.0.0.1:" + GameFixture.FreePort() + "/";
             FeedbackGUI feedback = (FeedbackGUI)settings.openTab(1).getTab(1);
             feedback.tvEmail.text = "player@example.com";
             feedback.tvFeedback.text = "More worlds, please";
             feedback.onClickedFeedback();
             Assert.True(GameFixture.RunUntil(() => TORVORO.getActivePanel() is TORVORODialogBase, 5));
             Assert.Equal(TORVOROLoc.Get("dialog_send_feedback_failed"), GameFixture.Top<TORVORODialogBase>().lMessage.text);
-            Assert.NotEmpty(Directory.GetFiles(Path.Combine(TORVOROConst.gameSavePath, "outbox")));
             GameFixture.Top<TORVORODialogBase>().onClickedOK();
             feedback.onHide();
             Assert.Equal("More worlds, please", PlayerPrefs.GetString("latest_feedback"));
         }
         finally
         {
+            TORVOROConst.serverPath = server;
             TORVOROConst.isInternetConnection = online;
             TORVOROLocalization.setLanguage("English");
         }
     }
 
     /// <summary>Settings from the city; online, the device has just found its connection.</summary>
-    private static SettingsGUI OpenSettings(bool online = false)
+    internal static SettingsGUI OpenSettings(bool online = false)
     {
         CityGUI city = GameFixture.EnterPlainCity();
         if (online)
@@ -289,8 +288,7 @@ public class AroundJobsTests
     {
         bool online = TORVOROConst.isInternetConnection;
         FeedbackGUI feedback = (FeedbackGUI)OpenSettings(true).openTab(1).getTab(1);
-        string outbox = Path.Combine(TORVOROConst.gameSavePath, "outbox");
-        int sent = Directory.Exists(outbox) ? Directory.GetFiles(outbox).Length : 0;
+        int sent = Directory.GetFiles(game.ServerFolder, "feedback_*").Length;
         try
         {
             Refused(feedback, "player@example", "More worlds, please", "settingsui_wrong_email_format");
@@ -298,7 +296,7 @@ public class AroundJobsTests
             Refused(feedback, "player@example.com", TORVOROLoc.Get("settingsui_your_feedback"), "settingsui_add_your_feedback");
             TORVOROConst.isInternetConnection = false;
             Refused(feedback, "player@example.com", "More worlds, please", "dialog_no_internet");
-            Assert.Equal(sent, Directory.Exists(outbox) ? Directory.GetFiles(outbox).Length : 0);
+            Assert.Equal(sent, Directory.GetFiles(game.ServerFolder, "feedback_*").Length);
         }
         finally
         {

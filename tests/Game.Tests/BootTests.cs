@@ -1,5 +1,7 @@
 using System.Diagnostics;
 using System.IO;
+using System.Text;
+using AvoEx;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -43,18 +45,56 @@ public class BootTests
     }
 
     [Fact]
-    public void ALaterStartLoadsTheConfigTheFirstOneWrote()
+    public void ALaterStartLoadsTheConfigTheFirstOneWroteAndWithNoServerSetBothRunOffline()
     {
         string data = Path.Combine(game.DataPath, "second-start");
-        Assert.Contains("first open: True", RunExample(data));
-        Assert.Contains("first open: False", RunExample(data));
+        string first = RunExample(data, false);
+        Assert.Contains("first open: True", first);
+        Assert.Contains("No data server set: running offline", first);
+        Assert.Contains("first open: False", RunExample(data, false));
     }
 
-    private static string RunExample(string dataPath)
+    [Fact]
+    public void AStartOnANewDayDownloadsAChangedDataFileAndUsesIt()
+    {
+        // The served digger list has one digger more than the bundled one.
+        string[] lines = File.ReadAllLines(Path.Combine(System.AppContext.BaseDirectory, "Resources", "Data", "Digger2 - Diggers.txt"));
+        int at = System.Array.IndexOf(lines, "DIGGER") + 1;
+        for (; at < lines.Length && lines[at].Length > 0; at++)
+        {
+            lines[at] += "\t" + (lines[at].StartsWith("digger_id") ? GameData.getAllDiggersCount().ToString() : lines[at].Substring(lines[at].LastIndexOf('\t') + 1));
+        }
+        byte[] served = AesEncryptor.EncryptIV(Encoding.UTF8.GetBytes(string.Join("\n", lines)), TORVOROConst.encryptVector);
+        string file = Path.Combine(game.ServerFolder, "Digger2 - Diggers");
+        File.WriteAllBytes(file, served);
+        try
+        {
+            string data = Path.Combine(game.DataPath, "new-day");
+            // A first open skips the download (and, offline, finds no online save), so the next start
+            // is the first on a new day.
+            RunExample(data, false);
+            Assert.Contains("Downloaded data/Digger2 - Diggers", RunExample(data, true));
+            Assert.Equal(served, File.ReadAllBytes(Path.Combine(data, "data", "Digger2 - Diggers")));
+            byte[] profile = File.ReadAllBytes(Path.Combine(data, "saves", "gameConfigSave"));
+            DiggerGameConfig saved = (DiggerGameConfig)TORVOROFilesUtils.fromBytes(typeof(DiggerGameConfig), profile);
+            Assert.Equal(GameData.getAllDiggersCount() + 1, saved.diggers.Length);
+        }
+        finally
+        {
+            File.Delete(file);
+        }
+    }
+
+    /// <summary>Starts the example as a second process on the data folder, with or without the data server.</summary>
+    public static string RunExample(string dataPath, bool online)
     {
         ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(System.AppContext.BaseDirectory, "Example.dll") + "\"");
         start.RedirectStandardOutput = true;
         start.Environment["GAME_DATA_PATH"] = dataPath;
+        if (!online)
+        {
+            start.Environment.Remove("GAME_SERVER");
+        }
         using (Process run = Process.Start(start))
         {
             string output = run.StandardOutput.ReadToEnd();

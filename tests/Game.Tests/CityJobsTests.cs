@@ -95,7 +95,7 @@ public class CityJobsTests
     }
 
     [Fact]
-    public void TheProfileShowsTheUserAndTheLeaderboardsPostNothingWhileSignedOut()
+    public void TheProfileShowsTheSignedInUserAndTheirLevel()
     {
         CityGUI city = City();
         GC.game().userLevel = 2;
@@ -103,17 +103,12 @@ public class CityJobsTests
         GC.game().updateGlobalGiftDate();
         city.onClickUserPlayerPanel();
         UserPlayerGUI profile = GameFixture.Top<UserPlayerGUI>();
-        Assert.Equal("", profile.lPlayerName.text);
+        Assert.Equal(EasyMobile.GameServices.UserName, profile.lPlayerName.text);
+        Assert.NotEqual("", profile.lPlayerName.text);
         Assert.Equal("ID: " + GC.game().userID, profile.lPlayerID.text);
         Assert.EndsWith(": 3", profile.lPlayerLevel.text);
         Assert.Equal("70 / 350", profile.lPlayerValueActualAndNeeded.text);
         Assert.Equal(0.2f, profile.progressBarLevel.value, 3);
-
-        Assert.Contains("Not signed in", Logged(city.onClickLeaders));
-        PlayerPrefs.DeleteKey("getLastLeaderboardsUpdateInMinutes");
-        string log = Logged(LeaderboardsUtils.update);
-        Assert.Equal(3, log.Split("posted: False").Length - 1);
-        Assert.Contains("Finished sending all leaderboards", log);
     }
 
     [Fact]

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -7,11 +9,14 @@ using Xunit;
 
 /// <summary>
 /// Boots the game once per test run as the example does (its scenes and prefabs, a temporary
-/// GAME_DATA_PATH), as one Unity process would keep its static state.
+/// GAME_DATA_PATH), as one Unity process would keep its static state. As host it first starts the
+/// data server stand-in on a free loopback port and points GAME_SERVER at it, with the saved games of
+/// the sign-in stand-in in a temporary GAME_CLOUD_PATH; later starts of the example inherit both.
 /// </summary>
 public class GameFixture
 {
     public readonly string DataPath;
+    public readonly string ServerFolder;
     public readonly bool FirstOpen;
     /// <summary>The scene, the city entry action and the top panel as the boot left them.</summary>
     public readonly int BootScene;
@@ -22,6 +27,12 @@ public class GameFixture
     {
         DataPath = Path.Combine(Path.GetTempPath(), "digger-tests-" + Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("GAME_DATA_PATH", DataPath);
+        ServerFolder = DataPath + "-server";
+        int port = FreePort();
+        new DataServer(port, ServerFolder);
+        Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port + "/");
+        Environment.SetEnvironmentVariable("GAME_CLOUD_PATH", DataPath + "-cloud");
+        Program.UseServerSetting();
         Scenes.Register();
         Prefabs.Register();
         SceneManager.LoadScene(0);
@@ -30,6 +41,16 @@ public class GameFixture
         BootScene = SceneManager.GetActiveScene().buildIndex;
         BootCityEntry = GC.get().needToOpenInCity;
         BootTopPanel = TORVORO.getActivePanel().GetType();
+    }
+
+    /// <summary>A loopback port nothing listens on.</summary>
+    public static int FreePort()
+    {
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return port;
     }
 
     /// <summary>Runs frames at the example's step until the condition holds or the seconds pass.</summary>
