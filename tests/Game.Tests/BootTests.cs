@@ -63,6 +63,9 @@ public class BootTests
         Assert.Contains("first open: True", first);
         Assert.Contains("No data server set: running offline", first);
         Assert.Contains("first open: False", RunExample(data, false));
+        // Each start counts, though the boot reads the config a second time.
+        byte[] profile = File.ReadAllBytes(Path.Combine(data, "saves", "gameConfigSave"));
+        Assert.Equal(2, ((DiggerGameConfig)TORVOROFilesUtils.fromBytes(typeof(DiggerGameConfig), profile)).launchCount);
     }
 
     [Fact]
