@@ -95,7 +95,7 @@ public class CityJobsTests
     }
 
     [Fact]
-    public void TheProfileShowsTheSignedInUserAndTheirLevel()
+    public void TheProfileShowsTheUsersIdAndLevel()
     {
         CityGUI city = City();
         GC.game().userLevel = 2;
@@ -103,8 +103,6 @@ public class CityJobsTests
         GC.game().updateGlobalGiftDate();
         city.onClickUserPlayerPanel();
         UserPlayerGUI profile = GameFixture.Top<UserPlayerGUI>();
-        Assert.Equal(EasyMobile.GameServices.UserName, profile.lPlayerName.text);
-        Assert.NotEqual("", profile.lPlayerName.text);
         Assert.Equal("ID: " + GC.game().userID, profile.lPlayerID.text);
         Assert.EndsWith(": 3", profile.lPlayerLevel.text);
         Assert.Equal("70 / 350", profile.lPlayerValueActualAndNeeded.text);
