@@ -1,12 +1,11 @@
 // Stand-in for EasyMobile.Advertising (Easy Mobile ads plugin, not rebuilt): ads are always ready; a shown
-// rewarded ad counts as watched (callback true), an interstitial closes at once. Counters record each show.
+// rewarded ad counts as watched (callback true), an interstitial closes at once and is counted.
 using System;
 
 namespace EasyMobile
 {
     public static class Advertising
     {
-        public static int ShownRewarded;
         public static int ShownInterstitial;
 
         public static bool IsRewardedAdReady()
@@ -21,7 +20,6 @@ namespace EasyMobile
 
         public static void ShowRewardedAd(Action<bool> completed)
         {
-            ShownRewarded++;
             if (completed != null)
             {
                 completed(true);
