@@ -1,27 +1,11 @@
 // Stand-in for EZParallax (asset-store parallax scroller, not rebuilt): keeps the player and camera it is
-// given and whether it was initialized; the layers are not scrolled (purely visual).
+// given and checks both are there when initialized; the layers are not scrolled (purely visual).
 using UnityEngine;
 
 public class EZParallax : MonoBehaviour
 {
     private GameObject playerObject;
     private GameObject cameraObject;
-    private bool initialized;
-
-    public GameObject player
-    {
-        get { return playerObject; }
-    }
-
-    public GameObject parallaxCamera
-    {
-        get { return cameraObject; }
-    }
-
-    public bool isInitialized
-    {
-        get { return initialized; }
-    }
 
     public void AssignPlayer(GameObject playerObj, bool isPrefab)
     {
@@ -35,8 +19,7 @@ public class EZParallax : MonoBehaviour
 
     public void InitializeParallax()
     {
-        initialized = playerObject != null && cameraObject != null;
-        if (!initialized)
+        if (playerObject == null || cameraObject == null)
         {
             Debug.LogError("EZParallax: player and camera must be assigned before InitializeParallax");
         }

@@ -27,11 +27,6 @@ namespace NiceJson
             return s;
         }
 
-        public static implicit operator JsonNode(string value)
-        {
-            return new JsonBasic(JsonValue.Create(value));
-        }
-
         public override string ToString()
         {
             return Raw == null ? "null" : Raw.ToJsonString();

@@ -2,7 +2,6 @@
 // states of the game services.
 public enum UM_ConnectionState
 {
-    UNDEFINED,
     CONNECTING,
     CONNECTED,
     DISCONNECTED

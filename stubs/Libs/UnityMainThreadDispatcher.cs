@@ -19,11 +19,6 @@ public class UnityMainThreadDispatcher : MonoBehaviour
         return live == null ? null : live;
     }
 
-    public static bool Exists()
-    {
-        return Instance() != null;
-    }
-
     /// <summary>Queues the action for the next Update; safe to call from any thread.</summary>
     public void Enqueue(Action action)
     {
