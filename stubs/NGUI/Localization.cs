@@ -15,12 +15,6 @@ public static class Localization
         language = languageName;
     }
 
-    public static bool Exists(string key)
-    {
-        Dictionary<string, string> dict;
-        return key != null && languages.TryGetValue(language, out dict) && dict.ContainsKey(key);
-    }
-
     public static string Get(string key)
     {
         Dictionary<string, string> dict;

@@ -11,14 +11,10 @@ public class UIButton : UIButtonColor
     public List<EventDelegate> onClick = new List<EventDelegate>();
 
     /// <summary>Clickable: the component is enabled and was not switched off through isEnabled.</summary>
-    public override bool isEnabled
+    public bool isEnabled
     {
         get { return enabled && mClickable; }
-        set
-        {
-            mClickable = value;
-            SetState(value ? State.Normal : State.Disabled, false);
-        }
+        set { mClickable = value; }
     }
 
     public void OnClick()

@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class UIGrid : UIWidgetContainer
 {
-    public enum Arrangement { Horizontal, Vertical, CellSnap }
+    public enum Arrangement { Horizontal, Vertical }
 
     private bool mReposition;
 
@@ -14,7 +14,6 @@ public class UIGrid : UIWidgetContainer
     public float cellWidth = 200f;
     public float cellHeight = 200f;
     public bool hideInactive;
-    public bool keepWithinPanel;
 
     /// <summary>Asks for a relayout in the next Update (and enables the grid), as NGUI does.</summary>
     public bool repositionNow

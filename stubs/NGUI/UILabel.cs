@@ -4,9 +4,8 @@ using UnityEngine;
 
 public class UILabel : UIWidget
 {
-    public enum Effect { None, Shadow, Outline, Outline8 }
-    public enum Crispness { Never, OnDesktop, Always }
-    public enum Overflow { ShrinkContent, ClampContent, ResizeFreely, ResizeHeight }
+    public enum Effect { None, Shadow, Outline8 }
+    public enum Crispness { OnDesktop, Always }
 
     private string mText = "";
 
@@ -15,10 +14,8 @@ public class UILabel : UIWidget
     public Vector2 effectDistance = Vector2.one;
     public Crispness keepCrispWhenShrunk = Crispness.OnDesktop;
     public NGUIText.Alignment alignment = NGUIText.Alignment.Automatic;
-    public Overflow overflowMethod = Overflow.ShrinkContent;
     public int fontSize = 16;
     public int maxLineCount;
-    public bool supportEncoding = true;
 
     public string text
     {

@@ -12,11 +12,6 @@ public abstract class UIRect : MonoBehaviour
         set { mAlpha = Mathf.Clamp01(value); }
     }
 
-    public float finalAlpha
-    {
-        get { return alpha; }
-    }
-
     public void UpdateAnchors()
     {
     }

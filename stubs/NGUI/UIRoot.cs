@@ -5,8 +5,6 @@ using UnityEngine;
 
 public class UIRoot : MonoBehaviour
 {
-    public enum Scaling { Flexible, Constrained, ConstrainedOnMobiles }
-
     private static readonly List<UIRoot> roots = new List<UIRoot>();
 
     /// <summary>The enabled roots in enable order; destroyed ones are dropped on each read.</summary>
@@ -18,10 +16,6 @@ public class UIRoot : MonoBehaviour
             return roots;
         }
     }
-
-    public Scaling scalingStyle = Scaling.Flexible;
-    public int manualWidth = 1280;
-    public int manualHeight = 720;
 
     protected virtual void OnEnable()
     {

@@ -1,15 +1,12 @@
 // Stand-in for NGUI's UITweener (NGUI UI library, not rebuilt): an enabled tween advances its factor each
-// Update (scaled or unscaled time) and applies it through OnUpdate; a finished Once tween disables itself
-// and runs onFinished, as in NGUI.
-using System.Collections.Generic;
+// Update (scaled or unscaled time) and applies it through OnUpdate; a finished Once tween disables itself,
+// as in NGUI.
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Method { Linear, EaseIn, EaseOut, EaseInOut, BounceIn, BounceOut }
+    public enum Method { Linear, EaseIn, EaseOut, EaseInOut }
     public enum Style { Once, Loop, PingPong }
-
-    public static UITweener current;
 
     private float mFactor;
     private float mDirection = 1f;
@@ -20,26 +17,10 @@ public abstract class UITweener : MonoBehaviour
     public float delay;
     public float duration = 1f;
     public bool ignoreTimeScale = true;
-    public int tweenGroup;
-    public List<EventDelegate> onFinished = new List<EventDelegate>();
-
-    public float tweenFactor
-    {
-        get { return mFactor; }
-        set { mFactor = Mathf.Clamp01(value); }
-    }
 
     public static T Begin<T>(GameObject go, float duration, float delay = 0f) where T : UITweener
     {
-        T comp = null;
-        foreach (T t in go.GetComponents<T>())
-        {
-            if (t.tweenGroup == 0)
-            {
-                comp = t;
-                break;
-            }
-        }
+        T comp = go.GetComponent<T>();
         if (comp == null)
         {
             comp = go.AddComponent<T>();
@@ -59,11 +40,6 @@ public abstract class UITweener : MonoBehaviour
         Play(true);
     }
 
-    public void PlayReverse()
-    {
-        Play(false);
-    }
-
     public void Play(bool forward)
     {
         mDirection = forward ? 1f : -1f;
@@ -76,11 +52,6 @@ public abstract class UITweener : MonoBehaviour
         mFactor = mDirection < 0f ? 1f : 0f;
         mDelayLeft = delay;
         Sample(mFactor, false);
-    }
-
-    public void SetOnFinished(EventDelegate.Callback callback)
-    {
-        EventDelegate.Set(onFinished, callback);
     }
 
     public void Sample(float factor, bool isFinished)
@@ -126,10 +97,6 @@ public abstract class UITweener : MonoBehaviour
         if (finished)
         {
             enabled = false;
-            UITweener previous = current;
-            current = this;
-            EventDelegate.Execute(onFinished);
-            current = previous;
         }
     }
 }
