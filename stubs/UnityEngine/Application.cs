@@ -24,12 +24,9 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The last URL the game asked to open (nothing is opened).</summary>
-        public static string lastOpenedURL { get; private set; }
-
+        /// <summary>Nothing is opened: the URL the game asked for is logged.</summary>
         public static void OpenURL(string url)
         {
-            lastOpenedURL = url;
             Debug.Log("Application.OpenURL: " + url);
         }
 
@@ -62,7 +59,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-        public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
         public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
         public static void LogException(Exception exception) => Console.Error.WriteLine("Exception: " + exception);
     }

@@ -109,14 +109,5 @@ namespace UnityEngine
                 new XDocument(root).Save(FilePath);
             }
         }
-
-        /// <summary>Forgets the values in memory (unsaved changes are lost); the next read loads the file again.</summary>
-        public static void Reload()
-        {
-            lock (sync)
-            {
-                values = null;
-            }
-        }
     }
 }

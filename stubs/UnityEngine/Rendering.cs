@@ -12,7 +12,6 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
-        public float length { get; set; }
     }
 
     /// <summary>Holds what it plays: the clip, its volume and loop flag, and the last one-shot clip.</summary>
@@ -53,13 +52,9 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
-
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, rect = rect, pivot = pivot, name = (object)texture == null ? "" : texture.name };
+            return new Sprite { name = (object)texture == null ? "" : texture.name };
         }
     }
 
@@ -72,7 +67,6 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public bool enabled { get; set; } = true;
         public int sortingOrder { get; set; }
         public string sortingLayerName { get; set; } = "Default";
     }
@@ -81,7 +75,6 @@ namespace UnityEngine
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
     }
 
     public class MeshRenderer : Renderer
@@ -101,18 +94,12 @@ namespace UnityEngine
     {
     }
 
-    public class BoxCollider2D : Collider2D
-    {
-    }
-
     public class Camera : Behaviour
     {
-        public float orthographicSize { get; set; } = 5f;
     }
 
     public enum WrapMode
     {
-        Default = 0,
         Once = 1,
         Loop = 2
     }
@@ -123,12 +110,11 @@ namespace UnityEngine
         StopAll = 4
     }
 
-    /// <summary>Legacy animation: remembers the clip asked for; it counts as playing until Stop.</summary>
+    /// <summary>Legacy animation: it counts as playing from Play until Stop.</summary>
     public class Animation : Behaviour
     {
         public WrapMode wrapMode { get; set; }
         public bool isPlaying { get; private set; }
-        public string clipName { get; private set; } = "";
 
         public bool Play()
         {
@@ -138,7 +124,6 @@ namespace UnityEngine
 
         public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer)
         {
-            clipName = animation;
             isPlaying = true;
             return true;
         }
@@ -151,33 +136,27 @@ namespace UnityEngine
 
     public struct AnimatorStateInfo
     {
-        public float normalizedTime;
     }
 
     /// <summary>
-    /// Animator state holder: the last state played, the last trigger, bools and floats set. The events
-    /// of a state's clip (the function names the host attaches as prefab content) are sent to the
+    /// Animator state holder: the last state played (triggers, bools, floats and stopping take the call).
+    /// The events of a state's clip (the function names the host attaches as prefab content) are sent to the
     /// object, as SendMessage does, once the clip reaches them: on the frame after Play.
     /// </summary>
     public class Animator : Behaviour
     {
         private static readonly List<Animator> playing = new List<Animator>();
-        private readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        private readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         private Dictionary<string, List<string>> clipEvents = new Dictionary<string, List<string>>();
         private int playFrame;
 
         public float speed { get; set; } = 1f;
         public string currentState { get; private set; } = "";
-        public string lastTrigger { get; private set; } = "";
-        public bool isPlaybackStopped { get; private set; }
 
         public void Play(string stateName) => Play(stateName, -1, 0f);
 
         public void Play(string stateName, int layer, float normalizedTime)
         {
             currentState = stateName;
-            isPlaybackStopped = false;
             playing.Remove(this);
             if (clipEvents.ContainsKey(stateName))
             {
@@ -216,12 +195,21 @@ namespace UnityEngine
             }
         }
 
-        public void SetTrigger(string name) => lastTrigger = name;
-        public void SetBool(string name, bool value) => bools[name] = value;
-        public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
-        public void SetFloat(string name, float value) => floats[name] = value;
-        public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0f;
-        public void StopPlayback() => isPlaybackStopped = true;
+        public void SetTrigger(string name)
+        {
+        }
+
+        public void SetBool(string name, bool value)
+        {
+        }
+
+        public void SetFloat(string name, float value)
+        {
+        }
+
+        public void StopPlayback()
+        {
+        }
     }
 
     public abstract class StateMachineBehaviour : ScriptableObject

@@ -25,11 +25,6 @@ namespace UnityEngine
             get { return content; }
         }
 
-        public byte[] bytes
-        {
-            get { return System.Text.Encoding.UTF8.GetBytes(content); }
-        }
-
         public override string ToString()
         {
             return content;
@@ -46,11 +41,6 @@ namespace UnityEngine
         public static Object Load(string path)
         {
             return Load(path, typeof(Object));
-        }
-
-        public static T Load<T>(string path) where T : Object
-        {
-            return Load(path, typeof(T)) as T;
         }
 
         public static Object Load(string path, Type systemTypeInstance)
@@ -91,10 +81,6 @@ namespace UnityEngine
             }
             cache[key] = made;
             return made;
-        }
-
-        public static void UnloadUnusedAssets()
-        {
         }
     }
 }

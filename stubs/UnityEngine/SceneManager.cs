@@ -8,13 +8,6 @@ namespace UnityEngine
 {
     public class AsyncOperation
     {
-        public bool isDone { get; internal set; }
-        public bool allowSceneActivation { get; set; } = true;
-
-        public float progress
-        {
-            get { return isDone ? 1f : 0f; }
-        }
     }
 }
 
@@ -29,24 +22,13 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public int buildIndex { get; internal set; }
-        public string name { get; internal set; }
-
-        public bool IsValid()
-        {
-            return buildIndex >= 0;
-        }
     }
 
     public static class SceneManager
     {
         private static readonly Dictionary<int, Action> builders = new Dictionary<int, Action>();
-        private static readonly List<(int index, LoadSceneMode mode, AsyncOperation op)> pending = new List<(int, LoadSceneMode, AsyncOperation)>();
+        private static readonly List<(int index, LoadSceneMode mode)> pending = new List<(int, LoadSceneMode)>();
         private static int activeIndex = -1;
-
-        public static int sceneCountInBuildSettings
-        {
-            get { return builders.Count; }
-        }
 
         public static void RegisterScene(int buildIndex, Action build)
         {
@@ -55,7 +37,7 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene()
         {
-            return new Scene { buildIndex = activeIndex, name = "Scene" + activeIndex };
+            return new Scene { buildIndex = activeIndex };
         }
 
         /// <summary>Immediate Single load (the host uses it for scene 0).</summary>
@@ -72,14 +54,8 @@ namespace UnityEngine.SceneManagement
         /// <summary>Deferred load, done at the start of the next UnityHost.RunFrame.</summary>
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode)
         {
-            AsyncOperation op = new AsyncOperation();
-            pending.Add((sceneBuildIndex, mode, op));
-            return op;
-        }
-
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex)
-        {
-            return LoadSceneAsync(sceneBuildIndex, LoadSceneMode.Single);
+            pending.Add((sceneBuildIndex, mode));
+            return new AsyncOperation();
         }
 
         internal static void ProcessPending()
@@ -89,7 +65,6 @@ namespace UnityEngine.SceneManagement
                 var next = pending[0];
                 pending.RemoveAt(0);
                 Load(next.index, next.mode);
-                next.op.isDone = true;
             }
         }
 

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Time (Unity engine, not rebuilt): the frame step set by UnityHost.RunFrame,
-// scaled by timeScale (the game's pause flag) for deltaTime/time; unscaled values are not scaled.
+// scaled by timeScale (the game's pause flag) for deltaTime; the unscaled step is not scaled.
 using System.Diagnostics;
 
 namespace UnityEngine
@@ -17,10 +17,7 @@ namespace UnityEngine
 
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static int frameCount { get; private set; }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
 
         public static float realtimeSinceStartup
         {
@@ -31,8 +28,6 @@ namespace UnityEngine
         {
             unscaledDeltaTime = seconds;
             deltaTime = seconds * scale;
-            unscaledTime += seconds;
-            time += deltaTime;
             frameCount++;
         }
     }

@@ -20,18 +20,12 @@ namespace UnityEngine
         private static int suspended;
         private static bool behavioursDirty;
 
-        public static bool InFrame { get; private set; }
         public static bool QuitRequested { get; private set; }
-        /// <summary>When true, an exception thrown by a script message is rethrown instead of logged.</summary>
-        public static bool ThrowExceptions { get; set; }
-        public static int ExceptionCount { get; private set; }
-        public static Exception LastException { get; private set; }
 
         /// <summary>Runs one frame: pending scene loads, Start, Update, LateUpdate, then the deferred destroys.</summary>
         public static void RunFrame(float seconds)
         {
             Time.Advance(seconds);
-            InFrame = true;
             try
             {
                 SceneManagement.SceneManager.ProcessPending();
@@ -63,7 +57,6 @@ namespace UnityEngine
             }
             finally
             {
-                InFrame = false;
                 ProcessDestroyQueue();
             }
         }
@@ -385,13 +378,7 @@ namespace UnityEngine
 
         internal static void ReportException(Exception e)
         {
-            ExceptionCount++;
-            LastException = e;
             Debug.LogException(e);
-            if (ThrowExceptions)
-            {
-                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e).Throw();
-            }
         }
 
         internal static void SendToObject(Component receiver, string message, params object[] args)
