@@ -139,9 +139,8 @@ public class AchievementsUtils : MonoBehaviour {
 			if (a == WAS_CALIMED || a < 1) {
 				continue;
 			}
-			// The absolute slot index is cast, so for worlds above 0 the value includes the world
-			// offset.
-			MineralType result = (MineralType)(byte)i;
+			// The slot index is made relative to the world's block, so it names the mineral.
+			MineralType result = (MineralType)(byte)(i - worldID * WORLD_OFFSET);
 			return result;
 		}
 		// MineralDeath is returned when nothing is left.
@@ -155,14 +154,15 @@ public class AchievementsUtils : MonoBehaviour {
 		}
 
 		for (int i = 0; i < GC.game ().achievementList.Length; i++) {
-			// Indices from TreasureBullDog upward are checked as treasures, lower ones as
-			// minerals; slots without a sprite become unavailable.
-			if (i >= (int)MineralType.TreasureBullDog) {
-				if (FactoryWorldEarthSprite.factory ().getTreasure (i - (int)MineralType.TreasureBullDog) == null) {
+			// Indices within each world's block from TreasureBullDog upward are checked as
+			// treasures, lower ones as minerals; slots without a sprite become unavailable.
+			int m = i % WORLD_OFFSET;
+			if (m >= (int)MineralType.TreasureBullDog) {
+				if (FactoryWorldEarthSprite.factory ().getTreasure (m - (int)MineralType.TreasureBullDog) == null) {
 					GC.game ().achievementList [i] = (byte)0;
 				}	
 			} else {
-				if(FactoryWorldEarthSprite.factory ().getMineral (i) == null){
+				if(FactoryWorldEarthSprite.factory ().getMineral (m) == null){
 					GC.game().achievementList[i] = (byte) 0;
 				}
 			}

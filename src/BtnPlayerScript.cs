@@ -56,6 +56,7 @@ public class BtnPlayerScript : TORVOROButtonBaseScript {
                 goNormal.SetActive(true);
                 goFull.SetActive(false);
                 lBtnText.text = TORVOROLocalization.Get("diggerui_btn_upgrade");
+                icoValue.refreshAs(GC.digger(this.btnID).getCostForUpdate());
             }
            
         }

@@ -4,6 +4,7 @@ using System.Text;
 using System.Collections.Generic;
 using System;
 using System.Linq;
+using System.Globalization;
 
 public class CSVDataLoader {
 	private List<string[]> tempData; // Often use for temp actions data;
@@ -103,6 +104,7 @@ public class CSVDataLoader {
 					parseRewards ();
 					break;
 				case CSVData.Daily:
+					tempData?.Clear ();
 					break;
 				}
 				currentData = CSVData.None;
@@ -236,7 +238,7 @@ public class CSVDataLoader {
 		}else if (type == "i") {
 			whereAdd.addInt (key, int.Parse (value));
 		} else if (type == "f") {
-			whereAdd.addFloat (key, float.Parse (value));
+			whereAdd.addFloat (key, float.Parse (value, CultureInfo.InvariantCulture));
 		}else if (type == "s") {
 			whereAdd.addString (key, value);
 		} else {
@@ -254,7 +256,7 @@ public class CSVDataLoader {
 		} else if (type == "i") {
 			TORVORO.data().addInt (key, int.Parse (value));
 		} else if (type == "f") {
-			TORVORO.data().addFloat (key, float.Parse (value));
+			TORVORO.data().addFloat (key, float.Parse (value, CultureInfo.InvariantCulture));
 		} else if(type == "af"){
 			TORVORO.data ().addFArray (key, toFloat (value));
 		}else if (type == "s") {
@@ -383,7 +385,7 @@ public class CSVDataLoader {
 		float[]	result = new float[words.Length];
 		for (int i = 0; i < words.Length; i++) {
 			// A trailing "f" as in "1.5f" is removed before parsing.
-			result [i] = float.Parse (words [i].Replace("f", string.Empty));
+			result [i] = float.Parse (words [i].Replace("f", string.Empty), CultureInfo.InvariantCulture);
 		}
 		return result;
 	}

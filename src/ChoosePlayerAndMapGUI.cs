@@ -68,10 +68,10 @@ public class ChoosePlayerAndMapGUI : TORVOROGridGuiPanelInterface
             playerID = 4;
         }
 
-		// The part currently being played is taken from the loaded world; it stays -1 when no
-		// world is loaded.
+		// The part currently being played is taken from the loaded world, or -1 when another
+		// world is shown; it stays -1 when no world is loaded.
 		if (PlayerController.get () != null && PlayerController.world () != null) {
-			activePlayingPart = PlayerController.world ().worldPart;
+			activePlayingPart = PlayerController.world ().world == (byte)worldType ? PlayerController.world ().worldPart : -1;
 		}
 		updateGoalsFor (worldPart);
 		updatePlayerData ();
@@ -81,7 +81,9 @@ public class ChoosePlayerAndMapGUI : TORVOROGridGuiPanelInterface
 
 	public void showCurrentMapAsActive(){
 		if (PlayerController.get () != null && PlayerController.world () != null) {
-			updateActiveWorld((World)PlayerController.world().world);
+			World prevWorld = worldType;
+			worldType = (World)PlayerController.world().world;
+			updateActiveWorld(prevWorld);
 			updateGoalsFor (PlayerController.world ().worldPart);
 			onShowUpdate ();
 		}

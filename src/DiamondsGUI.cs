@@ -153,5 +153,6 @@ public class DiamondsGUI : TORVOROGuiPanelInterface {
     UnityEngine.PlayerPrefs.SetInt("reward_new_" + 0, 0);
     UnityEngine.PlayerPrefs.SetInt("reward_new_" + 1, 0);
     UnityEngine.PlayerPrefs.SetInt("reward_new_" + 2, 0);
+    this.buttonsState = new bool[] { true, true, true };
     }
 }

@@ -71,9 +71,9 @@ public class FinishWorldGUI : TORVOROGridGuiPanelInterface
 					GameObject child = getObjectAt(idxOfChild);
 					if (child != null) {
 						child.SetActive(true);
+						ItemStatsScript script = child.GetComponent<ItemStatsScript>();
+						script.showButton();
 					}
-					ItemStatsScript script = child.GetComponent<ItemStatsScript>();
-					script.showButton();
 					if (idxOfChild == numberOfGoals - 1) {
 						TORVOROThread.onPostStart(this, 500, delegate() {
 							btnLeft.gameObject.SetActive(true);

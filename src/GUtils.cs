@@ -95,10 +95,9 @@ public class GUtils
 		if (n == 1) return secValue;
 		
 		// Memo of the last result. prevValue starts at 1 and 1 counts as unset, so nothing is
-		// reused until a real value has been stored. Only the last n is kept and startValue and
-		// secValue are not part of it, so a call with the same n but other start values gets the
-		// earlier result.
-		if (prevN == n && prevValue != 1)
+		// reused until a real value has been stored. Only the last n and secValue are kept;
+		// startValue does not change the result for n >= 2.
+		if (prevN == n && prevSecValue == secValue && prevValue != 1)
 		{
 			return prevValue;
 		}
@@ -158,16 +157,18 @@ public class GUtils
 		}
 		
 		prevN = n;
+		prevSecValue = secValue;
 		prevValue = (ulong)prev;
 
 		return (ulong)prev;
 	}
 	
 	/// <summary>
-	/// prevN and prevValue are shared static state with no locking, and any call with n &gt;= 2
-	/// overwrites them.
+	/// prevN, prevSecValue and prevValue are shared static state with no locking, and any call with
+	/// n &gt;= 2 overwrites them.
 	/// </summary>
 	private static int prevN = -1;
+	private static ulong prevSecValue = 0;
 	private static ulong prevValue = 1;
 
 	public static long getRecountedUpdatePrice(long itemPrice)
@@ -476,9 +477,7 @@ public class GUtils
 
 	private static void addToTheActiveWorldGame(GameIds gameID, long amount)
 	{
-		// This uses &&, so execution goes on when only one of get() or world() is null. Every call
-		// below goes through get().
-		if (PlayerController.get() == null && PlayerController.world() == null)
+		if (PlayerController.get() == null || PlayerController.world() == null)
 		{
 			TORVOROBaseAbstract.e("No active game for reward!!!");
 			return;

@@ -90,8 +90,8 @@ public class GlobalRewardAchieveGUI : TORVOROGridGuiPanelInterface
                 if (temp != null)
                 {
                     temp.SetActive(true);
+                    temp.GetComponent<GlobalRewardBtnScript>().showButton();
                 }
-                temp.GetComponent<GlobalRewardBtnScript>().showButton();
             }
         });
     }

@@ -137,6 +137,7 @@ public class MapField : FieldInterface
 		{
 			setGround(false);
 			setSpecial(true);
+			specialMapField.teleport.SetActive(true);
 		}
 		else if (fieldType == MineralType.MineralHardToDestroy_1) {
 			setGround(true);

@@ -170,7 +170,8 @@ public class MapFieldSpecial : MonoBehaviour
     }
 
     /// <summary>
-    /// The teleport and holder are switched off here but turned on by no branch above.
+    /// The teleport and holder are switched off here but turned on by no branch above; MapField
+    /// turns the teleport on.
     /// </summary>
     public void resetFieldSpecial() 
     {

@@ -10,8 +10,7 @@ public class MathUtils
 
 	public static float distanceBetween(float distanceOne, float distanceTwo)
 	{
-		// Only the first value is made absolute, so the result can be negative.
-		return Mathf.Abs(distanceOne) - distanceTwo;
+		return Mathf.Abs(distanceOne - distanceTwo);
 	}
 
 	public MathUtils()

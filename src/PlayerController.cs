@@ -1354,13 +1354,14 @@ public class PlayerController
         // The worker sets this captured variable and the finish callback reads it, which is how a
         // failed write reaches the log after the thread ends.
         System.Exception excption = null;
+        SaveWorld worldToSave = activeWorld;
         TORVOROThread.onStart(GC.get(), delegate ()
         {
             try
             {
                 lock(TORVORO.instance().fileLockThis)
                 {
-                    TORVOROFilesUtils.Save(activeWorld, "gameSave", "saves/");       
+                    TORVOROFilesUtils.Save(worldToSave, "gameSave", "saves/");       
                 }
             }
             catch (System.Exception e)

@@ -193,9 +193,9 @@ public class PlayerDiggerSettings
 
     public bool isMaxDiggerLevel()
     {
-        int maxOfUpgrades = getMaxUpgrades();
+        int maxLevel = getMaxLevel();
         int currentUpgradeLevel = getCurrentLevel();
-        if (currentUpgradeLevel >= maxOfUpgrades)
+        if (currentUpgradeLevel >= maxLevel)
         {
             return true;
         }

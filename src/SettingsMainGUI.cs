@@ -39,7 +39,7 @@ public class SettingsMainGUI : TORVOROShareInterface
         }
 
         // Asks for confirmation because loading an online save replaces local progress.
-        DialogUtils.showDialogYesNo("settingsui_are_you_sure", TORVOROLoc.Get("global_warning"),
+        DialogUtils.showDialogYesNo(TORVOROLoc.Get("settingsui_are_you_sure"), TORVOROLoc.Get("global_warning"),
             (int dialogId, TORVORODialogButtonType dialogReturnType) =>
             {
                 if (dialogReturnType == TORVORODialogButtonType.DialogYes)

@@ -20,9 +20,11 @@ public class TORVOROHideButtonScript : MonoBehaviour {
             }
         }
 
+#if UNITY_ANDROID && !UNITY_EDITOR
         if (hideInAndroid)
         {
             gameObject.SetActive(false);
         }
+#endif
     }
 }

@@ -76,6 +76,7 @@ public class ToolField : FieldInterface
         {
             setGround(false);
             setSpecial(true);
+            specialMapField.teleport.SetActive(true);
             return;
         }
 

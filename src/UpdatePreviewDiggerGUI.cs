@@ -157,9 +157,8 @@ public class UpdatePreviewDiggerGUI : TORVOROGuiPanelInterface {
                 btnUpgrade.SetActive(true);
                 btnLock.SetActive(false);
 
-                // Displays the base cost, while onClickedUpdate charges the recounted price, so
-                // the two can differ.
-                valueMoney.refreshAs(GC.cityDigger().getCostForUpdate());
+                // Displays the recounted price that onClickedUpdate charges.
+                valueMoney.refreshAs(GUtils.getRecountedUpdatePrice(GC.cityDigger().getCostForUpdate()));
                 long diamondss = GC.cityDigger().getDiamondsForUpdate();
                 // The diamond counter appears only when a diamond cost is above zero.
                 if (diamondss > 0)

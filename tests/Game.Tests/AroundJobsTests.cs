@@ -266,10 +266,16 @@ public class AroundJobsTests
     [Fact]
     public void AnAchievementGoesOnlyFromAvailableToUnlockedToClaimedInItsWorldsSlot()
     {
+        // In the dig scene, where the world's sprites are.
+        GameFixture.StartRun();
         byte[] slots = GC.game().achievementList;
         slots[5] = 1;
         slots[AchievementsUtils.WORLD_OFFSET + 5] = 1;
         slots[6] = 0;
+        // A later world's slot is checked and found as its mineral.
+        AchievementsUtils.checkAchievementsAvability();
+        Assert.Equal(1, slots[AchievementsUtils.WORLD_OFFSET + 5]);
+        Assert.Equal((MineralType)5, AchievementsUtils.getNextNonEmptyAchievementFor(1, (MineralType)4));
         Assert.False(AchievementsUtils.claimAchievement(1, (MineralType)5));
         Assert.True(AchievementsUtils.unlockAchievement(1, (MineralType)5));
         Assert.Equal(2, slots[AchievementsUtils.WORLD_OFFSET + 5]);
@@ -366,6 +372,7 @@ public class AroundJobsTests
         {
             Assert.True(GC.digger(i).isUnlocked());
             Assert.False(GC.digger(i).canWeUpdateDiggerToTheNewLevel());
+            Assert.True(GC.digger(i).isMaxDiggerLevel());
         }
         // Relocking clears the levels, also of the default digger it unlocks again.
         Assert.True(GC.digger(4).getCurrentLevel() > 0);

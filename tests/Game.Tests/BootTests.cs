@@ -99,6 +99,34 @@ public class BootTests
         }
     }
 
+    [Fact]
+    public void ADataFileSkipsItsDailySectionAndReadsDecimalsInTheDevicesLocale()
+    {
+        // A decimal and the reward calendars of the bundled file, after a DAILY section, on a
+        // device that writes decimals with a comma.
+        string[] lines = File.ReadAllLines(Path.Combine(System.AppContext.BaseDirectory, "Resources", "Data", "Digger2 - Diggers.txt"));
+        string decimalRow = System.Array.Find(lines, l => l.StartsWith("mineralOneTimeLostValueInPercent\t"));
+        int rewards = System.Array.IndexOf(lines, "REWARDS");
+        string text = lines[0] + "\n" + decimalRow + "\n\nDAILY\nday\ta\t1,2\n\n" + string.Join("\n", lines, rewards, lines.Length - rewards);
+        int sets = GameData.rewardsArray.Count;
+        float lost = TORVORO.data().getFloat("mineralOneTimeLostValueInPercent", 0f);
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            new CSVDataLoader().loadData(text);
+            Assert.Equal(2.5f, TORVORO.data().getFloat("mineralOneTimeLostValueInPercent", 0f));
+            Assert.Equal(2 * sets, GameData.rewardsArray.Count);
+            Assert.Equal(GameData.rewardsArray[sets - 1][17].rewards_value, GameData.rewardsArray[2 * sets - 1][17].rewards_value);
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+            TORVORO.data().addFloat("mineralOneTimeLostValueInPercent", lost);
+            GameData.rewardsArray.RemoveRange(sets, GameData.rewardsArray.Count - sets);
+        }
+    }
+
     /// <summary>Starts the example as a second process on the data folder, with or without the data server.</summary>
     public static string RunExample(string dataPath, bool online)
     {

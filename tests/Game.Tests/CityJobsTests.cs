@@ -241,8 +241,11 @@ public class CityJobsTests
         {
             PlayerPrefs.SetInt("reward_new_" + i, 0);
         }
+        // A pack taken before is claimable again once no free-reward wait runs.
+        PlayerPrefs.SetInt("reward_new_1", 1);
         city.onClickMoney();
         MoneyGUI panel = GameFixture.Top<MoneyGUI>();
+        Assert.True(((BtnPacksScript)panel.moneyInsideUI.buttonsBuying[1]).btnClaim.GetComponent<UIButton>().isEnabled);
         panel.onClaimFreeMoney();
         Assert.Equal(605, GC.game().money);
         panel.moneyInsideUI.buttonsBuying[1].onClickedButton();

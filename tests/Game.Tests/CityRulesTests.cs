@@ -292,6 +292,16 @@ public class CityRulesTests
         Assert.Equal(0, GC.game().money);
         Assert.Equal(0, GC.game().pills);
         Assert.Equal(0, GC.game().diamonds);
+        // With no run, a reward for the run is refused.
+        PlayerController.get().clearWorld();
+        try
+        {
+            Assert.Contains("No active game for reward", CityJobsTests.Logged(() => GUtils.changeValueFor(GameIds.Ico_Fuel, 10)));
+        }
+        finally
+        {
+            PlayerController.get().load();
+        }
 
         GC.game().userExp = 90;
         GUtils.changeValueFor(GameIds.Ico_Exp, 400);

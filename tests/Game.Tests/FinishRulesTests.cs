@@ -126,6 +126,44 @@ public class FinishRulesTests
     }
 
     [Fact]
+    public void FromMapLevelFiveABuiltTeleportStationShowsOnTheMap()
+    {
+        PlayerDiggerSettings cobra = GC.digger(DiggerTypes.COBRA_H5000_QualityRock);
+        bool owned = cobra.isUnlocked();
+        byte range = cobra.levelArray[(int)GameIds.Ico_Map_Range];
+        cobra.unlock();
+        cobra.levelArray[(int)GameIds.Ico_Map_Range] = 5;
+        try
+        {
+            TORVORO.conf().updateDailyRewardLastDate();
+            PlayerPrefs.SetInt(TutorialTypes.GameTutorial, 2);
+            GameFixture.EnterCity();
+            GC.get().startNewGame(World.ice, 0, MapWorldType.Normal, DiggerTypes.COBRA_H5000_QualityRock);
+            Assert.True(GameFixture.RunUntil(GameFixture.RunIsLive, 20));
+            GameFixture.PlaceDigger(20, 12);
+            GameWorldHelper.updateWorld(MineralType.MineralTeleport, 21, -12);
+            GameFixture.GameUI().onClickedMap();
+            Assert.True(GameFixture.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 3 && TORVORO.getActivePanel() is MapUI, 10));
+            // The map scene starts 50 ms after its world.
+            GameFixture.RunUntil(() => false, 0.3f);
+            MapField station = Children<MapField>(MapWorld.getMap().worldParentObj.transform).Find(f => f.fieldX == 21 && f.fieldY == -12);
+            Assert.Equal(MineralType.MineralTeleport, station.fieldType);
+            Assert.True(station.specialMapField.teleport.activeSelf);
+        }
+        finally
+        {
+            cobra.levelArray[(int)GameIds.Ico_Map_Range] = range;
+            if (!owned)
+            {
+                cobra.lockDigger();
+            }
+            // Back to a saved run of part 0 with the standard digger, as other tests expect.
+            PlayerController.get().newGame(World.ice, 0, MapWorldType.Normal, DiggerTypes.STANDARD);
+            GameFixture.EnterCity();
+        }
+    }
+
+    [Fact]
     public void ACardPaysCoinsFromTheMoneyTableAndTenTimesTheItemTableInExperience()
     {
         GameFixture.EnterCity();

@@ -39,6 +39,7 @@ public class OnlineJobsTests
         Assert.True(File.Exists(Path.Combine(GameServices.SavesFolder, TORVOROGameServices.configFileName)));
         GC.game().money = 1;
         main.onClickedOnlineSavesLoad();
+        Assert.Equal("Are you sure?", GameFixture.Top<TORVORODialogBase>().lMessage.text);
         GameFixture.Top<TORVORODialogBase>().onClickedOK();
         Assert.Equal(4242, GC.game().money);
         Assert.Equal(TORVOROLoc.Get("settingsui_save_loading_success"), GameFixture.Top<TORVORODialogBase>().lMessage.text);
