@@ -44,16 +44,15 @@ public class AchievementsGUI : TORVOROHorizontalGridGuiPanelInterface
             }
         }
 
-        // Claimable entries compare as greater, so they sort toward the end. The comparer is not a
-        // consistent ordering when both entries are claimable.
+        // Claimable entries compare as greater, so they sort toward the end.
         idsList.Sort((x, y) =>
         {
-            if (canClaim((MineralType)(byte)x))
+            if (canClaim((MineralType)(byte)x) && !canClaim((MineralType)(byte)y))
             {
                 return 1;
             }
 
-            if (canClaim((MineralType)(byte)y))
+            if (canClaim((MineralType)(byte)y) && !canClaim((MineralType)(byte)x))
             {
                 return -1;
             }

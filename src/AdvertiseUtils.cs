@@ -8,7 +8,7 @@ public class AdvertiseUtils
 	// ---------------------------------------------
 	private static int	rightNowHour()
 	{
-		return(DateTime.Now.Hour);
+		return((int)(DateTime.Now.Ticks / TimeSpan.TicksPerHour));
 	}
 
 	private static bool	isTheSameHour(int toCheck)
@@ -27,8 +27,6 @@ public class AdvertiseUtils
 		var	saveData = PlayerPrefs.GetString("resquLife", "0|0").Split(new char[] {'|'});
 		var	times = int.Parse(saveData[1]);
 		var	hour = int.Parse(saveData[0]);
-		// Only the hour of day is compared, so the same hour on another day still shares the
-		// count.
 		if (!isTheSameHour(hour))
 		{
 			hour = rightNowHour();
@@ -67,7 +65,7 @@ public class AdvertiseUtils
 	// ---------------------------------------------
 	private static int	todayDay()
 	{
-		return(DateTime.Now.Day);
+		return((int)(DateTime.Now.Ticks / TimeSpan.TicksPerDay));
 	}
 
 	private static bool	isToday(int toCheck)
@@ -82,8 +80,6 @@ public class AdvertiseUtils
 		var	saveData = PlayerPrefs.GetString("rewardsDaily", "0|0").Split(new char[] {'|'});
 		var	times = int.Parse(saveData[1]);
 		var	day = int.Parse(saveData[0]);
-		// Only the day of month is compared, so the same date in a later month still shares the
-		// count.
 		if (!isToday(day))
 		{
 			day = todayDay();

@@ -76,6 +76,7 @@ public class AuraControllerScript : TORVOROGridGuiPanelInterface
 			if (PlayerController.get().getAura(id) <= 0)
 			{
 				auraList.RemoveAt(i);
+				i--;
 			}
 		}
 

@@ -23,6 +23,7 @@ public class BtnBackpackActionsChoose : TORVOROButtonBaseScript
 			gameObject.SetActive(false);
 			return;
 		}
+		gameObject.SetActive(true);
 
 
 		// Action items sit 200 above the action id, so the count and icon use btnID + 200.

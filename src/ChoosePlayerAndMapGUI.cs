@@ -296,11 +296,11 @@ public class ChoosePlayerAndMapGUI : TORVOROGridGuiPanelInterface
                 TORVOROFilesUtils.DeleteSave ("gameSave", "saves/");
                 PlayerController.get ().clearWorld();
 				activePlayingPart = -1;
-				updateGoalsFor(worldPart);
 				btnPlay.SetActive (true);
 				btnContinue.SetActive (false);
 				btnRestart.SetActive (false);
 				btnChangePlayer.SetActive (true);
+				updateGoalsFor(worldPart);
 				updateGrid();
             }
         }));

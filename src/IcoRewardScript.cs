@@ -84,7 +84,7 @@ public class IcoRewardScript : MonoBehaviour
 		}
 
 		// The sprite is left as it was when the sprite factory is missing or the type is negative.
-		if (FactorySprite.factory() == null || (int)icoValueType < 0)
+		if (GlobalSprites.factory() == null || (int)icoValueType < 0)
 		{
 			return;
 		}

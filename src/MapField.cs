@@ -42,6 +42,7 @@ public class MapField : FieldInterface
 			if (Math.Abs (distance) >= MapSC.get ().MAP_MAX_DISTANCE + 1.0f) {
 
 				shadeSprite.color = new Vector4( 0f, 0f, 0f, 1.0f);				
+				shadeSprite.gameObject.SetActive (true);
 				
  				// Resetting the previous type forces a full redraw once the tile comes back within
  				// range.

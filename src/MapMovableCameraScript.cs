@@ -15,7 +15,7 @@ public class MapMovableCameraScript : MonoBehaviour
     /// Set to (-9999, -9999) when a touch ends or is stationary; the Moved branch treats that as
     /// "no anchor" and re-anchors, so the first move after a pause shifts by zero.
     /// </summary>
-    private UnityEngine.Vector2 startPos = new UnityEngine.Vector2(-1, -1);
+    private UnityEngine.Vector2 startPos = new UnityEngine.Vector2(-9999, -9999);
 
     private void Update()
     {
@@ -69,6 +69,7 @@ public class MapMovableCameraScript : MonoBehaviour
                 // Pulls the camera straight back toward the centre by the overshoot; at distance
                 // 12 with a limit of 10 it moves 2 units inward.
                 UnityEngine.Vector3 targetVector = (centerOfLimit - transform.position);
+                targetVector.z = 0f;
                 targetVector = targetVector.normalized;
                 targetVector *= distanceBetweenPoints - MapSC.get().MAP_MAX_DISTANCE;
                 transform.position += targetVector;

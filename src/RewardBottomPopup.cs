@@ -7,11 +7,12 @@ public class RewardBottomPopup : MonoBehaviour
 	public UILabel lTitle;
 
 	private Animator rewardAnimator;
+	private int showCount = 0;
 	public UISprite rewardColor;
 
 	/// <summary>
 	/// Shows the popup, then schedules the hide animation after timeToHide; any coroutines still
-	/// running on this object are stopped first.
+	/// running on this object are stopped first, and the hide of an earlier show is skipped.
 	/// </summary>
 	public void showRewardCollected(Sprite rewardSprite, string rewardText, string title, int timeToHide)
 	{
@@ -35,10 +36,14 @@ public class RewardBottomPopup : MonoBehaviour
 
 		rewardAnimator.Play("tooltipShowToCenterAnim");
 		StopAllCoroutines();
+		int shown = ++showCount;
 		
 		TORVOROThread.onPostStart(GC.get(), timeToHide, delegate
 		{
-			rewardAnimator.Play("tooltipHideToBottomAnim");
+			if (shown == showCount)
+			{
+				rewardAnimator.Play("tooltipHideToBottomAnim");
+			}
 		});
 	}
 	

@@ -407,7 +407,8 @@ public abstract class TORVORO : TORVOROGameServices
     /// </summary>
     protected TORVOROGuiPanelInterface createLoadingViewPanel(string pathToPrefab)
     {
-        GameObject panelObj = Instantiate(Resources.Load(pathToPrefab, typeof (GameObject))) as GameObject;
+        UnityEngine.Object prefab = Resources.Load(pathToPrefab, typeof (GameObject));
+        GameObject panelObj = prefab == null ? null : Instantiate(prefab) as GameObject;
         if (panelObj == null)
         {
             return null;
@@ -728,6 +729,7 @@ public abstract class TORVORO : TORVOROGameServices
                 if (isOK)
                 {
                     syncTimers.Remove(torvoroSyncThread);
+                    --i;
                 }
             }
         }

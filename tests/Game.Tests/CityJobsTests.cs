@@ -83,7 +83,7 @@ public class CityJobsTests
     public void TheRewardedAdPaysItsDiamondsAndItsButtonGoesAfterTheFifthToday()
     {
         CityGUI city = City();
-        PlayerPrefs.SetString("rewardsDaily", DateTime.Now.Day + "|4");
+        PlayerPrefs.SetString("rewardsDaily", DateTime.Now.Ticks / TimeSpan.TicksPerDay + "|4");
         city.onShow();
         Assert.True(city.btnGameAds.activeSelf);
         city.onClickRewardsAds();

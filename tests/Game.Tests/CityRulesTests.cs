@@ -64,13 +64,14 @@ public class CityRulesTests
     public void TheRewardedAdCountStartsAgainOnAnotherDay()
     {
         CityGUI city = CityJobsTests.City();
-        PlayerPrefs.SetString("rewardsDaily", DateTime.Now.Day + "|5");
+        long today = DateTime.Now.Ticks / TimeSpan.TicksPerDay;
+        PlayerPrefs.SetString("rewardsDaily", today + "|5");
         city.onShow();
         Assert.False(city.btnGameAds.activeSelf);
-        PlayerPrefs.SetString("rewardsDaily", (DateTime.Now.Day % 28 + 1) + "|5");
+        PlayerPrefs.SetString("rewardsDaily", (today - 1) + "|5");
         city.onShow();
         Assert.True(city.btnGameAds.activeSelf);
-        Assert.Equal(DateTime.Now.Day + "|0", PlayerPrefs.GetString("rewardsDaily", ""));
+        Assert.Equal(today + "|0", PlayerPrefs.GetString("rewardsDaily", ""));
     }
 
     [Fact]
