@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using AvoEx;
@@ -110,8 +111,8 @@ public class BootTests
         string text = lines[0] + "\n" + decimalRow + "\n\nDAILY\nday\ta\t1,2\n\n" + string.Join("\n", lines, rewards, lines.Length - rewards);
         int sets = GameData.rewardsArray.Count;
         float lost = TORVORO.data().getFloat("mineralOneTimeLostValueInPercent", 0f);
-        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
-        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         try
         {
             new CSVDataLoader().loadData(text);
@@ -121,7 +122,7 @@ public class BootTests
         }
         finally
         {
-            System.Globalization.CultureInfo.CurrentCulture = culture;
+            CultureInfo.CurrentCulture = culture;
             TORVORO.data().addFloat("mineralOneTimeLostValueInPercent", lost);
             GameData.rewardsArray.RemoveRange(sets, GameData.rewardsArray.Count - sets);
         }
