@@ -33,9 +33,9 @@ public class AchievementsGUI : TORVOROHorizontalGridGuiPanelInterface
             // it to the list.
             if (mineral == MineralType.MineralDeath)
             {
-                byte len = (byte)prevMineral;
-                len++;
-                prevMineral = (MineralType)(byte)len;
+                byte mineralValue = (byte)prevMineral;
+                mineralValue++;
+                prevMineral = (MineralType)mineralValue;
             }
             else
             {
@@ -113,8 +113,8 @@ public class AchievementsGUI : TORVOROHorizontalGridGuiPanelInterface
         }
         newButton.gameObject.SetActive(true);
 
-        BtnAchievementsScript axeBtn = (BtnAchievementsScript)newButton;
-        axeBtn.initAs(idsList[position], this);
+        BtnAchievementsScript achievementBtn = (BtnAchievementsScript)newButton;
+        achievementBtn.initAs(idsList[position], this);
     }
 
     public override void onNotifyFromButton(int btnID, int actionID)
