@@ -17,9 +17,9 @@ public class AchievementsUtils : MonoBehaviour {
 		if (mineralUnlocked >= MineralType.MineralBrokenAmetyst && mineralUnlocked <= MineralType.MineralBrokenDiamond) {
 			return FactoryWorldEarthSprite.factory().getMineral((byte)mineralUnlocked);
 		}else if (mineralUnlocked >= MineralType.TreasureBullDog && mineralUnlocked <= MineralType.TreasureAmphora) {
-			// Treasure ids start after the minerals, so 31 is subtracted to index the treasure
+			// Treasure ids start after the minerals, so TreasureBullDog is subtracted to index the treasure
 			// sprite list.
-			return FactoryWorldEarthSprite.factory().getTreasure((byte)mineralUnlocked - 31);
+			return FactoryWorldEarthSprite.factory().getTreasure((byte)mineralUnlocked - (int)MineralType.TreasureBullDog);
 		}
 		return null;
 	}
@@ -32,11 +32,11 @@ public class AchievementsUtils : MonoBehaviour {
 		if (iD < 0) {
 			return -1;
 		}
-		byte[] t = GC.game().achievementList;
-		if (t == null || t.Length <= iD) {
+		byte[] achievements = GC.game().achievementList;
+		if (achievements == null || achievements.Length <= iD) {
 			return -1;
 		}
-		return t [iD];
+		return achievements [iD];
 	}
 
 	public static bool isAchievementUnlocked(int worldID, MineralType mineralID){
@@ -69,10 +69,10 @@ public class AchievementsUtils : MonoBehaviour {
 			return false;
 		}
 		int id = worldID * WORLD_OFFSET + (byte)mineralID;
-		int a = getAchievementValue(id);
+		int state = getAchievementValue(id);
 		// Only an available slot (value 1) can be unlocked; a value of 0 or -1, or an already
 		// unlocked or claimed slot, returns false.
-		if (a == IS_UNLOCKED || a == WAS_CALIMED || a < 1) {
+		if (state == IS_UNLOCKED || state == WAS_CALIMED || state < 1) {
 			return false;
 		}
 		TORVOROBaseAbstract.i("Unlocking achievement checking for: "+mineralID+" ID: "+id);
@@ -85,10 +85,10 @@ public class AchievementsUtils : MonoBehaviour {
 		if ((byte)mineralID >= (byte)MineralType.Count) {
 			return false;
 		}
-		int a = getAchievementValue(id);
+		int state = getAchievementValue(id);
 		// Claiming needs the unlocked state; available or already claimed slots are left
 		// unchanged.
-		if (a == IS_UNLOCKED) {
+		if (state == IS_UNLOCKED) {
 			GC.game().achievementList [id] = (byte)WAS_CALIMED;
 			return true;
 		}
@@ -100,26 +100,26 @@ public class AchievementsUtils : MonoBehaviour {
 		// Sets every slot back to available, including slots that checkAchievementsAvability had
 		// set to 0.
 		for(int i = 0; i < GC.game ().achievementList.Length; i++){
-			GC.game ().achievementList [i] = (byte)1;
+			GC.game ().achievementList [i] = 1;
 		}
 
 	}
 
 	public static int getAchievementCountForWorld(int worldID){
-		int c = 0;
+		int count = 0;
 		int from = worldID * WORLD_OFFSET;
 		// Upper bound is exclusive: world 1 counts slots 60 to 119.
-		int tol = WORLD_OFFSET + WORLD_OFFSET * worldID;
-		for (int i = from; i < tol; i++) {
-			int a = getAchievementValue (i);
+		int to = WORLD_OFFSET + WORLD_OFFSET * worldID;
+		for (int i = from; i < to; i++) {
+			int state = getAchievementValue (i);
 			// Counts only unlocked-but-unclaimed slots together with available ones; claimed and
 			// unavailable slots are skipped.
-			if (a == WAS_CALIMED || a < 1) {
+			if (state == WAS_CALIMED || state < 1) {
 				continue;
 			}
-			c++;
+			count++;
 		}
-		return c;
+		return count;
 	}
 
 	public static int achievementPosToID(int achievementPosition){
@@ -131,17 +131,16 @@ public class AchievementsUtils : MonoBehaviour {
 		if (mineralLastId != MineralType.MineralEmpty) {
 			// Resumes one past the last mineral, so repeated calls walk the world's pending
 			// achievements in order.
-			from = (int)(byte)mineralLastId + from + 1;
+			from = (byte)mineralLastId + from + 1;
 		}
 		int to = WORLD_OFFSET + WORLD_OFFSET * worldID;
 		for (int i = from; i < to; i++) {
-			int a = getAchievementValue (i);
-			if (a == WAS_CALIMED || a < 1) {
+			int state = getAchievementValue (i);
+			if (state == WAS_CALIMED || state < 1) {
 				continue;
 			}
 			// The slot index is made relative to the world's block, so it names the mineral.
-			MineralType result = (MineralType)(byte)(i - worldID * WORLD_OFFSET);
-			return result;
+			return (MineralType)(byte)(i - worldID * WORLD_OFFSET);
 		}
 		// MineralDeath is returned when nothing is left.
 		return MineralType.MineralDeath;
@@ -156,14 +155,14 @@ public class AchievementsUtils : MonoBehaviour {
 		for (int i = 0; i < GC.game ().achievementList.Length; i++) {
 			// Indices within each world's block from TreasureBullDog upward are checked as
 			// treasures, lower ones as minerals; slots without a sprite become unavailable.
-			int m = i % WORLD_OFFSET;
-			if (m >= (int)MineralType.TreasureBullDog) {
-				if (FactoryWorldEarthSprite.factory ().getTreasure (m - (int)MineralType.TreasureBullDog) == null) {
-					GC.game ().achievementList [i] = (byte)0;
+			int slot = i % WORLD_OFFSET;
+			if (slot >= (int)MineralType.TreasureBullDog) {
+				if (FactoryWorldEarthSprite.factory ().getTreasure (slot - (int)MineralType.TreasureBullDog) == null) {
+					GC.game ().achievementList [i] = 0;
 				}	
 			} else {
-				if(FactoryWorldEarthSprite.factory ().getMineral (m) == null){
-					GC.game().achievementList[i] = (byte) 0;
+				if(FactoryWorldEarthSprite.factory ().getMineral (slot) == null){
+					GC.game().achievementList[i] = 0;
 				}
 			}
 		}
