@@ -1,10 +1,6 @@
 public class ActionData : TORVOROInterfaceData
 {
     public GameIds type;
-    public ActionData()
-    {
-
-    }
     /// <summary>
     /// We need to pay with money
     /// </summary>
@@ -49,8 +45,7 @@ public class ActionData : TORVOROInterfaceData
         get
         {
             // Defaults to one second when no refresh time is configured.
-            int val = getInt("actions_refresh_time", 1000);
-            return val;
+            return getInt("actions_refresh_time", 1000);
         }
     }
 
@@ -58,8 +53,7 @@ public class ActionData : TORVOROInterfaceData
     {
         get
         {
-            int val = getInt("action_id", -1);
-            return val;
+            return getInt("action_id", -1);
         }
     }
 
