@@ -62,7 +62,7 @@ public class BackpackActionsChangeGUI : RapidGridPanel
 	{
 		int counter = 0;
 		actionsAvailable = new ArrayList();
-		for (int i = 0; i < 50; i++){
+		for (int i = 0; i < DiggerGameConfig.ACTIONS_COUNT; i++){
 			ActionData actionData = GameData.getActionFor(i);
 			if (actionData == null) {
 				continue;

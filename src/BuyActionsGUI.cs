@@ -60,7 +60,7 @@ public class BuyActionsGUI : TORVOROHorizontalGridGuiPanelInterface
 	{
 		// The second grid always has 50 slots, one for each possible action id. Ids with no action
 		// data are hidden rather than removed, so each slot position stays equal to its action id.
-		TORVOROGridGuiPanelInterface.createGridWith(secondGrid, oneUserActionNumberBtn, ref staticActionList, 50, false, delegate(GameObject newButton, int position) {
+		TORVOROGridGuiPanelInterface.createGridWith(secondGrid, oneUserActionNumberBtn, ref staticActionList, DiggerGameConfig.ACTIONS_COUNT, false, delegate(GameObject newButton, int position) {
 			ActionData actionData = GameData.getActionFor(position);
 			if (actionData == null) {
 				newButton.SetActive(false);
@@ -106,7 +106,7 @@ public class BuyActionsGUI : TORVOROHorizontalGridGuiPanelInterface
 		// lists only those actions.
 		idsList = new List<int>();
 		int numberOfActions = 0;
-		for (int i = 0; i < 50; i++) {
+		for (int i = 0; i < DiggerGameConfig.ACTIONS_COUNT; i++) {
 			ActionData actionData = GameData.getActionFor(i);
 			if (actionData == null) {
 				continue;
