@@ -17,8 +17,8 @@ public class BaseControllerScript : MonoBehaviour
 	{
 		// With no world data, basesPositions stays null and updateBaseData returns at once.
 		if (PlayerController.world() == null) return;
-		basesPositions = new Vector3[5];
-		for(int i = 0; i < 5; ++i) 
+		basesPositions = new Vector3[SaveWorld.NUMBER_OF_BASES];
+		for(int i = 0; i < SaveWorld.NUMBER_OF_BASES; ++i) 
 		{
 			BuildData baseBuild = PlayerController.world().baseBuildings[i];
 			// Map and world views use different box sizes, so the same tile gives a different
@@ -94,8 +94,7 @@ public class BaseControllerScript : MonoBehaviour
 		if (foundBaseNr != -1) {
 			if (!baseToBuild.gameObject.activeSelf) { baseToBuild.gameObject.SetActive(true);}
 			baseToBuild.gameObject.transform.position = basesPositions[foundBaseNr];
-			BuildData data = PlayerController.world().baseBuildings[foundBaseNr];
-			baseToBuild.buildBaseIn(foundBaseNr, data.isBuild);
+			baseToBuild.buildBaseIn(foundBaseNr, PlayerController.world().baseBuildings[foundBaseNr].isBuild);
 			prevShownBase = foundBaseNr;
 		} else {
 			if (baseToBuild.gameObject.activeSelf) { baseToBuild.gameObject.SetActive(false);}
@@ -164,7 +163,7 @@ public class BaseControllerScript : MonoBehaviour
 	{
 		float currentDistance = 999999;
 		int currentFoundBase = 0;
-		for (int i = 0; i < 5; ++i) { 
+		for (int i = 0; i < SaveWorld.NUMBER_OF_BASES; ++i) { 
       		BuildData baseBuild = PlayerController.world().baseBuildings[i];
 			if (!baseBuild.isBuild) { continue;} 
 			float distTo = Mathf.Abs( Vector2.Distance( playerInFields, basesPositions[i] ) );
