@@ -9,8 +9,8 @@ public class BonesUpdaterScript : MonoBehaviour
 	public static GameObject loadAnimalAs(PuzzleAnimalType newAnimID) {
 		// The prefab path is built from the enum's byte value, so every animal needs a matching
 		// "Bones/animal_N" resource.
-		GameObject baseObj = (GameObject)Resources.Load("Bones/animal_" + (byte)newAnimID, typeof(GameObject));
-		return Instantiate(baseObj, Vector3.zero, Quaternion.identity);
+		GameObject animalPrefab = (GameObject)Resources.Load("Bones/animal_" + (byte)newAnimID, typeof(GameObject));
+		return Instantiate(animalPrefab, Vector3.zero, Quaternion.identity);
 	}
     
     public static bool isAwailableForClaim(int animalID)
@@ -33,14 +33,13 @@ public class BonesUpdaterScript : MonoBehaviour
 
 	public static int getNumberOfUnlockedParts(int animalID)
 	{
-		int cnt = 0;
+		int unlockedParts = 0;
 		for (int i = 0; i < GameData.NumberOfAnimalParts [animalID]; i++) {
-			bool state = GC.game().isPuzzleAnimalPartUnlocked(i, (PuzzleAnimalType)animalID);
-			if (state) {
-				cnt++;
+			if (GC.game().isPuzzleAnimalPartUnlocked(i, (PuzzleAnimalType)animalID)) {
+				unlockedParts++;
 			}
 		}
-		return cnt;
+		return unlockedParts;
 	}
 
 	public void updateBonesAs(PuzzleAnimalType newType)
