@@ -196,8 +196,7 @@ public class BossCageController : TORVOROCustomTimeRefreshScript
 				go.transform.localScale = new Vector3(1, 1, 1);
 				go.transform.localPosition = new Vector3(10, 0, 1);
 				go.SetActive(true);
-				BossFallingStone bfs = go.GetComponent<BossFallingStone>();
-				fallingStone.Add(bfs);
+				fallingStone.Add(go.GetComponent<BossFallingStone>());
 			}
 		}
 		catch
@@ -210,10 +209,10 @@ public class BossCageController : TORVOROCustomTimeRefreshScript
 	{
 		for (int i = 0; i < fallingStone.Count; i++)
 		{
-			BossFallingStone one = (BossFallingStone)fallingStone[i];
-			one.transform.localPosition = new Vector3(0, 0, 1);
-			one.setZOrder(i + 1);
-			one.destroyStone();
+			BossFallingStone stone = (BossFallingStone)fallingStone[i];
+			stone.transform.localPosition = new Vector3(0, 0, 1);
+			stone.setZOrder(i + 1);
+			stone.destroyStone();
 		}
 	}
 
@@ -221,14 +220,14 @@ public class BossCageController : TORVOROCustomTimeRefreshScript
 	{
 		// The first stone falls right at pX. The rest land within 6 fields of it, staggered 10
 		// ticks apart.
-		BossFallingStone one = (BossFallingStone)fallingStone[0];
-		one.transform.localPosition = new Vector3(pX + 0, 0, 1);
-		one.go();
+		BossFallingStone firstStone = (BossFallingStone)fallingStone[0];
+		firstStone.transform.localPosition = new Vector3(pX, 0, 1);
+		firstStone.go();
 		for (int i = 1; i < fallingStone.Count; i++)
 		{
 			BossFallingStone bfStone = (BossFallingStone)fallingStone[i];
-			int pRand = UnityEngine.Random.Range(pX - 6, pX + 6);
-			bfStone.transform.localPosition = new Vector3(pRand + 0, 0, 1);
+			int stoneX = UnityEngine.Random.Range(pX - 6, pX + 6);
+			bfStone.transform.localPosition = new Vector3(stoneX, 0, 1);
 			TORVOROSyncThread.onPostStart(10 + 10 * i, () =>
 			{
 				bfStone.go();
