@@ -17,9 +17,9 @@ public class BtnAchievementsScript : TORVOROButtonBaseScript {
         {
             // Ids from 31 upward are treasures, mapped from 0, so id 33 shows treasure 2; lower
             // ids are minerals.
-            if (btnID >= 31)
+            if (btnID >= (int)MineralType.TreasureBullDog)
             {
-                icoSprite.sprite2D = FactoryWorldEarthSprite.factory().getTreasure(btnID - 31);
+                icoSprite.sprite2D = FactoryWorldEarthSprite.factory().getTreasure(btnID - (int)MineralType.TreasureBullDog);
             }
             else
             {
@@ -38,10 +38,8 @@ public class BtnAchievementsScript : TORVOROButtonBaseScript {
         }
 
         // The first counter shows experience and the second shows the diamond reward.
-        long gold = GameData.getAchievementExpFor(PlayerController.world().world, btnID);
-        reward.refreshAs(gold);
-        gold = GameData.getAchievementRewardFor(PlayerController.world().world, btnID);
-        rewardPills.refreshAs(gold);
+        reward.refreshAs(GameData.getAchievementExpFor(PlayerController.world().world, btnID));
+        rewardPills.refreshAs(GameData.getAchievementRewardFor(PlayerController.world().world, btnID));
     }
 
     protected override void initButton()
