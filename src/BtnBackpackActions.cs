@@ -18,17 +18,17 @@ public class BtnBackpackActions : TORVOROButtonBaseScript
 		// Shows the action chosen for this slot and how many are held; a negative id or ActionNone
 		// leaves the icon empty.
 		int count = PlayerController.get().getNumberOfActionsForActiveUserActionForPos(btnID);
-		GameIds db = PlayerController.get().getActiveUserActionForPos(btnID);
+		GameIds action = PlayerController.get().getActiveUserActionForPos(btnID);
 
 		tvCount.text = "" + count;
-		if ((int)db < 0 || db == GameIds.ActionNone) {
+		if ((int)action < 0 || action == GameIds.ActionNone) {
 			icoSprite.sprite2D = null;
 		} else {
-			icoSprite.sprite2D = GlobalSprites.factory().getActionItem((int)db);
+			icoSprite.sprite2D = GlobalSprites.factory().getActionItem((int)action);
 		}
 
 
-		if(db != GameIds.ActionNone)
+		if(action != GameIds.ActionNone)
 		 {
 			activeSprites.SetActive(true);
 			disableSprites.SetActive(false);
