@@ -12,8 +12,8 @@ public class BtnBuyActionScript : TORVOROButtonBaseScript
 	protected override void initButton()
 	{
 		// Buttons without action data are hidden.
-		ActionData aData = GameData.getActionFor(btnID);
-		if (aData == null)
+		ActionData actionData = GameData.getActionFor(btnID);
+		if (actionData == null)
 		{
 			gameObject.SetActive(false);
 			return;
