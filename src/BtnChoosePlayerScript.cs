@@ -44,26 +44,26 @@ public class BtnChoosePlayerScript : TORVOROButtonBaseScript {
         {
             needToUnlock.SetActive(true);
 
-            long unlockedCost = digger.getData().diggers_unlock_cost_diamonds;
-            if (unlockedCost > 0)
+            long diamondsCost = digger.getData().diggers_unlock_cost_diamonds;
+            if (diamondsCost > 0)
             {
                 valueUnlockDiamonds.show();
-                valueUnlockDiamonds.initAs(GameIds.Ico_Diamonds, unlockedCost);
+                valueUnlockDiamonds.initAs(GameIds.Ico_Diamonds, diamondsCost);
             }
             else
             {
                 valueUnlockDiamonds.hide();
             }
 
-            long buyCost = digger.getData().diggers_unlock_cost_coins;
-            if (buyCost <= 0)
+            long coinsCost = digger.getData().diggers_unlock_cost_coins;
+            if (coinsCost <= 0)
             {
                 valueMoneyCost.hide();
             }
             else
             {
                 valueMoneyCost.show();
-                valueMoneyCost.initAsShort(GameIds.Ico_Coins, buyCost);
+                valueMoneyCost.initAsShort(GameIds.Ico_Coins, coinsCost);
             }
 
         }
