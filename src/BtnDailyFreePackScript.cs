@@ -20,13 +20,13 @@ public class BtnDailyFreePackScript : TORVOROButtonBaseScript
 	/// </summary>
 	private long getMoney ()
 	{
-		float MULTIPLYER = TORVORO.data().getFArrayValue ("moneyPacksLevelMultiplying", moneyID, 0f);
+		float multiplier = TORVORO.data().getFArrayValue ("moneyPacksLevelMultiplying", moneyID, 0f);
 
 		long outValue = TORVORO.data().getIArrayValue("moneyPacks", moneyID, 0);
 		int levelOfUser = GC.game ().getUserLevel();
 		for(int i = 0; i < levelOfUser; i++)
 		{
-			outValue += (long)(outValue * MULTIPLYER);
+			outValue += (long)(outValue * multiplier);
 
 			if(i > 10)
 			{
@@ -53,17 +53,17 @@ public class BtnDailyFreePackScript : TORVOROButtonBaseScript
 
 	public override void onClickedButton ()
 	{
-		long mmm = getMoney ();
+		long coins = getMoney ();
 
 		// The coins are saved right away so a claimed reward survives a restart.
-		GUtils.changeValueFor(GameIds.Ico_Coins,mmm);
+		GUtils.changeValueFor(GameIds.Ico_Coins,coins);
 		GC.get().saveConfig();
 
 		initButton();
 
 		notifyParentWithId (-1);
 		CongratsUI cUi = CongratsUI.create();
-		cUi.showToast (GlobalSprites.factory ().getMoney (), "" + mmm, TORVOROLoc.Get ("moneyui_claimed_reward"), 1300, ()=>{
+		cUi.showToast (GlobalSprites.factory ().getMoney (), "" + coins, TORVOROLoc.Get ("moneyui_claimed_reward"), 1300, ()=>{
 			cUi.onHide();
 		});
 

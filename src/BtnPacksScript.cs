@@ -27,13 +27,13 @@ public class BtnPacksScript : TORVOROButtonBaseScript
 	/// </summary>
 	private long getMoney ()
 	{
-		float MULTIPLYER = TORVORO.data().getFArrayValue ("moneyPacksLevelMultiplying", moneyID, 0f);
+		float multiplier = TORVORO.data().getFArrayValue ("moneyPacksLevelMultiplying", moneyID, 0f);
 
 		long outValue = TORVORO.data().getIArrayValue("moneyPacks", moneyID, 0);
 		int levelOfUser = GC.game ().getUserLevel();
 		for(int i = 0; i < levelOfUser; i++)
 		{
-			outValue += (long)(outValue * MULTIPLYER);
+			outValue += (long)(outValue * multiplier);
 
 			if(i > 10)
 			{
@@ -71,16 +71,16 @@ public class BtnPacksScript : TORVOROButtonBaseScript
 			return;
 		}
 
-		long mmm = getMoney ();
+		long coins = getMoney ();
 
-		GUtils.changeValueFor(GameIds.Ico_Coins,mmm);
+		GUtils.changeValueFor(GameIds.Ico_Coins,coins);
 		GC.get().saveConfig();
 
 		initButton();
 
 		notifyParentWithId (-1);
 		CongratsUI cUi = CongratsUI.create();
-		cUi.showToast (GlobalSprites.factory ().getMoney (), "" + mmm, TORVOROLoc.Get ("moneyui_claimed_reward"), 1300, ()=>{
+		cUi.showToast (GlobalSprites.factory ().getMoney (), "" + coins, TORVOROLoc.Get ("moneyui_claimed_reward"), 1300, ()=>{
 			cUi.onHide();
 		});
 
