@@ -15,14 +15,14 @@ public class BtnNeedItemScript : TORVOROButtonBaseScript
 
 	protected override void initButton()
 	{
-		WorldData wd = GameData.getWorldPartFor (PlayerController.world ().worldPart);
+		WorldData worldPart = GameData.getWorldPartFor (PlayerController.world ().worldPart);
 
-		if (wd == null || wd.baseBuildCost == null) {
+		if (worldPart == null || worldPart.baseBuildCost == null) {
 			return;
 		}
 
 		// btnID indexes the world part's base build cost list, so it must be in range.
-		typeValueData = wd.baseBuildCost [btnID];
+		typeValueData = worldPart.baseBuildCost [btnID];
 
 
 		if (typeValueData.type == GameIds.Ico_Diamonds) {
