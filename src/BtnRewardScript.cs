@@ -8,7 +8,7 @@ using UnityEngine;
 public class BtnRewardScript : TORVOROButtonBaseScript {
 
     #region UI ASSETS
-    private UIButton btnSprite;
+    private UIButton uiButton;
     private BoxCollider buttonColider;
     private UISprite backgroundSprite;
 
@@ -34,7 +34,7 @@ public class BtnRewardScript : TORVOROButtonBaseScript {
  
             backgroundSprite = GetComponent<UISprite>();
             buttonColider = GetComponent<BoxCollider>();
-            btnSprite = GetComponent<UIButton>();
+            uiButton = GetComponent<UIButton>();
     }
 
     #region OVERRIDES
@@ -72,7 +72,7 @@ public class BtnRewardScript : TORVOROButtonBaseScript {
             }
             if (rewardState == RewardTypes.RewardClaimed)
             {
-                btnSprite.SetState(UIButtonColor.State.Normal, true);
+                uiButton.SetState(UIButtonColor.State.Normal, true);
                 UIUtils.setGradient(backgroundSprite, true, false);
                 availableScaleAnimation.enabled = false;
                 this.buttonColider.enabled = false;
@@ -82,7 +82,7 @@ public class BtnRewardScript : TORVOROButtonBaseScript {
             }
             else if (rewardState == RewardTypes.RewardAvailable)
             {
-                btnSprite.SetState(UIButtonColor.State.Normal, true);
+                uiButton.SetState(UIButtonColor.State.Normal, true);
                 UIUtils.setGradient(backgroundSprite, false, true);
                 availableScaleAnimation.enabled = true;
                 availableScaleAnimation.PlayForward();
@@ -93,7 +93,7 @@ public class BtnRewardScript : TORVOROButtonBaseScript {
             }
             else
             {
-                btnSprite.SetState(UIButtonColor.State.Normal, true);
+                uiButton.SetState(UIButtonColor.State.Normal, true);
                 UIUtils.setGradient(backgroundSprite);
                 availableScaleAnimation.enabled = false;
                 this.buttonColider.enabled = false;
@@ -111,7 +111,7 @@ public class BtnRewardScript : TORVOROButtonBaseScript {
     {
         notifyParentWithId(1);
 
-        btnSprite.SetState(UIButtonColor.State.Normal, true);
+        uiButton.SetState(UIButtonColor.State.Normal, true);
         this.buttonColider.enabled = false;
 
         refresh();
