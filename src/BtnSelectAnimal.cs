@@ -24,8 +24,7 @@ public class BtnSelectAnimal : TORVOROButtonBaseScript
 
 		int unlockedBones = 0;
 		for (int i = 0; i < GameData.NumberOfAnimalParts[btnID]; i++) {
-			bool state = GC.game().isPuzzleAnimalPartUnlocked(i, (PuzzleAnimalType)btnID);
-			if (state) {
+			if (GC.game().isPuzzleAnimalPartUnlocked(i, (PuzzleAnimalType)btnID)) {
 				unlockedBones++;
 			}
         }
