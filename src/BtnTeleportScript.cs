@@ -13,13 +13,13 @@ public class BtnTeleportScript : TORVOROButtonBaseScript {
     protected override void initButton ()
     {
         // btnID indexes baseBuildings directly, so it must be a valid index there.
-        BuildData bData = PlayerController.world().baseBuildings[btnID];
-        if (bData.isBuild)
+        BuildData building = PlayerController.world().baseBuildings[btnID];
+        if (building.isBuild)
         {
             lockedObj.SetActive(false);
             unlockedObj.SetActive(true);
             gameObject.GetComponent<UIButton>().enabled = true;
-            if (!bData.isTeleport)
+            if (!building.isTeleport)
             {
                 lName.text = TORVOROLoc.Get("navigationui_user_base") + " " + btnID;
                 icoSprite.sprite2D = ((TeleportGUI)parentUI).baseSprite;
@@ -30,7 +30,7 @@ public class BtnTeleportScript : TORVOROButtonBaseScript {
                 icoSprite.sprite2D = ((TeleportGUI)parentUI).teleportSprite;
             }
             // Y is negated so that depth below zero reads as a positive number.
-            lPosition.text = "X: " + (int)bData.baseTeleportX + "\nY: " + bData.baseTeleportY * -1;
+            lPosition.text = "X: " + building.baseTeleportX + "\nY: " + building.baseTeleportY * -1;
         }
         else
         {
