@@ -18,18 +18,18 @@ public class BtnUpgradeItemsScript : TORVOROButtonBaseScript
 
 	protected override void initButton()
 	{
-		ActionData ad = GameData.getActionFor(btnID);
+		ActionData actionData = GameData.getActionFor(btnID);
 
-		if(ad == null)
+		if(actionData == null)
 		{
 			return;
 		}
 
-		icoValueUlockPrice.initAs(GameIds.Ico_Diamonds,ad.actions_unlock_cost);
+		icoValueUlockPrice.initAs(GameIds.Ico_Diamonds,actionData.actions_unlock_cost);
 		icoValueUpdatePrice.initAs(GameIds.Ico_Diamonds,0);
 
-		icoSprite.sprite2D = GlobalSprites.factory().getActionItem((int)ad.type);
-		lName.text = TextsUtils.getActionName(ad.ID);
+		icoSprite.sprite2D = GlobalSprites.factory().getActionItem((int)actionData.type);
+		lName.text = TextsUtils.getActionName(actionData.ID);
 		refresh ();
 	}
 
@@ -99,9 +99,9 @@ public class BtnUpgradeItemsScript : TORVOROButtonBaseScript
 		icoLocked.SetActive(false);
 
 
-		int levelOfAction2 = GC.game().getActionLevelForId((GameIds)btnID);
+		int actionLevel = GC.game().getActionLevelForId((GameIds)btnID);
 
-		lLVL.text = "" + TORVOROLoc.Get("global_lvl") + " " + (levelOfAction2+1);
+		lLVL.text = "" + TORVOROLoc.Get("global_lvl") + " " + (actionLevel+1);
 
 		long updatePrice = GC.game().getActionUpdatePriceForId((GameIds)btnID);
 		icoValueUpdatePrice.refreshAs(updatePrice);
@@ -155,15 +155,13 @@ public class BtnUpgradeItemsScript : TORVOROButtonBaseScript
 		refresh();
 		notifyParentWithId(-1);
 
-		ActionData ad = GameData.getActionFor(btnID);
+		ActionData actionData = GameData.getActionFor(btnID);
 
-		UnlockedNewItemPanelUI.createActionPanel().showAsUnlockNewAction(ad.ID);
+		UnlockedNewItemPanelUI.createActionPanel().showAsUnlockNewAction(actionData.ID);
 	}
 
 	public override void onShowTooltip()
 	{
-		ActionData ad = GameData.getActionFor(btnID);
-
-		ActionTooltip.create((GameIds)ad.ID).onShow();
+		ActionTooltip.create((GameIds)GameData.getActionFor(btnID).ID).onShow();
 	}
 }
