@@ -27,7 +27,7 @@ public class GUtils
             return 0;
         }
 
-        long stats = GC.getStatsFor((MineralType)(byte)idMineral, activeWorld);
+        long stats = GC.getStatsFor((MineralType)idMineral, activeWorld);
 		long cost = GameData.getMineralCostFor(activeWorld, idMineral);
 
 		// This compares the found count with the percent setting, not with
@@ -484,7 +484,7 @@ public class GUtils
 		}
 
 		// game id iteams - enums
-		if ((int)gameID >= (int)GameIds.Id_NormalWorld_Mineral_Coal && (int)gameID <= (int)GameIds.Id_IceWorld_Mineral_Last)
+		if (gameID >= GameIds.Id_NormalWorld_Mineral_Coal && gameID <= GameIds.Id_IceWorld_Mineral_Last)
 		{
 			// Mineral ids in this range go to removeMineralFor with a positive amount, not to the
 			// add path, and the long is cut to int.
@@ -510,9 +510,9 @@ public class GUtils
 
 	public static bool executeActionWithId(GameIds id)
 	{
-		int act = PlayerController.get().getActionNumberForId(id);
+		int actionCount = PlayerController.get().getActionNumberForId(id);
 		
-		if (act <= 0)
+		if (actionCount <= 0)
 		{
 			return false;
 		}
@@ -678,16 +678,16 @@ public class GUtils
 		// The strength comes from the Ico_Armor_Water upgrade level. Charges are 2, 4, 6, 8, 10,
 		// and 14 from level 5 on.
 		int lvl = PlayerController.get().getActionLevelFor(GameIds.Ico_Armor_Water);
-		int num = 2;
+		int charges = 2;
 
-		if (lvl > 0) num += 2;
-		if (lvl > 1) num += 2;
-		if (lvl > 2) num += 2;
-		if (lvl > 3) num += 2;
-		if (lvl > 4) num += 4;
+		if (lvl > 0) charges += 2;
+		if (lvl > 1) charges += 2;
+		if (lvl > 2) charges += 2;
+		if (lvl > 3) charges += 2;
+		if (lvl > 4) charges += 4;
 		
 		FactorySound.factory().playAddShield();
-		PlayerController.get().addAura(GameIds.ActionGoldenDrill, num);
+		PlayerController.get().addAura(GameIds.ActionGoldenDrill, charges);
 	}
 
 	private static void useShield(GameIds shieldID)
@@ -695,15 +695,15 @@ public class GUtils
 		// Each shield's upgrade id is taken to be exactly 200 below its action id in GameIds.
 		// Strength is 5, 15, 30, 50, 70, and 120 from level 5 on.
 		int shieldID_Level = PlayerController.get().getActionLevelFor(shieldID - 200);
-		int num = 5;
+		int strength = 5;
 
-		if (shieldID_Level > 0) num += 10;
-		if (shieldID_Level > 1) num += 15;
-		if (shieldID_Level > 2) num += 20;
-		if (shieldID_Level > 3) num += 20;
-		if (shieldID_Level > 4) num += 50;
+		if (shieldID_Level > 0) strength += 10;
+		if (shieldID_Level > 1) strength += 15;
+		if (shieldID_Level > 2) strength += 20;
+		if (shieldID_Level > 3) strength += 20;
+		if (shieldID_Level > 4) strength += 50;
 		
-		PlayerController.get().addAura(shieldID, num);
+		PlayerController.get().addAura(shieldID, strength);
 	}
 
 	private static void userActionBombImmortality(Player player)
@@ -913,7 +913,7 @@ public class GUtils
 		    PlayerController.get().useActionForId(GameIds.ActionTeleport);
             // The int overload of Random.Range leaves out the maximum, so X falls in 5..xSize-1
             // and Y in 1..3.
-            float X = UnityEngine.Random.Range(5, (int)PlayerController.world().xSize);
+            float X = UnityEngine.Random.Range(5, PlayerController.world().xSize);
             float Y = UnityEngine.Random.Range(1, 4);
             InGameController.get().teleportPlayerToCoordinates(X, Y);
             return;
@@ -984,14 +984,14 @@ public class GUtils
 			}
 		}
 
-		// This byte range check depends on the order of the MineralType enum. Every mineral from
+		// This range check depends on the order of the MineralType enum. Every mineral from
 		// Sand up to Helium3 can be dug.
-		if ((byte)mineralType >= (byte)MineralType.MineralSand && (byte)mineralType <= (byte)MineralType.MineralHelium3)
+		if (mineralType >= MineralType.MineralSand && mineralType <= MineralType.MineralHelium3)
         {
 			return true;
 		}
 		
-        if ((byte) mineralType >= (byte) MineralType.MineralShop1 && (byte) mineralType <= (byte) MineralType.MineralShop4)
+        if (mineralType >= MineralType.MineralShop1 && mineralType <= MineralType.MineralShop4)
         {
 			return true;
 		}
@@ -1123,7 +1123,7 @@ public class GUtils
 		{
 		    GameWorldHelper.updateWorld(MineralType.MineralStone_0, fieldX, fieldY);
         }
-		else if ((byte) fieldType >= (byte) MineralType.MineralSand && (byte) fieldType <= (byte) MineralType.MineralHelium3)
+		else if (fieldType >= MineralType.MineralSand && fieldType <= MineralType.MineralHelium3)
 		{
             GameWorldHelper.updateWorld(MineralType.MineralGroundOnly, fieldX, fieldY);
         }
@@ -1193,7 +1193,7 @@ public class GUtils
         int curPlayerLevel = dts.getCurrentLevel();
         int maxLevelForDepends = TORVORO.data().getIArrayValue("maxLevelOfUpdateDependsOnDiggerLevel", curPlayerLevel, 99);
         // One less than the maximum level, so the last indicator slot is always hidden.
-        int maxLevelForThisDigger = ((int)dts.getMaxLevelFor(upgradeID)) - 1;
+        int maxLevelForThisDigger = dts.getMaxLevelFor(upgradeID) - 1;
 
 		for (int i = 0; i < levelOne.Length; i++)
 		{
