@@ -81,14 +81,14 @@ public class CSVDataLoader {
 
 		long	st = TORVOROUtils.getTimeInMiliseconds();
 		CSVData	currentData = CSVData.None;
-		string[]	value = loadedAsset.Split (new string[]{"\r\n"}, StringSplitOptions.None);
+		string[]	lines = loadedAsset.Split (new string[]{"\r\n"}, StringSplitOptions.None);
 		// Files may use Windows or Unix line endings; "\n" is tried when "\r\n" yields one line or
 		// an empty first line.
-		if (value == null || value.Length <= 1 || value [0].Length == 0) {
-			value = loadedAsset.Split (new string[]{ "\n" }, StringSplitOptions.None);
+		if (lines == null || lines.Length <= 1 || lines [0].Length == 0) {
+			lines = loadedAsset.Split (new string[]{ "\n" }, StringSplitOptions.None);
 		}
-		for (int i = 0; i < value.Length; i++) {
-			string[]	currentValue = value [i].Split ('\t');
+		for (int i = 0; i < lines.Length; i++) {
+			string[]	currentValue = lines [i].Split ('\t');
 			int	size = currentValue[0].Length;
 			// A row with an empty first cell ends the current section and parses its buffered
 			// rows; DAILY rows are discarded.
@@ -115,20 +115,20 @@ public class CSVDataLoader {
 			}
 			// The first non-empty row after a gap names the next section.
 			if (currentData == CSVData.None) {
-				string	mCompare = currentValue[0];
-				if (mCompare == "GLOBAL") {
+				string	sectionName = currentValue[0];
+				if (sectionName == "GLOBAL") {
 					currentData = CSVData.Global;
 				}
-				else if (mCompare == "ACTIONS") {
+				else if (sectionName == "ACTIONS") {
 					currentData = CSVData.Actions;
 				}
-				else if (mCompare == "DIGGER") {
+				else if (sectionName == "DIGGER") {
 					currentData = CSVData.Diggers;
 				}
-				else if (mCompare == "REWARDS") {
+				else if (sectionName == "REWARDS") {
 					currentData = CSVData.Rewards;
 				}
-				else if (mCompare == "DAILY") {
+				else if (sectionName == "DAILY") {
 					currentData = CSVData.Daily;
 				}
 			}
@@ -161,7 +161,7 @@ public class CSVDataLoader {
 			string	secondUp = tempData [1] [0];
 			int[]	secondData = toInt (tempData [1] [i]);
 			// Each column is read as 18 days; every value list must hold at least 18 numbers.
-			for (int w = 0; w < 18; w++) {
+			for (int w = 0; w < DiggerGameConfig.REWARD_DAYS; w++) {
 				RewardData	reward = new RewardData ();
 				reward.addInt ("day", w + 1);
 				reward.addInt (firstUp, firstData[w]);
@@ -312,13 +312,13 @@ public class CSVDataLoader {
 		GameData.worldPartArray = new List<WorldData> ();
 		long	st = TORVOROUtils.getTimeInMiliseconds();
 		CSVData	currentData = CSVData.None;
-		string[]	value = loadedAsset.Split (new string[]{"\r\n"}, StringSplitOptions.None);
-		if (value == null || value.Length <= 1 || value [0].Length == 0) {
-			value = loadedAsset.Split (new string[]{ "\n" }, StringSplitOptions.None);
+		string[]	lines = loadedAsset.Split (new string[]{"\r\n"}, StringSplitOptions.None);
+		if (lines == null || lines.Length <= 1 || lines [0].Length == 0) {
+			lines = loadedAsset.Split (new string[]{ "\n" }, StringSplitOptions.None);
 		}
 
-		for (int i = 0; i < value.Length; i++) {
-			string[]	currentValue = value [i].Split ('\t');
+		for (int i = 0; i < lines.Length; i++) {
+			string[]	currentValue = lines [i].Split ('\t');
 			if (currentValue[0].Length == 0) // Skip empty rows
 				continue;
 			// A row with empty columns 2 and 3 is a header; only "WT" starts the world type

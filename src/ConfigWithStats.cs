@@ -115,7 +115,7 @@ public class ConfigWithStats : TORVOROSavableGameConfig
         string s = string.Empty;
         for (int ind = 0; ind < worldMineralStats0.Length; ind++)
         {
-            s = s + "" + ((MineralType)(byte)ind) + " " + worldMineralStats0[ind] + "\n";
+            s = s + "" + ((MineralType)ind) + " " + worldMineralStats0[ind] + "\n";
         }
         TORVOROBaseAbstract.d(s);
     }
