@@ -65,7 +65,7 @@ public class ChoosePlayerAndMapGUI : TORVOROGridGuiPanelInterface
 		createGridWith (GUtils.getWorldDataSize(), true);
         // Without a chosen digger, digger 4 is the default.
         if(playerID == -1){
-            playerID = 4;
+            playerID = DiggerTypes.STANDARD;
         }
 
 		// The part currently being played is taken from the loaded world, or -1 when another
@@ -164,8 +164,8 @@ public class ChoosePlayerAndMapGUI : TORVOROGridGuiPanelInterface
                 {
                     // A locked digger falls back to digger 4; if that one is also locked, the
                     // no-digger state shows below.
-                    diggerUnlockedState = GC.digger(4).isUnlocked();
-                    playerID = 4;
+                    diggerUnlockedState = GC.digger(DiggerTypes.STANDARD).isUnlocked();
+                    playerID = DiggerTypes.STANDARD;
                 }
             }
 		} else {
@@ -177,8 +177,8 @@ public class ChoosePlayerAndMapGUI : TORVOROGridGuiPanelInterface
             diggerUnlockedState = GC.digger(playerID).isUnlocked();
             if(diggerUnlockedState == false)
             {
-                diggerUnlockedState = GC.digger(4).isUnlocked();
-                playerID = 4;
+                diggerUnlockedState = GC.digger(DiggerTypes.STANDARD).isUnlocked();
+                playerID = DiggerTypes.STANDARD;
             }
 
 			updatePlayerData ();
@@ -276,8 +276,8 @@ public class ChoosePlayerAndMapGUI : TORVOROGridGuiPanelInterface
         // Starting a new game over an existing save asks for confirmation first.
         if (TORVOROFilesUtils.ExistSave ("gameSave", "saves/")) {
             DialogUtils.showDialogYesNo(TORVOROLoc.Get("dialog_start_new_game_when_we_have_old"), TORVOROLoc.Get("global_warning"),
-            new DelegateOnDialogClicked((dialogId2, dialog2) =>{
-                if(dialog2 == TORVORODialogButtonType.Yes){
+            new DelegateOnDialogClicked((dialogId, dialog) =>{
+                if(dialog == TORVORODialogButtonType.Yes){
                     GC.get().startNewGame(worldType, worldPart, mapType, playerID);
                 }
             }));
@@ -289,8 +289,8 @@ public class ChoosePlayerAndMapGUI : TORVOROGridGuiPanelInterface
     public void onClickedRestartGame()
     {
         DialogUtils.showDialogYesNo(TORVOROLoc.Get("dialog_start_new_game_when_we_have_old"), TORVOROLoc.Get("global_warning"),
-        new DelegateOnDialogClicked((dialogId2, dialog2) =>{
-            if(dialog2 == TORVORODialogButtonType.Yes){
+        new DelegateOnDialogClicked((dialogId, dialog) =>{
+            if(dialog == TORVORODialogButtonType.Yes){
                 // Restart deletes the save and clears the world, then resets the buttons as if
                 // nothing were being played.
                 TORVOROFilesUtils.DeleteSave ("gameSave", "saves/");
@@ -313,11 +313,11 @@ public class ChoosePlayerAndMapGUI : TORVOROGridGuiPanelInterface
 
 	public void onClickedChangePlayer()
 	{
-		OurDiggerListUI digger = CitySC.get ().openOurDiggers ();
-		digger.setAsWithReturn (playerID);
+		OurDiggerListUI diggerList = CitySC.get ().openOurDiggers ();
+		diggerList.setAsWithReturn (playerID);
 
-		digger.setDelegateWithReturn (new DelegateOnDialogClickedWithReturn ((dialogId, dialog, returnObj) =>{
-			if((TORVORODialogButtonType)dialog == TORVORODialogButtonType.Yes){
+		diggerList.setDelegateWithReturn (new DelegateOnDialogClickedWithReturn ((dialogId, dialog, returnObj) =>{
+			if(dialog == TORVORODialogButtonType.Yes){
 				// The digger is changed only on Yes, but the panel is shown again in either case.
 				playerID = (int)returnObj;
 			}
@@ -334,7 +334,7 @@ public class ChoosePlayerAndMapGUI : TORVOROGridGuiPanelInterface
 		WorldGUI.create().onShow().setDelegateWithReturn(
 		  new DelegateOnDialogClickedWithReturn((dialogId, dialogReturnType, returnObj) => {
             //to prevent double press we have to use this trick
-            World checkWorldId = worldType;
+            World previousWorld = worldType;
 		    if( dialogReturnType == TORVORODialogButtonType.Yes)
 	        {
                 // Only returns 0, 1 and 2 are mapped to worlds; other values leave the world
@@ -350,7 +350,7 @@ public class ChoosePlayerAndMapGUI : TORVOROGridGuiPanelInterface
 	        }
             onShow();
             // The world before the dialog is passed in so an unchanged world skips the reload.
-            updateActiveWorld(checkWorldId);
+            updateActiveWorld(previousWorld);
 
             mainScroll.ResetPosition();
         }));

@@ -99,7 +99,7 @@ public class DeveloperUI : TORVOROGuiPanelInterface
             GC.digger(i).lockDigger();
         }
         // Digger 4 is unlocked again after locking all of them, so one digger always stays usable.
-        GC.digger(4).unlock();
+        GC.digger(DiggerTypes.STANDARD).unlock();
         GC.get().saveConfig();
     }
     public void onClickedFullLevelDiggers()

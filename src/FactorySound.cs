@@ -317,8 +317,8 @@ public class FactorySound : TORVOROFactorySound
     /// </summary>
     public void playDriving()
     {
-        int getsetId = PlayerController.world().diggerSettingsId;
-        if(getsetId == 4){
+        int diggerSettingsId = PlayerController.world().diggerSettingsId;
+        if(diggerSettingsId == DiggerTypes.STANDARD){
             TORVOROSoundManager.sound().playStatic(0, efxTable[9], 0.2f, true);
         }
         else{
@@ -348,11 +348,11 @@ public class FactorySound : TORVOROFactorySound
     {
         switch (sceneID)
         {
-            case 1:
+            case RSceneIds.CITY:
                 TORVOROSoundManager.sound().playMusic(musicTable[0], MusicCity);
                 break;
 
-            case 2:
+            case RSceneIds.GAME:
                 TORVOROSoundManager.sound().playMusic(musicTable[1], MusicIce);
                 break;
             

@@ -105,7 +105,7 @@ public class FinishWorldGUI : TORVOROGridGuiPanelInterface
 	{
 		// Tells the city scene what to open once scene 1 has loaded.
 		GC.get().needToOpenInCity = ToOpenInCityIds.FINISHED_WORLD_NEW_MAP;
-		GC.get().onLoadScene(1, true);
+		GC.get().onLoadScene(RSceneIds.CITY, true);
 	}
 
 	public void onClickedResumeThisWorld()
