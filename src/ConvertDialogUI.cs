@@ -17,8 +17,8 @@ public class ConvertDialogUI : RapidPanel
     /// Defaults for the two-tier rate: 0.0025 gems per coin for the first 150000 missing coins and
     /// 0.0001 beyond that. Data can override them with a three-element moneyConverter array.
     /// </summary>
-    private float coinsToMoney = 0.0025f;
-    private float secondCoinsToMoney = 0.0001f;
+    private float diamondsPerCoin = 0.0025f;
+    private float secondDiamondsPerCoin = 0.0001f;
     private float firstStep = 150000f;
 
     private DelegateOnFinishBuying buyDelegate;
@@ -37,8 +37,8 @@ public class ConvertDialogUI : RapidPanel
         // An array of any length other than 3 is ignored and the defaults are kept.
         if (coinsConvert != null && coinsConvert.Length == 3)
         {
-            coinsToMoney = coinsConvert[0];
-            secondCoinsToMoney = coinsConvert[1];
+            diamondsPerCoin = coinsConvert[0];
+            secondDiamondsPerCoin = coinsConvert[1];
             firstStep = coinsConvert[2];
         }
 
@@ -85,12 +85,12 @@ public class ConvertDialogUI : RapidPanel
         if (difMoney > firstStep)
         {
             difMoney -= firstStep;
-            spendDiamond += (long)(firstStep * coinsToMoney);
-            spendDiamond += (long)(difMoney * secondCoinsToMoney);
+            spendDiamond += (long)(firstStep * diamondsPerCoin);
+            spendDiamond += (long)(difMoney * secondDiamondsPerCoin);
         }
         else
         {
-            spendDiamond += (long)(difMoney * coinsToMoney);
+            spendDiamond += (long)(difMoney * diamondsPerCoin);
         }
 
         // The gem charge is never less than 1.
@@ -104,14 +104,14 @@ public class ConvertDialogUI : RapidPanel
         {
             this.icoDiamonds.showObj();
             this.icoMoney.hideObj();
-            this.icoDiamonds.refreshAs((long)spendDiamond);
+            this.icoDiamonds.refreshAs(spendDiamond);
         }
         else
         {
             this.icoDiamonds.showObj();
             this.icoMoney.showObj();
-            this.icoDiamonds.refreshAs((long)spendDiamond);
-            this.icoMoney.refreshAsText(GUtils.formatMoney((long)spendMoney));
+            this.icoDiamonds.refreshAs(spendDiamond);
+            this.icoMoney.refreshAsText(GUtils.formatMoney(spendMoney));
         }
 
         this.gridView.enabled = true;

@@ -82,21 +82,21 @@ public class DiamondsGUI : TORVOROGuiPanelInterface {
       return;
     }
 
-    var wasAvail = false;
+    var anyTaken = false;
 
     // The flag turns true once any pack has been taken. The timer shows only then, and only while
     // the free-reward time is positive and not 999999999.
     for (var i = 0; i < 3; i++) {
       this.buttonsState[i] = !this.isRewardTakenFor(i);
-      if (wasAvail == false && this.buttonsState[i] == false) {
-        wasAvail = true;
+      if (anyTaken == false && this.buttonsState[i] == false) {
+        anyTaken = true;
       }
 
     }
 
     var timeNeeded = GC.game().getFreeRewardTimeToRewardsInSecFor(GameData.FreeRewardIDs.Money);
 
-    if (wasAvail == true && timeNeeded != 999999999L && timeNeeded > 0) {
+    if (anyTaken == true && timeNeeded != DiggerGameConfig.NO_FREE_REWARD_TIME && timeNeeded > 0) {
       //modify packs
       this.textObj.SetActive(false);
       this.timeLeftObj.SetActive(true);
@@ -141,7 +141,7 @@ public class DiamondsGUI : TORVOROGuiPanelInterface {
     var time = GC.game().getFreeRewardTimeToRewardsInSecFor(GameData.FreeRewardIDs.Money);
     // The free-reward timer restarts only when none is running, so packs taken during a countdown
     // do not extend it.
-    if (time == 999999999L || time <= 0) {
+    if (time == DiggerGameConfig.NO_FREE_REWARD_TIME || time <= 0) {
       //when time - means that this pack is taken from timer. restart timer.
       //restart 1H_TIME for all claims except claimed ones
       GC.game().claimFreeRewardAndSetFor(GameData.FreeRewardIDs.Money);

@@ -27,8 +27,7 @@ public class GameAds : TORVOROAds
             {
                 return true;
             }
-            long ms = getTimeInMsSinceLastShow();
-            if (ms < TORVOROConst.timeBetweenAdsInMs)
+            if (getTimeInMsSinceLastShow() < TORVOROConst.timeBetweenAdsInMs)
             {
                 return true;
             }
