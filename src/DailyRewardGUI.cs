@@ -105,8 +105,7 @@ public class DailyRewardGUI : TORVOROGuiPanelInterface
         GC.get().refreshCounters();
 
         // Moves the take particle to the clicked button's x position and keeps its own y.
-        Vector3 tempObjectPos = new Vector2(btnRewards[btnID].transform.position.x, takeParticle.transform.position.y);
-        takeParticle.transform.position = tempObjectPos;
+        takeParticle.transform.position = new Vector2(btnRewards[btnID].transform.position.x, takeParticle.transform.position.y);
         takeParticle.gameObject.SetActive(true);
         takeParticle.playParticles(() =>
         {

@@ -27,22 +27,22 @@ public class DialogShowUpdatesDataGUI : TORVOROGuiPanelInterface
 
         var settings = GC.digger(diggerID);
 
-        var name = TORVOROLoc.Get("global_lvl") + " " + settings.getCurrentLevel();
-        var name2 = TORVOROLoc.Get("global_lvl") + " " + (settings.getCurrentLevel() + 1);
-        updatesObjects[0].initAs(TORVOROLoc.Get("dialogshowupdatesdataui_text_obj0"), name, name2);
+        var fromText = TORVOROLoc.Get("global_lvl") + " " + settings.getCurrentLevel();
+        var toText = TORVOROLoc.Get("global_lvl") + " " + (settings.getCurrentLevel() + 1);
+        updatesObjects[0].initAs(TORVOROLoc.Get("dialogshowupdatesdataui_text_obj0"), fromText, toText);
 
-        name = "" + settings.getCurrentUpgrades();
-        name2 = "" + settings.getCurrentMaxUpgrades();
-        updatesObjects[1].initAs(TORVOROLoc.Get("dialogshowupdatesdataui_text_obj1"), name, name2);
+        fromText = "" + settings.getCurrentUpgrades();
+        toText = "" + settings.getCurrentMaxUpgrades();
+        updatesObjects[1].initAs(TORVOROLoc.Get("dialogshowupdatesdataui_text_obj1"), fromText, toText);
 
         var newMax = TORVORO.data().getIArrayValue("maxLevelOfUpdateDependsOnDiggerLevel", settings.getCurrentLevel(), 99) + 1;
         // The old max uses the previous level's entry from the config array, the new max the
         // current level's; both add 1, and 99 is the fallback when an entry is missing.
         var oldMax = TORVORO.data().getIArrayValue("maxLevelOfUpdateDependsOnDiggerLevel", settings.getCurrentLevel() - 1, 99) + 1;
 
-        name = "" + oldMax;
-        name2 = "" + newMax;
-        updatesObjects[2].initAs(TORVOROLoc.Get("dialogshowupdatesdataui_text_obj2"), name, name2);
+        fromText = "" + oldMax;
+        toText = "" + newMax;
+        updatesObjects[2].initAs(TORVOROLoc.Get("dialogshowupdatesdataui_text_obj2"), fromText, toText);
 
         // The dialog is destroyed on hide, and its delegates are kept.
         destroyOnHide = true;

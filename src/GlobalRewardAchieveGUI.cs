@@ -67,16 +67,16 @@ public class GlobalRewardAchieveGUI : TORVOROGridGuiPanelInterface
         });
     }
 
-    void startPlayingAnimations(int numberOfGoals)
+    void startPlayingAnimations(int numberOfItems)
     {
-        this.updateGridToCount(numberOfGoals);
+        this.updateGridToCount(numberOfItems);
         this.updateGrid();
-        for (var i = 0; i < numberOfGoals; i++)
+        for (var i = 0; i < numberOfItems; i++)
         {
-            GameObject temp = getObjectAt(i);
-            if (temp != null)
+            GameObject item = getObjectAt(i);
+            if (item != null)
             {
-                temp.SetActive(false);
+                item.SetActive(false);
             }
         }
 
@@ -84,13 +84,13 @@ public class GlobalRewardAchieveGUI : TORVOROGridGuiPanelInterface
         TORVOROThread.onPostStart(this, 100, () =>
         {
             particleConfeti.playParticles();
-            for (var i = 0; i < numberOfGoals; i++)
+            for (var i = 0; i < numberOfItems; i++)
             {
-                GameObject temp = getObjectAt(i);
-                if (temp != null)
+                GameObject item = getObjectAt(i);
+                if (item != null)
                 {
-                    temp.SetActive(true);
-                    temp.GetComponent<GlobalRewardBtnScript>().showButton();
+                    item.SetActive(true);
+                    item.GetComponent<GlobalRewardBtnScript>().showButton();
                 }
             }
         });

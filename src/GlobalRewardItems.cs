@@ -78,9 +78,9 @@ public class AnimalPartsData
     public bool isAllUnlocked()
     {
 
-        int numberForArray = GameData.NumberOfAnimalParts[(int)animalID];
+        int partCount = GameData.NumberOfAnimalParts[animalID];
         int unlockedCount = 0;
-        for (int i = 0; i < numberForArray; i++)
+        for (int i = 0; i < partCount; i++)
         {
             if (partsToUnlock[i] == 1)
             {
@@ -88,7 +88,7 @@ public class AnimalPartsData
             }
         }
 
-        if (unlockedCount == numberForArray)
+        if (unlockedCount == partCount)
         {
             return true;
         }
@@ -102,12 +102,12 @@ public class GlobalRewardItems
     public long toAdd;
     public Sprite icoToShow;
 
-    public static GlobalRewardItems create(long text, Sprite ico)
+    public static GlobalRewardItems create(long amount, Sprite ico)
     {
-        GlobalRewardItems val = new GlobalRewardItems();
-        val.toAdd = text;
-        val.icoToShow = ico;
-        return val;
+        GlobalRewardItems item = new GlobalRewardItems();
+        item.toAdd = amount;
+        item.icoToShow = ico;
+        return item;
     }
 
 }

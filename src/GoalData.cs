@@ -24,11 +24,11 @@ public class GoalData
 
         for (int i = 0; i < splitted.Length; i++)
         {
-            string[] dataAv = splitted[i].Split(',');
-            if (dataAv == null || dataAv.Length <= 1) continue;
+            string[] goalFields = splitted[i].Split(',');
+            if (goalFields == null || goalFields.Length <= 1) continue;
 
             // The ID is the position in the split string, so skipped pieces leave gaps in IDs.
-            GoalData data = new GoalData(i, int.Parse(dataAv[0].Trim()), long.Parse(dataAv[1].Trim()));
+            GoalData data = new GoalData(i, int.Parse(goalFields[0].Trim()), long.Parse(goalFields[1].Trim()));
             allGoalsList.Add(data);
         }
 
