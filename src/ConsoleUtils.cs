@@ -60,10 +60,10 @@ public class ConsoleUtils
             return;
 		// Text is started at normal time scale even while the game is paused or slowed, then the
 		// previous scale is put back.
-		float t = Time.timeScale;
+		float previousTimeScale = Time.timeScale;
 		Time.timeScale = 1.0f;
 		UIController.getUI().getInGameAnimatioController().playTextAnim(text, color);
-		Time.timeScale = t;
+		Time.timeScale = previousTimeScale;
 	}
 
 	public static void	onPlayNavigationArrived()

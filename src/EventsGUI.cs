@@ -33,13 +33,13 @@ public class EventsGUI : TORVOROGridGuiPanelInterface
 	}
 
 	protected override void OnCreateButton (GameObject newButton, int position){
-		BtnEventScript btnFeedsScript = newButton.GetComponent<BtnEventScript>();
-		btnFeedsScript.initAs(position, this);
+		BtnEventScript eventButton = newButton.GetComponent<BtnEventScript>();
+		eventButton.initAs(position, this);
 	}
 
 	protected override void OnUpdateButton (GameObject updateButton, int position){
-		BtnEventScript btnFeedsScript = updateButton.GetComponent<BtnEventScript>();
-		btnFeedsScript.refresh();
+		BtnEventScript eventButton = updateButton.GetComponent<BtnEventScript>();
+		eventButton.refresh();
 	}
 
 	public override void onHide()

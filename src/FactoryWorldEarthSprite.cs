@@ -75,10 +75,10 @@ public class FactoryWorldEarthSprite : TORVOROFactorySprites
 
     public static new FactoryWorldEarthSprite factory()
     {
-        return _world;
+        return fac;
     }    
     
-    protected static new FactoryWorldEarthSprite _world = null; 
+    protected static new FactoryWorldEarthSprite fac = null; 
     /// <summary>
     /// Unlike the other factories this does not call DontDestroyOnLoad or onAwake, so the instance
     /// is tied to its scene and a new scene's copy becomes the shared one only after the old one is
@@ -86,12 +86,12 @@ public class FactoryWorldEarthSprite : TORVOROFactorySprites
     /// </summary>
     void Awake()
     {
-        if (_world == null)
+        if (fac == null)
         {            
-            _world = this;
+            fac = this;
             TORVOROBaseAbstract.d("====== Creating " + GetType().Name + " instance =====");
         }
-        else if (_world != this)
+        else if (fac != this)
         {
             Destroy(gameObject);
             return;

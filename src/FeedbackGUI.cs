@@ -108,11 +108,11 @@ public class FeedbackGUI : TORVOROGuiPanelInterface
             DialogUtils.showDialogYes((x, y) => { }, TORVOROLoc.Get("settingsui_wrong_email_format"));
             return;
         }
-        string stext = tvFeedback.text;
+        string feedbackText = tvFeedback.text;
         // Text under 5 characters, or still equal to the placeholder, is rejected.
-        if (stext == null
-            || stext.Length < 5
-            || stext == TORVOROLoc.Get("settingsui_your_feedback"))
+        if (feedbackText == null
+            || feedbackText.Length < 5
+            || feedbackText == TORVOROLoc.Get("settingsui_your_feedback"))
         {
             DialogUtils.showDialogYes((x, y) => { }, TORVOROLoc.Get("settingsui_add_your_feedback"));
             return;
@@ -125,7 +125,7 @@ public class FeedbackGUI : TORVOROGuiPanelInterface
         feedbackScript.sendFeedback(() =>
         {
             return "<b>USER EMAIL:</b> " + email + "<br>"
-            + "<b>FEEDBACK:</b> " + stext + "<br><br>";
+            + "<b>FEEDBACK:</b> " + feedbackText + "<br><br>";
         }, (bool wasSuccess) =>
         {
             GC.get().stopLoadingIAP();

@@ -19,9 +19,9 @@ public static class ForegroundController  {
 
         // Part 0 is the top land; every other part shares the Bottom foreground, giving IceTop or
         // IceBottom.
-        int worldIndex = PlayerController.world().worldPart;
+        int worldPart = PlayerController.world().worldPart;
 
-        if (worldIndex == 0) // top land
+        if (worldPart == 0) // top land
         {
             foregroundPath += "Top";
         }

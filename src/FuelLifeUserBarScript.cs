@@ -12,7 +12,7 @@ public class FuelLifeUserBarScript : TORVOROCustomTimeRefreshScript
 	public UILabel lLife;
 	public UILabel lFuel;
 
-	private Player tmpPlayer;
+	private Player player;
 
 	public UITweener lifeAnim;
 	public UITweener fuelAnim;
@@ -62,22 +62,22 @@ public class FuelLifeUserBarScript : TORVOROCustomTimeRefreshScript
 	private void normalUpdate()
 	{
 		// Until a player exists the distance shows " - " and nothing else is updated.
-		if (tmpPlayer == null)
+		if (player == null)
 		{
 			if (GameSC.get() != null)
 			{
-				tmpPlayer = InGameController.getPlayer();
+				player = InGameController.getPlayer();
 			}
 
 			tvDistance.text = " - ";
 			
-			if (tmpPlayer == null)
+			if (player == null)
 			{
 				return;
 			}
 		}
 
-		navScript.updateNavigation(tmpPlayer);
+		navScript.updateNavigation(player);
 		updateAuraList();
 
 		lifeBar.value = PlayerController.get().getCurrentLifeValue();
@@ -137,7 +137,7 @@ public class FuelLifeUserBarScript : TORVOROCustomTimeRefreshScript
 			}
 		}
 
-		tvDistance.text = "" + (tmpPlayer.getPlayerFieldY()-worldOffset);
+		tvDistance.text = "" + (player.getPlayerFieldY()-worldOffset);
 	}
 
 	private void updateAuraList()

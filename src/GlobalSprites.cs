@@ -29,7 +29,7 @@ public class GlobalSprites : TORVOROFactorySprites
     /// </summary>
     public Sprite getGoalItems( int id )
     {
-        return checkAndReturn( goalItems, (int)id - 100 );
+        return checkAndReturn( goalItems, id - 100 );
     }
     
     public Sprite getLock()
@@ -57,12 +57,12 @@ public class GlobalSprites : TORVOROFactorySprites
     /// </summary>
     public Sprite getDiamond()
     {
-        return getSprite(51);
+        return getSprite((int)GameIds.Ico_Diamonds);
     }
 
     public Sprite getMoney()
     {
-        return getSprite(50);
+        return getSprite((int)GameIds.Ico_Coins);
     }
     
     public Sprite getMoneyCollection()
@@ -72,7 +72,7 @@ public class GlobalSprites : TORVOROFactorySprites
 
     public Sprite getFuel()
     {
-        return getSprite(53);
+        return getSprite((int)GameIds.Ico_Fuel);
     }
 
     public Sprite getLevel()
@@ -87,22 +87,22 @@ public class GlobalSprites : TORVOROFactorySprites
 
     public Sprite getUpgrades()
     {
-        return getSprite(41);
+        return getSprite((int)GameIds.Ico_Upgrades);
     }
 
     public Sprite getWood()
     {
-        return getSprite(52);
+        return getSprite((int)GameIds.Ico_Wood);
     }
 
     public Sprite getPills()
     {
-        return getSprite(54);
+        return getSprite((int)GameIds.Ico_Pills);
     }
     
     public Sprite getExp()
     {
-        return getSprite(57);
+        return getSprite((int)GameIds.Ico_Exp);
     }
 
     public Sprite getActionItem( int id)
@@ -142,7 +142,7 @@ public class GlobalSprites : TORVOROFactorySprites
 
             case GameIds.Ico_Life:
                 // Life has no helper of its own, so slot 49 is read directly.
-                return getSprite(49);
+                return getSprite((int)GameIds.Ico_Life);
             
             case GameIds.Ico_Fuel:
                 return getFuel();    
