@@ -14,18 +14,18 @@ public class LeaderboardsUtils
 
 	private static bool canUpdateLeaderboards()
 	{
-		long num = LeaderboardsUtils.getLastLeaderboardsUpdateInMinutes();
+		long lastUpdateInMinutes = LeaderboardsUtils.getLastLeaderboardsUpdateInMinutes();
 		long timeInMinutes = TORVOROUtils.getTimeInMinutes();
-		long num2 = timeInMinutes - num;
-		TORVOROBaseAbstract.i("Last leaderboards update time in m: " + num2);
+		long elapsedMinutes = timeInMinutes - lastUpdateInMinutes;
+		TORVOROBaseAbstract.i("Last leaderboards update time in m: " + elapsedMinutes);
 		// A gap of exactly five minutes or less is skipped; the stamp is only written when an
 		// update goes ahead.
-		if (num2 <= 5L)
+		if (elapsedMinutes <= 5)
 		{
 			TORVOROBaseAbstract.i("Skip leaderboards updates");
 			return false;
 		}
-		PlayerPrefs.SetFloat("getLastLeaderboardsUpdateInMinutes", (float)timeInMinutes);
+		PlayerPrefs.SetFloat("getLastLeaderboardsUpdateInMinutes", timeInMinutes);
 		PlayerPrefs.Save();
 		return true;
 	}
@@ -40,21 +40,17 @@ public class LeaderboardsUtils
 		TORVOROBaseAbstract.d("Leaderboards sending " + GameCenter.skiLeaderboardsTable[0] + "...");
 		// Scores are sent one at a time, each from the previous callback: experience, then index 2
 		// with diamonds, then index 1 with minerals.
-		GC.get().submitScoreFor(GameCenter.skiLeaderboardsTable[0], (long)GC.game().userExp, delegate(object returnData1)
+		GC.get().submitScoreFor(GameCenter.skiLeaderboardsTable[0], GC.game().userExp, delegate(object expResult)
 		{
 			TORVOROBaseAbstract.d("Leaderboards sending " + GameCenter.skiLeaderboardsTable[2] + "...");
-			GC.get().submitScoreFor(GameCenter.skiLeaderboardsTable[2], (long)GC.game().diamonds, delegate(object returnData2)
+			GC.get().submitScoreFor(GameCenter.skiLeaderboardsTable[2], GC.game().diamonds, delegate(object diamondsResult)
 			{
 				TORVOROBaseAbstract.d("Leaderboards sending " + GameCenter.skiLeaderboardsTable[1] + "...");
-				GC.get().submitScoreFor(GameCenter.skiLeaderboardsTable[1], (long)GC.game().foundMinerals, delegate(object returnData3)
+				GC.get().submitScoreFor(GameCenter.skiLeaderboardsTable[1], GC.game().foundMinerals, delegate(object mineralsResult)
 				{
 					TORVOROBaseAbstract.i("Finished sending all leaderboards");
 				});
 			});
 		});
-	}
-
-	public LeaderboardsUtils()
-	{
 	}
 }
