@@ -50,7 +50,7 @@ public class LevelPanelScript : MonoBehaviour {
 
 		// Scene at build index 1 takes the sprite from FactorySprite; every other scene loads it
 		// through PlayerUILoader.
-		if (currentSceneIndex == 1)
+		if (currentSceneIndex == RSceneIds.CITY)
 		{
 			diggerIco.sprite2D = FactorySprite.factory ().getDigger (showingDiggerID);
 		}

@@ -47,7 +47,7 @@ public class MapUI : TORVOROCustomTimeRefreshGUIScript
 	
 	public void onClickedCloseMap()
 	{
-		GC.get().onLoadScene(2, true);
+		GC.get().onLoadScene(RSceneIds.GAME, true);
 	}
 
 	public void onClickedPause()

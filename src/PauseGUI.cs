@@ -17,7 +17,7 @@ public class PauseGUI : TORVOROGuiPanelInterface
 		// Leaving goes through the boss-mode check, which gets the scene load as a callback.
 		GC.get().checkIfItIsBossMode(() =>
 		{
-			GC.get().onLoadScene(1, true);
+			GC.get().onLoadScene(RSceneIds.CITY, true);
 		});
 	}
 

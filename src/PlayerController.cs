@@ -1297,7 +1297,7 @@ public class PlayerController
     /// </summary>
     private static bool canSave()
     {
-        if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex != 2)
+        if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex != RSceneIds.GAME)
         {
             return true; // zawsze zapisz jezeli zapis nie z depth ui -- !!!!
         }

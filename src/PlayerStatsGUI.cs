@@ -84,7 +84,7 @@ public class PlayerStatsGUI : TORVOROGridGuiPanelInterface
 		GC.get().checkIfItIsBossMode(() =>
 		{
 			GC.get().needToOpenInCity = ToOpenInCityIds.ACTIVE_PLAYER_CARD;
-			GC.get().onLoadScene(1, true);
+			GC.get().onLoadScene(RSceneIds.CITY, true);
 		});
 	}
 
