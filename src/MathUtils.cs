@@ -2,18 +2,14 @@ using UnityEngine;
 
 public class MathUtils
 {
-	public static float distanceBetweenTwoPoints(Vector3 distanceOne, Vector3 distanceTwo)
+	public static float distanceBetweenTwoPoints(Vector3 pointOne, Vector3 pointTwo)
 	{
 		// The points are converted to Vector2, so z is ignored.
-		return Mathf.Abs(Vector2.Distance(distanceOne, distanceTwo));
+		return Mathf.Abs(Vector2.Distance(pointOne, pointTwo));
 	}
 
 	public static float distanceBetween(float distanceOne, float distanceTwo)
 	{
 		return Mathf.Abs(distanceOne - distanceTwo);
-	}
-
-	public MathUtils()
-	{
 	}
 }
