@@ -40,12 +40,12 @@ public class MapSC : TORVOROGameSceneController
 
     protected override void start()
     {
-        int worldId = PlayerController.world().diggerSettingsId;
+        int diggerId = PlayerController.world().diggerSettingsId;
         PlayerDiggerSettings settings = GC.game().getActiveDigger();
         if (settings != null)
         {
             int mapRangeLevel = settings.getLevelFor(GameIds.Ico_Map_Range);
-            MAP_MAX_DISTANCE = GameData.getInt(GC.diggerData(worldId).level_map_range, mapRangeLevel);
+            MAP_MAX_DISTANCE = GameData.getInt(GC.diggerData(diggerId).level_map_range, mapRangeLevel);
         }
 
         hideAllUI();

@@ -41,12 +41,12 @@ public class PlayerNavigationScript : MonoBehaviour
 
 		WorldData wData = GameData.getWorldPartFor(PlayerController.world().worldPart);
 
-		int levelOfDigger = PlayerController.world().diggerSettingsId;
+		int diggerId = PlayerController.world().diggerSettingsId;
 		PlayerDiggerSettings pData = GC.game().getActiveDigger();
 
 		if (pData != null) {
 			int levelOfGPS = GC.game().getActiveDigger().getLevelFor(GameIds.Ico_GPS_Range);
-			maxRangeOfGPS = GC.diggerData(levelOfDigger).level_gps_range[levelOfGPS];
+			maxRangeOfGPS = GC.diggerData(diggerId).level_gps_range[levelOfGPS];
 			maxRangeOfBase = maxRangeOfGPS * 3;
 		}
 
