@@ -21,7 +21,7 @@ public class MapField : FieldInterface
 
 	
 
-    public override void initAsField(int x, int y, bool tst)
+    public override void initAsField(int x, int y, bool canFinish)
     {
 
         specialMapField.parentField = this;
@@ -236,7 +236,7 @@ public class MapField : FieldInterface
 
     public Vector2 getFieldPos()
     {
-        return new Vector2((float)fieldX, (float)fieldY);
+        return new Vector2(fieldX, fieldY);
     }
 
     public int getFieldX()

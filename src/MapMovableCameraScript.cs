@@ -48,7 +48,7 @@ public class MapMovableCameraScript : MonoBehaviour
                         // The drag moves opposite the finger at 0.004 world units per pixel; a 250
                         // px swipe right moves the camera 1 unit left. Each frame's delta is
                         // measured from the last frame's position.
-                        transform.Translate(deltaX * -verticalSpeed, deltaY * -horizontalSpeed, 0);
+                        transform.Translate(deltaX * -horizontalSpeed, deltaY * -verticalSpeed, 0);
                    
                 }
                 else
@@ -97,9 +97,9 @@ public class MapMovableCameraScript : MonoBehaviour
             transform.position = new UnityEngine.Vector3(x, y, -10f);
 
         }
-        catch (Exception e1)
+        catch (Exception e)
         {
-            UnityEngine.Debug.LogError(e1);
+            UnityEngine.Debug.LogError(e);
         }
     }
 }

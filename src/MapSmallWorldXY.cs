@@ -40,8 +40,8 @@ public abstract class MapSmallWorldXY : IMapXYReplaceable {
         prevPositionX = 0;
         prevPositionY = 0;
         
-        int cntx = mapX * mapY;
-        for (int i = 0; i < cntx; i++)
+        int fieldCount = mapX * mapY;
+        for (int i = 0; i < fieldCount; i++)
         {
             // Every pool entry is a clone of the template, which is deactivated afterwards so it
             // never shows as an extra field.
@@ -75,9 +75,9 @@ public abstract class MapSmallWorldXY : IMapXYReplaceable {
             return;
         }
 
-        MapField go = (MapField)objectToUpdate;
+        MapField field = (MapField)objectToUpdate;
 		// The map refresh flag is false here, while MapXY passes true.
-		go.initAsField(newPosX, newPosY, false);
+		field.initAsField(newPosX, newPosY, false);
     }
 
    

@@ -39,8 +39,8 @@ public abstract class MapXY : IMapXYReplaceable {
         prevPositionX = 0;
         prevPositionY = 0;
         
-        int cntx = mapX * mapY;
-        for (int i = 0; i < cntx; i++)
+        int fieldCount = mapX * mapY;
+        for (int i = 0; i < fieldCount; i++)
         {
             GameObject newField = Instantiate(oneLineXObj.gameObject) as GameObject;
             Field newLine = newField.GetComponent<Field>();
@@ -70,9 +70,9 @@ public abstract class MapXY : IMapXYReplaceable {
             return;
         }
 
-        Field go = (Field)objectToUpdate;
+        Field field = (Field)objectToUpdate;
 		// Game fields pass true to initAsField, while map fields pass false.
-		go.initAsField(newPosX, newPosY, true);
+		field.initAsField(newPosX, newPosY, true);
     }
 
    
