@@ -17,9 +17,9 @@ public class MineralsTooltip : TORVOROToolTipInterface
 
 	public static MineralsTooltip showMineralTooltip(MineralType minType)
 	{
-		MineralsTooltip tgf = TORVORODialog.CreateViewAsTooltip<MineralsTooltip> ("Prefab/tooltipForMinerals");
-		tgf.showForMineral (minType);
-		return tgf;
+		MineralsTooltip tooltip = TORVORODialog.CreateViewAsTooltip<MineralsTooltip> ("Prefab/tooltipForMinerals");
+		tooltip.showForMineral (minType);
+		return tooltip;
 	}
 
 	public void showForMineral(MineralType minType)

@@ -26,15 +26,15 @@ public class MissionCheckerScript : TORVOROTaskCheckerInterface
 	/// </summary>
 	ArrayList TORVOROTaskCheckerInterface.getTaskListFor(ArrayList fullTaskList, int type)
 	{
-		ArrayList arrayList = new ArrayList();
+		ArrayList availableTasks = new ArrayList();
 		for (int i = 0; i < fullTaskList.Count; i++)
 		{
-			TORVOROTask rgstask = (TORVOROTask)fullTaskList[i];
-			if (rgstask.isAvailable())
+			TORVOROTask task = (TORVOROTask)fullTaskList[i];
+			if (task.isAvailable())
 			{
-				arrayList.Add(rgstask);
+				availableTasks.Add(task);
 			}
 		}
-		return arrayList;
+		return availableTasks;
 	}
 }

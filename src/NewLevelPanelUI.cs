@@ -9,9 +9,9 @@ public class NewLevelPanelUI : TORVOROGuiPanelInterface
 {
     public static NewLevelPanelUI create()
     {
-        NewLevelPanelUI newAwayScreen = create<NewLevelPanelUI>("Panels/NewLevelPanelUI", "NewLevelPanelUI");
-        newAwayScreen.destroyOnHide = true;
-        return newAwayScreen;
+        NewLevelPanelUI panel = create<NewLevelPanelUI>("Panels/NewLevelPanelUI", "NewLevelPanelUI");
+        panel.destroyOnHide = true;
+        return panel;
     }
 
     public RapidStartStopParticleScript confetiParticle;

@@ -6,17 +6,13 @@ public class OneUpdateDataScript : MonoBehaviour
     public UILabel lStart;
     public UILabel lNew;
 
-    public OneUpdateDataScript() : base()
-    {
-    }
-
     /// <summary>
     /// Fills one row: a label, then the old value, then the new one.
     /// </summary>
-    public void initAs(string name, string min, string max)
+    public void initAs(string name, string oldValue, string newValue)
     {
         lName.text = name;
-        lStart.text = min;
-        lNew.text = max;
+        lStart.text = oldValue;
+        lNew.text = newValue;
     }
 }
