@@ -7,10 +7,6 @@ public class MoneyGUI : TORVOROGuiPanelInterface
 {
     public DiamondsGUI moneyInsideUI;
 
-    public MoneyGUI() : base()
-    {
-    }
-
     public static MoneyGUI create()
     {
         return TORVOROGuiPanelInterface.create<MoneyGUI>("Panels/MoneyUI", "MoneyUI");

@@ -11,11 +11,6 @@ public class OurDiggerListUI : TORVOROGridGuiPanelInterface
     public UILabel lNumberOfDiggers;
     int selectedDiggerID = -1;
 
-    public OurDiggerListUI() : base()
-    {
-
-    }
-
     public static OurDiggerListUI create()
     {
         return TORVOROGuiPanelInterface.create<OurDiggerListUI>("Panels/City/OurDiggerListUI", "OurDiggerListUI");

@@ -6,10 +6,6 @@ using UnityEngine;
 /// </summary>
 public class PhoneSC : UIBaseController
 {
-    public PhoneSC()
-    {
-    }
-
     protected override void onAwake()
     {
         GC.get().startLoadingScreen();

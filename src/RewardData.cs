@@ -1,16 +1,10 @@
 public class RewardData : TORVOROInterfaceData
 {
-    public RewardData()
-    {
-
-    }
-
     public int day
     {
         get
         {
-            int val = getInt("day", 0);
-            return val;
+            return getInt("day", 0);
         }
     }
 
@@ -18,8 +12,7 @@ public class RewardData : TORVOROInterfaceData
     {
         get
         {
-            int val = getInt("rewards_type", 0);
-            return val;
+            return getInt("rewards_type", 0);
         }
     }
 
@@ -29,8 +22,7 @@ public class RewardData : TORVOROInterfaceData
         {
             // The value is read as an int and widened to long, so the stored number cannot exceed
             // the int range.
-            int val = getInt("rewards_value", 0);
-            return val;
+            return getInt("rewards_value", 0);
         }
     }
 
