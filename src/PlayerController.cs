@@ -29,11 +29,6 @@ public class PlayerController
 
     #region ----------------- PUBLIC -----------------
 
-    public PlayerController()
-    {
-
-    }
-
     public void clearWorld()
     {
         activeWorld = null;
@@ -68,8 +63,8 @@ public class PlayerController
 
         // Each 100 units of depth beyond drill power takes 0.1 s off the base time, down to 0.5 s.
         // Example: base 2 s, power 1000, depth 1250 gives 2 - 0.25 = 1.75 s.
-        float how = (deep - myDrillPower) / 100f;
-        baseDigTime -= how * 0.1f;
+        float extraHundreds = (deep - myDrillPower) / 100f;
+        baseDigTime -= extraHundreds * 0.1f;
         if (baseDigTime < 0.5f) baseDigTime = 0.5f;
         return baseDigTime;
     }
@@ -92,8 +87,8 @@ public class PlayerController
         // Example: 1234 money loses 123.
         if (GC.game().money < 0) return;
 
-        float oneMoreHalf = GC.game().money * 0.1f;
-        updateMoney(-(long)oneMoreHalf);
+        float moneyCut = GC.game().money * 0.1f;
+        updateMoney(-(long)moneyCut);
     }
 
     public bool playerLostLifes(float lostLifes)
@@ -103,7 +98,7 @@ public class PlayerController
 
         FactorySound.factory().playDiggerHit();
 
-        int _lostLifes = (int)lostLifes;
+        int wholeLostLifes = (int)lostLifes;
 
         // Life above the current maximum is clamped first, which matters after the maximum has
         // dropped.
@@ -122,7 +117,7 @@ public class PlayerController
             }
             else
             {
-                ConsoleUtils.onPlayText(TORVOROLoc.Get("console_lost_life") + " -" + (_lostLifes), Color.red);
+                ConsoleUtils.onPlayText(TORVOROLoc.Get("console_lost_life") + " -" + (wholeLostLifes), Color.red);
             }
         }
         else
@@ -130,7 +125,7 @@ public class PlayerController
             ConsoleUtils.onPlayText(TORVOROLoc.Get("console_lost_life") + " -" + (int)world().activeLife, Color.red);
         }
 
-        world().activeLife -= _lostLifes;
+        world().activeLife -= wholeLostLifes;
 
         // Returns true only when this hit takes life below zero. Life clamps at 0, so landing
         // exactly on 0 returns false.
@@ -237,9 +232,9 @@ public class PlayerController
         // which then grants the reward and runs endDelegate. The early returns above never call
         // endDelegate.
         Time.timeScale = 0;
-        FoundPuzzleItemUI fpui = FoundPuzzleItemUI.createFoundPuzzle();
+        FoundPuzzleItemUI puzzleDialog = FoundPuzzleItemUI.createFoundPuzzle();
         DiggerInputManager.input().reset();
-        fpui.showAsUnlockNewPuzzle().setDelegate(delegate (int dialogId, TORVORODialogButtonType dialog)
+        puzzleDialog.showAsUnlockNewPuzzle().setDelegate(delegate (int dialogId, TORVORODialogButtonType dialog)
         {
             Time.timeScale = 1;
             GUtils.changeValueFor(GameIds.Ico_Diamonds, TORVORO.data().getInt("diamondsPerFoundPuzzleItem", 0));
@@ -394,12 +389,12 @@ public class PlayerController
 
     public void refilFuelBy(GameIds itemType, long howMuchToAdd = -1)
     {
-        float addedLife = 0;
+        float addedFuel = 0;
 
         if (howMuchToAdd != -1)
         {
             // An explicit amount overrides the item table. Only -1 means "use the item level".
-            addedLife += howMuchToAdd;
+            addedFuel += howMuchToAdd;
         }
         else
         {
@@ -411,27 +406,27 @@ public class PlayerController
                 // adds nothing.
                 if (lvl == 0)
                 {
-                    addedLife += 5;
+                    addedFuel += 5;
                 }
                 else if (lvl == 1)
                 {
-                    addedLife += 10;
+                    addedFuel += 10;
                 }
                 else if (lvl == 2)
                 {
-                    addedLife += 18;
+                    addedFuel += 18;
                 }
                 else if (lvl == 3)
                 {
-                    addedLife += 25;
+                    addedFuel += 25;
                 }
                 else if (lvl == 4)
                 {
-                    addedLife += 37;
+                    addedFuel += 37;
                 }
                 else if (lvl == 5)
                 {
-                    addedLife += 50;
+                    addedFuel += 50;
                 }
             }
             else if (itemType == GameIds.ActionHugeFuel) // Added % bazujac na wysokosci ogolnego maksa paliwa
@@ -446,11 +441,11 @@ public class PlayerController
                 else if (lvl == 4) howMuch = 70;
                 else if (lvl == 5) howMuch = 80;
 
-                addedLife += (getMaxFuel() * (howMuch / 100));
+                addedFuel += (getMaxFuel() * (howMuch / 100));
             }
         }
 
-        world().activeFuel += addedLife;
+        world().activeFuel += addedFuel;
 
         if (world().activeFuel > getMaxFuel())
         {
@@ -574,7 +569,7 @@ public class PlayerController
         int maxFuelLvl = GC.digger(-1).getLevelFor(GameIds.Ico_Fuel_Max);
 
         float maxfuel = GameData.getInt(GC.digger(-1).getData().level_fuel, maxFuelLvl);
-        float countedConsumption = (float)getDrillFieldConsumptionFor(GC.digger(-1), -1);
+        float countedConsumption = getDrillFieldConsumptionFor(GC.digger(-1), -1);
 
         countedConsumption = (int)countedConsumption;
         // Each field dug costs maxfuel divided by the per-field figure. Example: 400 / 16 = 25
@@ -668,16 +663,16 @@ public class PlayerController
 
         // Idle drain uses the higher of the two speed levels. It falls back to the last table
         // entry when that level is past the table's end.
-        int tmpOwnLvl = Mathf.Max(engineDriveSpeedLvl, engineFlySpeedLvl);
+        int idleSpeedLvl = Mathf.Max(engineDriveSpeedLvl, engineFlySpeedLvl);
 
         // IDLE_OFFSET
-        if (GC.digger(-1).getData().engine_consumption.Length <= tmpOwnLvl)
+        if (GC.digger(-1).getData().engine_consumption.Length <= idleSpeedLvl)
         {
             eng = GC.digger(-1).getData().engine_consumption[GC.digger(-1).getData().engine_consumption.Length - 1];
         }
         else
         {
-            eng = GC.digger(-1).getData().engine_consumption[tmpOwnLvl];
+            eng = GC.digger(-1).getData().engine_consumption[idleSpeedLvl];
         }
 
         countedConsumption = eng * (maxfuel * 0.01f);
@@ -718,34 +713,33 @@ public class PlayerController
     {
         DiggerData dd = GameData.getDiggerFor(world().diggerSettingsId);
         int armoryLvl = GC.digger(world().diggerSettingsId).getLevelFor(armorType);
-        float realDestroy = 0;
+        float blockedPercent = 0;
 
         switch (armorType)
         {
             case GameIds.Ico_Armor_Explosion:
-                realDestroy = dd.level_armor_explosions[armoryLvl];
+                blockedPercent = dd.level_armor_explosions[armoryLvl];
                 break;
             case GameIds.Ico_Armor_Lawa:
-                realDestroy = dd.level_armor_lawa[armoryLvl];
+                blockedPercent = dd.level_armor_lawa[armoryLvl];
                 break;
             case GameIds.Ico_Armor_Gas:
-                realDestroy = dd.level_armor_gas[armoryLvl];
+                blockedPercent = dd.level_armor_gas[armoryLvl];
                 break;
             case GameIds.Ico_Armor_Water:
-                realDestroy = dd.level_armor_water[armoryLvl];
+                blockedPercent = dd.level_armor_water[armoryLvl];
                 break;
             case GameIds.Ico_Armor_Hit:
-                realDestroy = dd.level_armor_hit[armoryLvl];
+                blockedPercent = dd.level_armor_hit[armoryLvl];
                 break;
             case GameIds.Ico_Armor_Ice:
-                realDestroy = dd.level_armor_ice[armoryLvl];
+                blockedPercent = dd.level_armor_ice[armoryLvl];
                 break;
         }
 
         // Armor value is the percentage of damage blocked. Example: 40 damage with 25 armor gives
         // 30. Types with no case here block nothing.
-        float minusDamage = startDamage - (startDamage * (realDestroy * 0.01f));
-        return minusDamage;
+        return startDamage - (startDamage * (blockedPercent * 0.01f));
     }
 
     public float getFallArmorDamage(float startDamage)
@@ -874,13 +868,13 @@ public class PlayerController
     public int getMineralCountFor(int idMineral)
     {
         if (world().activeBackpackMinerals == null || idMineral < 0 || idMineral >= world().activeBackpackMinerals.Length) return 0; // TEN_OCHRONI_PRZED_CRASHEM
-        int niki = world().activeBackpackMinerals[idMineral];
-        if (niki < 0)
+        int count = world().activeBackpackMinerals[idMineral];
+        if (count < 0)
         {
             world().activeBackpackMinerals[idMineral] = 0;
-            niki = 0;
+            count = 0;
         }
-        return niki;
+        return count;
     }
 
     /* toRemove - add to minus */
@@ -965,7 +959,7 @@ public class PlayerController
         int refreshLvl = GC.digger(-1).getLevelFor(GameIds.Ico_Other_Refresh_Time);
         int itemLvl = PlayerController.get().getActionLevelFor(actionType - 200);
 
-        int refLvl = GameData.getInt(GC.digger(-1).getData().level_other_refresh_time, refreshLvl); // procenty
+        int refreshPercent = GameData.getInt(GC.digger(-1).getData().level_other_refresh_time, refreshLvl); // procenty
         // Each item level takes 50 ms off the refresh, down to 500 ms. The refresh-time level then
         // scales the result by a percentage. Example: 2000 ms at level 4 with 80% gives 1800 * 0.8
         // = 1440.
@@ -973,7 +967,7 @@ public class PlayerController
 
         if (itemRefTime < 500) itemRefTime = 500;
 
-        return itemRefTime * (refLvl / 100f);
+        return itemRefTime * (refreshPercent / 100f);
     }
 
     public int getActionLevelFor(GameIds actionType)
@@ -1000,31 +994,30 @@ public class PlayerController
             wData = GameData.getWorldPartFor(activeWorld.worldPart);
         }
         if (wData == null) return false; //TEN_OCHRONI_PRZED_CRASEM
-        GoalData tmp = wData.availableGoals[goalPos];
+        GoalData goal = wData.availableGoals[goalPos];
 
         // The goal progress stored for the world is indexed by goal type minus 100, the same index
         // the delegates use.
-        if (tmp.needValue <= activeWorld.getGoalValueFor((int)tmp.type - 100)) // None, Dig_Deep, Dig_Fields, Beat_Boss, Build_Bases
+        if (goal.needValue <= activeWorld.getGoalValueFor((int)goal.type - 100)) // None, Dig_Deep, Dig_Fields, Beat_Boss, Build_Bases
         {
-            int asInt = (int)tmp.type;
             // Types 102 to 105 also require the player to still hold the needed money, diamonds,
             // pills or wood now. A goal once reached can therefore stop counting as finished after
             // spending.
-            if (asInt == 102)
+            if (goal.type == GameIds.Goal_Gold)
             {
-                if (!GUtils.isAwailableForPlayerMoney(tmp.needValue)) return false;
+                if (!GUtils.isAwailableForPlayerMoney(goal.needValue)) return false;
             }
-            else if (asInt == 103)
+            else if (goal.type == GameIds.Goal_Diamonds)
             {
-                if (!GUtils.isAwailableForPlayerDiamonds(tmp.needValue)) return false;
+                if (!GUtils.isAwailableForPlayerDiamonds(goal.needValue)) return false;
             }
-            if (asInt == 104)
+            if (goal.type == GameIds.Goal_Pills)
             {
-                if (!GUtils.isAwailableForPlayerPills(tmp.needValue)) return false;
+                if (!GUtils.isAwailableForPlayerPills(goal.needValue)) return false;
             }
-            if (asInt == 105)
+            if (goal.type == GameIds.Goal_Wood)
             {
-                if (!GUtils.isAwailableForPlayerWood(tmp.needValue)) return false;
+                if (!GUtils.isAwailableForPlayerWood(goal.needValue)) return false;
             }
 
             return true;
@@ -1305,9 +1298,9 @@ public class PlayerController
         long lastSave = getLastSaveInSec();
         long now = 0;
         now = TORVOROUtils.getTimeInSecondsAsInt();
-        long check = now - lastSave;
+        long secondsSinceLastSave = now - lastSave;
 
-        if (check <= 2) // 2 sekundy
+        if (secondsSinceLastSave <= 2) // 2 sekundy
         {
             return false;
         }
