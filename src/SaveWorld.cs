@@ -144,7 +144,7 @@ public class SaveWorld : TORVOROSavable
             data.baseTeleportX = -1;
             data.baseTeleportY = -1;
             data.isBuild = false;
-            if (i >= 5)
+            if (i >= NUMBER_OF_BASES)
             {
                 data.isTeleport = true;
             }
@@ -217,7 +217,7 @@ public class SaveWorld : TORVOROSavable
             }
         }
 
-        for (short i = 5; i < baseBuildings.Length; i++)
+        for (short i = NUMBER_OF_BASES; i < baseBuildings.Length; i++)
         {
             data = baseBuildings[i];
             data.isBuild = false;
@@ -233,7 +233,7 @@ public class SaveWorld : TORVOROSavable
     /// </summary>
     public bool buildTeleportIfCan(int fieldX, int fieldY)
     {
-        for (short i = 5; i < baseBuildings.Length; i++)
+        for (short i = NUMBER_OF_BASES; i < baseBuildings.Length; i++)
         {
             if(baseBuildings[i] == null || baseBuildings[i].isBuild == false)
             {
@@ -258,7 +258,7 @@ public class SaveWorld : TORVOROSavable
     public bool checkIfWeCanBuildTeleport()
     {
         bool returnValue = false;
-        for (short i = 5; i < baseBuildings.Length; i++)
+        for (short i = NUMBER_OF_BASES; i < baseBuildings.Length; i++)
         {
             BuildData data = baseBuildings[i];
             if (data != null && data.isBuild == true)
@@ -290,7 +290,7 @@ public class SaveWorld : TORVOROSavable
     public int getNumberOfBuildedTeleports()
     {
         int retVal = 0;
-        for (short i = 5; i < baseBuildings.Length; i++)
+        for (short i = NUMBER_OF_BASES; i < baseBuildings.Length; i++)
         {
             BuildData data = baseBuildings[i];
             if (data != null && data.isBuild == true && data.isTeleport == true)
@@ -304,7 +304,7 @@ public class SaveWorld : TORVOROSavable
     public int getMaxNumberOfTeleports()
     {
         // Teleport capacity is every slot from index 5 on; with 15 slots that gives 10.
-        return baseBuildings.Length - 5;
+        return baseBuildings.Length - NUMBER_OF_BASES;
     }
 
     public void upgradeGoalFor(uint toAdd, int goalID)
