@@ -32,21 +32,18 @@ public class PlayerTooltip : TORVOROToolTipInterface
         return tooltipDialog;
     }
 
-    /// <summary>
-    /// The parameter is a digger id despite its name.
-    /// </summary>
-    public void showForPlayer(int minType)
+    public void showForPlayer(int diggerID)
     {
-        digID = minType;
+        digID = diggerID;
         diggerSprite.sprite2D = PlayerUILoader.loadPlayerSprite(digID);
         
 
-        lTitle.text = TextsUtils.getDiggerName(minType);
+        lTitle.text = TextsUtils.getDiggerName(diggerID);
 
         if (showAsMaxLvl)
         {
             //Is max tooltip?
-            lTitle.text = TextsUtils.getDiggerName(minType) + " (" + TORVOROLoc.Get("tooltip_max_level") + ")";
+            lTitle.text = TextsUtils.getDiggerName(diggerID) + " (" + TORVOROLoc.Get("tooltip_max_level") + ")";
             // Levels are shown from 1, so a max level index of 4 reads "5".
             lLevel.text = TORVOROLoc.Get("global_lvl") + " " + (GC.digger(digID).getMaxLevel() + 1);
             lAvailableUpgrades.text = string.Empty + GC.digger(digID).getMaxUpgrades(); //max upgrade based on right level

@@ -94,8 +94,8 @@ public class PuzzleUI : RapidGridPanel
         // Creates the cache again when onHide has set it to null.
         recheckArray();
         // IDs must be below numberOfAnimals, otherwise this indexing throws.
-        GameObject obb = loadedAnimalsObjects[animID];
-        if (obb == null)
+        GameObject animalObject = loadedAnimalsObjects[animID];
+        if (animalObject == null)
         {
             // Each animal prefab is loaded only when it is first viewed and then cached until the
             // panel hides.
@@ -103,11 +103,11 @@ public class PuzzleUI : RapidGridPanel
             loadedAnimalsObjects[animID].transform.SetParent(parentForAnimal.transform);
             loadedAnimalsObjects[animID].transform.localScale = Vector3.one;
 			loadedAnimalsObjects[animID].transform.localPosition = Vector3.zero;
-            obb = loadedAnimalsObjects[animID];
+            animalObject = loadedAnimalsObjects[animID];
         }
-        BonesUpdaterScript bs = obb.GetComponent<BonesUpdaterScript>();
-        obb.SetActive(true);
-        bs.updateBonesAs((PuzzleAnimalType)animID);
+        BonesUpdaterScript bonesUpdater = animalObject.GetComponent<BonesUpdaterScript>();
+        animalObject.SetActive(true);
+        bonesUpdater.updateBonesAs((PuzzleAnimalType)animID);
     }
 
     private void recheckArray()
@@ -129,21 +129,21 @@ public class PuzzleUI : RapidGridPanel
         recheckArray();
         for (int i = 0; i < loadedAnimalsObjects.Count; i++)
         {
-            GameObject obj = loadedAnimalsObjects[i];
-            if (obj == null)
+            GameObject animalObject = loadedAnimalsObjects[i];
+            if (animalObject == null)
             {
                 continue;
             }
 
             if (lastID == i)
             {
-                BonesUpdaterScript bs = obj.GetComponent<BonesUpdaterScript>();
-                obj.SetActive(true);
-                bs.updateBonesAs((PuzzleAnimalType)i);
+                BonesUpdaterScript bonesUpdater = animalObject.GetComponent<BonesUpdaterScript>();
+                animalObject.SetActive(true);
+                bonesUpdater.updateBonesAs((PuzzleAnimalType)i);
             }
             else
             {
-                obj.SetActive(false);
+                animalObject.SetActive(false);
             }
         }
     }

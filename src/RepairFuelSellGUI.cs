@@ -141,9 +141,9 @@ public class RepairFuelSellGUI : TORVOROGridGuiPanelInterface
 
 	public void onClickedRefill()
 	{
-		float countRef = PlayerController.get().getMaxFuel() - PlayerController.world().activeFuel;
+		float missingFuel = PlayerController.get().getMaxFuel() - PlayerController.world().activeFuel;
 		// The price is worked out again at click time, not taken from the shown label.
-		long cost = GUtils.recountFuelPrice(countRef);
+		long cost = GUtils.recountFuelPrice(missingFuel);
 		// When coins are short a dialog opens and the panel refreshes once it closes; nothing is
 		// charged.
 		if (GC.game().money < cost)
@@ -165,8 +165,8 @@ public class RepairFuelSellGUI : TORVOROGridGuiPanelInterface
 
 	public void onClickedRepair()
 	{
-		float countRef = PlayerController.get().getMaxLife() - PlayerController.world().activeLife;
-		long cost = GUtils.recountLifePrice(countRef);
+		float missingLife = PlayerController.get().getMaxLife() - PlayerController.world().activeLife;
+		long cost = GUtils.recountLifePrice(missingLife);
 		if (GC.game().money < cost)
 		{
 			RepairRefuelDialog.showDialog().setDelegate((int dialogId, TORVORODialogButtonType dialog) =>

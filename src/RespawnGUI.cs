@@ -65,12 +65,12 @@ public class RespawnGUI : RapidPanel
 		int minCapa = PlayerController.get().getCurrentMineralCapacity();
 		int actionCapa = PlayerController.get().getCurrentActionCapacity();
 		// Dying costs 10% of money, truncated; for example 1234 coins loses 123.
-		long currMoney = (long)(GC.game().money * 0.1f);
+		long lostMoney = (long)(GC.game().money * 0.1f);
 
-		if (currMoney > 0)
+		if (lostMoney > 0)
 		{
 			itemsWithLostCount[0].showObj();
-			itemsWithLostCount[0].initAs(GameIds.Ico_Coins, -currMoney);
+			itemsWithLostCount[0].initAs(GameIds.Ico_Coins, -lostMoney);
 		}
 		else
 		{
