@@ -84,7 +84,7 @@ public class PlayerDiggerSettings
 
     public int getMaxLevelFor(GameIds type)
     {
-        var data = GameData.getDiggerFor((int)diggerID);
+        var data = GameData.getDiggerFor(diggerID);
         return GUtils.getMaxCountForUpgrade(type, data) ;
     }
 
@@ -115,7 +115,7 @@ public class PlayerDiggerSettings
         }
         int level = levelArray[(int)type];
 
-        var data = GameData.getDiggerFor((int)diggerID);
+        var data = GameData.getDiggerFor(diggerID);
 
 
         // The count from getMaxCountForUpgrade is turned into the highest zero-based level.
@@ -148,7 +148,7 @@ public class PlayerDiggerSettings
     {
         if (loadedDiggerData == null)
         {
-            loadedDiggerData = GameData.getDiggerFor((int)diggerID);
+            loadedDiggerData = GameData.getDiggerFor(diggerID);
         }
         return loadedDiggerData;
     }
@@ -169,7 +169,7 @@ public class PlayerDiggerSettings
     /// </summary>
     public void lockDigger()
     {
-        create((int)diggerID, false);
+        create(diggerID, false);
     }
 
     public int getCurrentUpgrades()
