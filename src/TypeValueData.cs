@@ -19,24 +19,24 @@ public class TypeValueData
     /// </summary>
     public static TypeValueData[] create(string requirementsOrMissionsOrRewards)
     {
-        string[] splitted = requirementsOrMissionsOrRewards.Split('|');
-        if (splitted == null) return null;
-        TypeValueData[] all = new TypeValueData[splitted.Length];
-        for (int i = 0; i < splitted.Length; i++)
+        string[] entries = requirementsOrMissionsOrRewards.Split('|');
+        if (entries == null) return null;
+        TypeValueData[] result = new TypeValueData[entries.Length];
+        for (int i = 0; i < entries.Length; i++)
         {
             // An entry without a comma makes the value parse throw, and so does an empty string,
             // since Split still returns one piece.
-            string[] splitted2 = splitted[i].Split(',');
-            if (splitted2.Length == 3)
+            string[] fields = entries[i].Split(',');
+            if (fields.Length == 3)
             {
-                all[i] = new TypeValueData(int.Parse(splitted2[0]), long.Parse(splitted2[1]), splitted2[2]);
+                result[i] = new TypeValueData(int.Parse(fields[0]), long.Parse(fields[1]), fields[2]);
             }
             else
             {
-                all[i] = new TypeValueData(int.Parse(splitted2[0]), long.Parse(splitted2[1]), string.Empty);
+                result[i] = new TypeValueData(int.Parse(fields[0]), long.Parse(fields[1]), string.Empty);
             }
         }
 
-        return all;
+        return result;
     }
 }
