@@ -29,13 +29,13 @@ public class TutorialCoords
 
 	/// <summary>
 	/// Hand constructors show the hand at handNewPos; the ones without a position hide it and show
-	/// tap-to-continue. Without nID the next step is ID + 1.
+	/// tap-to-continue. Without nextStepID the next step is ID + 1.
 	/// </summary>
-	public TutorialCoords(int ID, Vector2 handNewPos, TutorialActionDelegateWithNextStep fDeleagte, bool isDefaultPos = true)
+	public TutorialCoords(int ID, Vector2 handNewPos, TutorialActionDelegateWithNextStep stepDelegate, bool isDefaultPos = true)
 	{
 		tutID = ID;
 		nextID = ID + 1;
-		nextDelegate = fDeleagte;
+		nextDelegate = stepDelegate;
 		hideHand = false;
 		handPos = handNewPos;
 		// Only the suffix is stored; TutorialUI adds the tutorial name in front when loading the
@@ -44,11 +44,11 @@ public class TutorialCoords
 		isDialogDefault = isDefaultPos;
 	}
 
-	public TutorialCoords(int ID, TutorialActionDelegateWithNextStep fDeleagte, bool isDefaultPos = true)
+	public TutorialCoords(int ID, TutorialActionDelegateWithNextStep stepDelegate, bool isDefaultPos = true)
 	{
 		tutID = ID;
 		nextID = ID + 1;
-		nextDelegate = fDeleagte;
+		nextDelegate = stepDelegate;
 		handPos = Vector2.zero;
 		hideHand = true;
 		textID = "_step_" + ID;
@@ -58,22 +58,22 @@ public class TutorialCoords
     /// <summary>
     /// Takes an explicit next ID so the flow can jump, e.g. 6 goes straight to 8.
     /// </summary>
-    public TutorialCoords(int ID, Vector2 handNewPos, int nID, TutorialActionDelegateWithNextStep fDeleagte, bool isDefaultPos = true)
+    public TutorialCoords(int ID, Vector2 handNewPos, int nextStepID, TutorialActionDelegateWithNextStep stepDelegate, bool isDefaultPos = true)
     {
         tutID = ID;
-        nextID = nID;
-        nextDelegate = fDeleagte;
+        nextID = nextStepID;
+        nextDelegate = stepDelegate;
         hideHand = false;
         handPos = handNewPos;
         textID = "_step_" + ID;
         isDialogDefault = isDefaultPos;
     }
 
-    public TutorialCoords(int ID,  int nID, TutorialActionDelegateWithNextStep fDeleagte, bool isDefaultPos = true)
+    public TutorialCoords(int ID,  int nextStepID, TutorialActionDelegateWithNextStep stepDelegate, bool isDefaultPos = true)
     {
         tutID = ID;
-        nextID = nID;
-        nextDelegate = fDeleagte;
+        nextID = nextStepID;
+        nextDelegate = stepDelegate;
         handPos = Vector2.zero;
         hideHand = true;
         textID = "_step_" + ID;
@@ -86,8 +86,8 @@ public class TutorialCoords
 		return this;
 	}
 
-    public TutorialCoords setNextStep(int nID) {
-        nextID = nID;
+    public TutorialCoords setNextStep(int nextStepID) {
+        nextID = nextStepID;
         return this;
     }
 }
@@ -137,14 +137,14 @@ public class TutorialController
             lastTutorial = TutorialUI.create();
 		}
 
-		TutorialCoords tcoord = getStep(1);
-		if (tcoord == null) {
+		TutorialCoords firstStep = getStep(1);
+		if (firstStep == null) {
 			finishTutorial();
 			return false;
 		}
 
         allowMoveCamera = false;
-		lastTutorial.showTutorialFor(tcoord);
+		lastTutorial.showTutorialFor(firstStep);
 
 		return true;
 	}
@@ -224,23 +224,23 @@ public class TutorialController
 			{
 				waitingTimer = 0;
                 // A next ID with no matching step ends the tutorial.
-                TutorialCoords tcoord2 = getStep(tutorialCoords.nextID);
-				if (tcoord2 == null) {
+                TutorialCoords nextStep = getStep(tutorialCoords.nextID);
+				if (nextStep == null) {
 					finishTutorial();
 					return;
 				}
-                lastTutorial.showTutorialFor(tcoord2);
+                lastTutorial.showTutorialFor(nextStep);
 			});
 		}
 		else
 		{
 			waitingTimer = 0;
-            TutorialCoords tcoord = getStep(tutorialCoords.nextID);
-			if (tcoord == null) {
+            TutorialCoords nextStep = getStep(tutorialCoords.nextID);
+			if (nextStep == null) {
 				finishTutorial();
 				return;
 			}
-            lastTutorial.showTutorialFor(tcoord);
+            lastTutorial.showTutorialFor(nextStep);
 		}
 	}
 
@@ -268,13 +268,13 @@ public class TutorialController
 	/// Returns true only if step 1 was shown. Tutorials already stored as 2, or any tutorial once
 	/// the shop tutorial has set wasTutorialShowed, are refused.
 	/// </summary>
-	public bool showTutorialFor(string showTutorialFor)
+	public bool showTutorialFor(string tutorialName)
 	{
 		if (GC.game().wasTutorialShowed) {
 			return false;
 		}
 
-		if (PlayerPrefs.GetInt(showTutorialFor, -1) == 2) 
+		if (PlayerPrefs.GetInt(tutorialName, -1) == 2) 
         {            
 			return false;
 		}
@@ -282,10 +282,10 @@ public class TutorialController
 		//showing
 		allowMoveCamera = false;
 		// The name is both the text key prefix and the key under which completion is stored.
-		currentTutorialTextNameOffset = showTutorialFor;
+		currentTutorialTextNameOffset = tutorialName;
 
 		//active
-		activeTutorialName = showTutorialFor;
+		activeTutorialName = tutorialName;
 
 		//change tutorial in tutorial_steps
 		setCorrectTutorial();
@@ -299,7 +299,7 @@ public class TutorialController
 		// When step 1 is missing the tutorial is stored as done so it is not tried again.
 		allowMoveCamera = true;
 		//not showing
-		PlayerPrefs.SetInt(showTutorialFor, 2);
+		PlayerPrefs.SetInt(tutorialName, 2);
 		PlayerPrefs.SetInt(TutorialTypes.TutorialKey, -1);
 		PlayerPrefs.Save();
 
@@ -324,18 +324,18 @@ public class TutorialController
 		// plain text steps with the same IDs.
 		tutorialList = new List<TutorialCoords>();
 
-        TutorialCoords tc0 = new TutorialCoords(1, () => {
+        TutorialCoords tc1 = new TutorialCoords(1, () => {
             GUtils.changeValueFor(GameIds.Ico_Coins, 300);
         });
-		tutorialList.Add(tc0);
+		tutorialList.Add(tc1);
 
         //click refresh || click next
         if (PlayerController.world().activeLife < PlayerController.get().getMaxLife()) {
-            TutorialCoords tc1 = new TutorialCoords(2, new Vector2(-100, -253f), () => {
+            TutorialCoords tc2 = new TutorialCoords(2, new Vector2(-100, -253f), () => {
                 RepairFuelSellGUI repairFuelGUI = GameShopUI.create().getTab(ShopGuiTabByID.TAB_REPAIR_FUEL_SELL) as RepairFuelSellGUI;
 				repairFuelGUI.onClickedRepair();
             }, false);
-            tutorialList.Add(tc1);
+            tutorialList.Add(tc2);
         } else {
             TutorialCoords tc2 = new TutorialCoords(2, null); 
             tutorialList.Add(tc2);
@@ -349,34 +349,34 @@ public class TutorialController
             });
             tutorialList.Add(tc3);
         } else {
-            TutorialCoords tc4 = new TutorialCoords(3, null);
-            tutorialList.Add(tc4);
+            TutorialCoords tc3 = new TutorialCoords(3, null);
+            tutorialList.Add(tc3);
         }
 
         //show sell minerals || show next
         if (PlayerController.get().getAllNonZeroMineralsCount() > 0) {
-            TutorialCoords tc5 = new TutorialCoords(4, new Vector2(227f, -225f), () => {
+            TutorialCoords tc4 = new TutorialCoords(4, new Vector2(227f, -225f), () => {
                 RepairFuelSellGUI repairFuelGUI = GameShopUI.create().getTab(ShopGuiTabByID.TAB_REPAIR_FUEL_SELL) as RepairFuelSellGUI;
 				repairFuelGUI.onClickedSellAllMinerals();
             });
-            tutorialList.Add(tc5);
+            tutorialList.Add(tc4);
         } else {
-            TutorialCoords tc6 = new TutorialCoords(4, null);
-            tutorialList.Add(tc6);
+            TutorialCoords tc4 = new TutorialCoords(4, null);
+            tutorialList.Add(tc4);
         }
 
         //click diggers
-        TutorialCoords tc7 = new TutorialCoords(5, new Vector2(89f, 244f), () => {
+        TutorialCoords tc5 = new TutorialCoords(5, new Vector2(89f, 244f), () => {
             GameShopUI.create().openTab(ShopGuiTabByID.TAB_DIGGERS_BASIC);
         });
-        tutorialList.Add(tc7);
+        tutorialList.Add(tc5);
 
         //show all diggers
-        TutorialCoords tc8 = new TutorialCoords(6, () => {
+        TutorialCoords tc6 = new TutorialCoords(6, () => {
 			GC.game().wasTutorialShowed = true;
             finishTutorial();
         });
-        tutorialList.Add(tc8);
+        tutorialList.Add(tc6);
 	}
 
 	private void makeGameTutorial()
@@ -405,8 +405,8 @@ public class TutorialController
 		tc4.preShowDelegate = () =>
 		{
 			//calcaulate it
-			Vector2 p1 = getCorrectLocalPositionFrom(GameGUI.create().tutorialBackpack);
-			tc4.handPos = new Vector2(p1.x, 335f);
+			Vector2 backpackPos = getCorrectLocalPositionFrom(GameGUI.create().tutorialBackpack);
+			tc4.handPos = new Vector2(backpackPos.x, 335f);
 		};
 		tutorialList.Add(tc4);
 
@@ -447,9 +447,9 @@ public class TutorialController
 
         #region auto show unlock of new diggers
         // Step 4 jumps to 452, which then continues with 5.
-        TutorialCoords tdrr = new TutorialCoords(4, 452, null);
-        tutorialList.Add(tdrr);
-        TutorialCoords tcotr = new TutorialCoords(452, new Vector2(-288f, -139f), 5, () => {
+        TutorialCoords tc4 = new TutorialCoords(4, 452, null);
+        tutorialList.Add(tc4);
+        TutorialCoords tc452 = new TutorialCoords(452, new Vector2(-288f, -139f), 5, () => {
             GC.digger(DiggerTypes.COBRA_H5000_QualityRock).unlock();
             GC.get().saveConfig();
 
@@ -467,7 +467,7 @@ public class TutorialController
             });
             //close after some time automatically!
         }).noText();
-        tutorialList.Add(tcotr);
+        tutorialList.Add(tc452);
         #endregion
         tutorialList.Add(new TutorialCoords(5, null));
 
@@ -489,8 +489,8 @@ public class TutorialController
 		{			
 			GC.game().clearFirstRewardForTutorial();
 			//calcaulate it
-			Vector2 p1 = getCorrectLocalPositionFrom(CityGUI.create().btnRewardForTutorial);
-			tc8.handPos = new Vector2(p1.x, 312f);
+			Vector2 rewardButtonPos = getCorrectLocalPositionFrom(CityGUI.create().btnRewardForTutorial);
+			tc8.handPos = new Vector2(rewardButtonPos.x, 312f);
 		};
 		tutorialList.Add(tc8);
 
@@ -519,28 +519,28 @@ public class TutorialController
         tutorialList.Add(new TutorialCoords(12, null));
 
         //open money panel
-        TutorialCoords tc12 = new TutorialCoords(13, new Vector2(94f, 344f), () => {
+        TutorialCoords tc13 = new TutorialCoords(13, new Vector2(94f, 344f), () => {
             CitySC.get().openMoney();
         });
-        tutorialList.Add(tc12);
+        tutorialList.Add(tc13);
 
         //collect money
-        TutorialCoords tc13 = new TutorialCoords(14, new Vector2(-233f, -129f), 16, () =>
+        TutorialCoords tc14 = new TutorialCoords(14, new Vector2(-233f, -129f), 16, () =>
         {
 			MoneyGUI.create().onClaimFreeMoney();
             addWaitTimer(1300);
         }).noText();
-        tutorialList.Add(tc13);
+        tutorialList.Add(tc14);
 
         //back to City
-        TutorialCoords tc13_1 = new TutorialCoords(16, new Vector2(383f, 202f), () => {
+        TutorialCoords tc16 = new TutorialCoords(16, new Vector2(383f, 202f), () => {
             CitySC.get().openCity();
         }).setNextStep(28);
-        tutorialList.Add(tc13_1);
+        tutorialList.Add(tc16);
 
 
         //clicked world 2
-        TutorialCoords tc14 = new TutorialCoords(28, new Vector2(363f, 0f), () => {
+        TutorialCoords tc28 = new TutorialCoords(28, new Vector2(363f, 0f), () => {
             CitySC.get().hideAllUI();
             CitySC.get().openChooseMap().setDelegate((dialogId, dialogReturnType) => {
                 CitySC.get().hideAllUI();
@@ -548,16 +548,16 @@ public class TutorialController
                 CitySC.get().openCity();
             });
         });
-        tutorialList.Add(tc14);
+        tutorialList.Add(tc28);
 
         tutorialList.Add(new TutorialCoords(29, null));
         tutorialList.Add(new TutorialCoords(30, null));
         //clicked world 3
-        TutorialCoords tc15 = new TutorialCoords(31, new Vector2(278f, -305f), () => {
+        TutorialCoords tc31 = new TutorialCoords(31, new Vector2(278f, -305f), () => {
             ChoosePlayerAndMapGUI.create().onClickedLetsPlay();
             finishTutorial();
         });
-        tutorialList.Add(tc15);
+        tutorialList.Add(tc31);
 	}
 
 	/* STATIC */
