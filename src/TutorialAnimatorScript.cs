@@ -2,10 +2,10 @@ using UnityEngine;
 
 public class TutorialAnimatorScript : MonoBehaviour {
 
-    UITweener[] twennAnim;
+    UITweener[] tweens;
 	// Use this for initialization
 	void Awake () {
-        twennAnim = GetComponents<UITweener>();
+        tweens = GetComponents<UITweener>();
     }
 
     /// <summary>
@@ -14,14 +14,14 @@ public class TutorialAnimatorScript : MonoBehaviour {
     public void restartTweens() {
 
         //should be ok
-        if(twennAnim == null) {
+        if(tweens == null) {
             return;
         }
         // Each tween rewinds to its start before playing forward, so a restart always plays from
         // the beginning.
-        for(int i = 0 ; i < twennAnim.Length ; i++) {
-            twennAnim[i].ResetToBeginning();
-            twennAnim[i].PlayForward();
+        for(int i = 0 ; i < tweens.Length ; i++) {
+            tweens[i].ResetToBeginning();
+            tweens[i].PlayForward();
         }
     }
 }
