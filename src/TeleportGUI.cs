@@ -48,15 +48,15 @@ public class TeleportGUI : TORVOROGridGuiPanelInterface
 
 	protected override void OnCreateButton(GameObject newButton, int position)
 	{
-		BtnTeleportScript baseTntInitHandler = newButton.GetComponent<BtnTeleportScript>();
+		BtnTeleportScript teleportButton = newButton.GetComponent<BtnTeleportScript>();
 		// Built teleports take building indices from 5, above the fixed bases.
-		baseTntInitHandler.initAs(position + 5, this);
+		teleportButton.initAs(position + 5, this);
 	}
 
 	protected override void OnUpdateButton(GameObject updateButton, int position)
 	{
-		BtnTeleportScript baseTntInitHandler = updateButton.GetComponent<BtnTeleportScript>();
-		baseTntInitHandler.refresh();
+		BtnTeleportScript teleportButton = updateButton.GetComponent<BtnTeleportScript>();
+		teleportButton.refresh();
 	}
 
 	private bool checkIfTeleportExist()
@@ -82,14 +82,11 @@ public class TeleportGUI : TORVOROGridGuiPanelInterface
 
 	public override void onNotifyFromButton(int btnID, int actionID)
 	{
-		float x, y;
-		BuildData bd = PlayerController.world().baseBuildings[btnID];
+		BuildData building = PlayerController.world().baseBuildings[btnID];
 		// An unbuilt entry only closes the dialog; the delegate is still told OK.
-		if (bd.isBuild)
+		if (building.isBuild)
 		{
-			x = bd.baseTeleportX;
-			y = bd.baseTeleportY;
-			InGameController.get().teleportPlayerTo(x, y);
+			InGameController.get().teleportPlayerTo(building.baseTeleportX, building.baseTeleportY);
 		}
 
 		if (delegateDialog != null)
