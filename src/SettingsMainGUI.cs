@@ -68,9 +68,9 @@ public class SettingsMainGUI : TORVOROShareInterface
     {
         TORVOROGuiPanelInterface.hideIfExist("SettingsGUI"); //just to be sure
         TORVOROExportImportScript.create().onShow().setDelegate((int dialogId, TORVORODialogButtonType dialog) => {
-            var o = SettingsGUI.create();
-            o.onShow();
-            o.openTab(0);
+            var settingsGui = SettingsGUI.create();
+            settingsGui.onShow();
+            settingsGui.openTab(0);
         });
     }
 
@@ -85,11 +85,7 @@ public class SettingsMainGUI : TORVOROShareInterface
 
     public void onClickedShare()
     {
-        string txtShareLink = string.Empty;
-
-        txtShareLink = TORVOROLoc.Get("settingsui_share_text_android");
-
-        shareMediaWithPhoto(txtShareLink, textureToShare);
+        shareMediaWithPhoto(TORVOROLoc.Get("settingsui_share_text_android"), textureToShare);
     }
 
     public void onClickedRemoveAds()
