@@ -48,7 +48,7 @@ public class StartUI : TORVOROGuiPanelInterface
     {
 		// The city is asked to open with the ads step after the comic.
 		GC.get().needToOpenInCity = ToOpenInCityIds.OPEN_ADS;
-		GC.get().onLoadScene(1, true);
+		GC.get().onLoadScene(RSceneIds.CITY, true);
     }
 
     public void onClickedNext()
