@@ -13,7 +13,7 @@ public class ToolField : FieldInterface
 
     public ToolFieldSpecial specialMapField;
 
-    public override void initAsField(int x, int y, bool tst)
+    public override void initAsField(int x, int y, bool canFinish)
     {
         specialMapField.parentField = this;
         fieldX = x;

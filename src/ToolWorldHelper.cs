@@ -46,18 +46,18 @@ public class ToolWorldHelper : MonoBehaviour
         }
 
         // calculate coordinate to array
-        int coordinateX = (-y) * width + x;
+        int cellIndex = (-y) * width + x;
 
-        if (coordinateX >= miniatureWorld.Length)
+        if (cellIndex >= miniatureWorld.Length)
         {
             return MineralType.MineralImmortal;
         }
-        if (coordinateX < 0)
+        if (cellIndex < 0)
         {
             return MineralType.MineralImmortal;
         }
 
 
-        return (MineralType)(miniatureWorld[(-y) * width + x]);
+        return (MineralType)(miniatureWorld[cellIndex]);
     }
 }

@@ -4,8 +4,8 @@ public class ToolsMovableCamera : MonoBehaviour
 {
     public Transform movableObject;
 
-    private int max = 44;
-    private int min = 12;
+    private int maxX = 44;
+    private int minX = 12;
 
     void Update()
     {
@@ -15,23 +15,23 @@ public class ToolsMovableCamera : MonoBehaviour
             {
                 // Movement is opposite to the drag so the map follows the finger; 0.75 scales drag
                 // speed.
-                float rotY = 0.75f * Input.GetAxis("Mouse Y"); //get the mouse Y axis inputs
-                float rotX = 0.75f * Input.GetAxis("Mouse X"); //get the mouse X axis inputs
+                float moveY = 0.75f * Input.GetAxis("Mouse Y"); //get the mouse Y axis inputs
+                float moveX = 0.75f * Input.GetAxis("Mouse X"); //get the mouse X axis inputs
           
-                transform.Translate(-rotX, -rotY, 0);
+                transform.Translate(-moveX, -moveY, 0);
             }
 
             // check for bounds!!!
             float x = transform.position.x; 
             // X is clamped to 12 to 44 and Y capped at minus 9 so the view stays within the map
             // area; Z is fixed at minus 10.
-            if (x > max) 
+            if (x > maxX) 
             {
-                x = max;
+                x = maxX;
             }
-            if (x < min)
+            if (x < minX)
             {
-                x = min;
+                x = minX;
             }
 
             float y = transform.position.y;

@@ -30,12 +30,12 @@ abstract public class ToolsWorldXY : IMapXYReplaceable
         prevPositionY = 0;
 
         // Exactly mapX by mapY fields are created once and then recycled as the view moves.
-        int goThrough = mapX * mapY;
+        int fieldCount = mapX * mapY;
 
         // Create a world
-        for (int i = 0; i < goThrough; i++)
+        for (int i = 0; i < fieldCount; i++)
         {
-            GameObject worldObject = Instantiate(oneLineXObj.gameObject) as GameObject;
+            GameObject worldObject = Instantiate(oneLineXObj.gameObject);
 
             ToolField field = worldObject.GetComponent<ToolField>();
             // Fields start at row zero, which counts as above ground, so they stay blank until
@@ -72,7 +72,7 @@ abstract public class ToolsWorldXY : IMapXYReplaceable
             return;
         }
 
-        ToolField zd = (ToolField)objectToUpdate;
-        zd.initAsField(newPosX, newPosY, false);
+        ToolField field = (ToolField)objectToUpdate;
+        field.initAsField(newPosX, newPosY, false);
     }
 }
