@@ -22,7 +22,7 @@ public abstract class TORVOROMovableBackground<T>  : MonoBehaviour where T : Mon
         waterObjects = new T [2];
         for (int i = 0; i < 2; ++i)
         {
-            GameObject instance = (GameObject)Instantiate(backgroundObject);
+            GameObject instance = Instantiate(backgroundObject);
             instance.transform.localScale = backgroundObject.transform.localScale;
 
             if (i == 0)
@@ -40,10 +40,10 @@ public abstract class TORVOROMovableBackground<T>  : MonoBehaviour where T : Mon
             instance.transform.SetParent(gameObject.transform);
             instance.SetActive(true);
 
-            T mainObj = instance.GetComponent<T>();
-            if (mainObj != null)
+            T tileComponent = instance.GetComponent<T>();
+            if (tileComponent != null)
             {
-                waterObjects[i] = mainObj;
+                waterObjects[i] = tileComponent;
             }
 
         }
