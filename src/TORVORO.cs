@@ -689,8 +689,8 @@ public abstract class TORVORO : TORVOROGameServices
 
         for (int i = 0; i < syncTimers.Count; ++i)
         {
-            TORVOROSyncThread torvoroSyncThread = (TORVOROSyncThread) syncTimers[i];
-            if (torvoroSyncThread.ID == timer.ID)
+            TORVOROSyncThread storedTimer = (TORVOROSyncThread) syncTimers[i];
+            if (storedTimer.ID == timer.ID)
             {
                 syncTimers.RemoveAt(i); 
                 break;
@@ -720,15 +720,15 @@ public abstract class TORVORO : TORVOROGameServices
         {
             for (int i = 0; i < syncTimers.Count; ++i)
             {
-                TORVOROSyncThread torvoroSyncThread = (TORVOROSyncThread) syncTimers[i];
-                if (torvoroSyncThread == null)
+                TORVOROSyncThread syncTimer = (TORVOROSyncThread) syncTimers[i];
+                if (syncTimer == null)
                 {
                     continue;
                 }
-                bool isOK = torvoroSyncThread.updateTimer();
-                if (isOK)
+                bool isFinished = syncTimer.updateTimer();
+                if (isFinished)
                 {
-                    syncTimers.Remove(torvoroSyncThread);
+                    syncTimers.Remove(syncTimer);
                     --i;
                 }
             }
@@ -775,8 +775,8 @@ public abstract class TORVORO : TORVOROGameServices
         string uid = PlayerPrefs.GetString("clientID", "null");
         if (uid == "null")
         {
-            long utc = (long)(DateTime.UtcNow - new DateTime(2000, 1, 1)).TotalMilliseconds;
-            uid = instance().gameName + "_" + utc;
+            long msSince2000 = (long)(DateTime.UtcNow - new DateTime(2000, 1, 1)).TotalMilliseconds;
+            uid = instance().gameName + "_" + msSince2000;
             
             PlayerPrefs.SetString("clientID", uid);
         }
