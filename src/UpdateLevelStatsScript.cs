@@ -14,7 +14,7 @@ public class UpdateLevelStatsScript : MonoBehaviour {
 	
 	private List<GameObject> lvlList = new List<GameObject>();
 
-	public void showLevel(GameIds type, int lvlId, int diggerID)
+	public void showLevel(GameIds type, int currentLevel, int diggerID)
 	{
 		int diggerCurrentLevel = GC.digger(diggerID).getCurrentLevel();
 		// The cap on upgrade levels depends on the digger's level, with 99 as the fallback value.
@@ -40,9 +40,9 @@ public class UpdateLevelStatsScript : MonoBehaviour {
 				script.gameObject.SetActive(true);
 			}
 
-			// Icons below lvlId are selected as reached; icons at or above maxLVL are shown
+			// Icons below currentLevel are selected as reached; icons at or above maxLVL are shown
 			// disabled.
-			if (position < lvlId)
+			if (position < currentLevel)
 			{
 				script.refreshAndSelect(true);				
 			}else
@@ -63,13 +63,13 @@ public class UpdateLevelStatsScript : MonoBehaviour {
 			icoSprite.initAs(type);
 		}		
 
-		lCurrent.text = TextsUtils.showUpdateDependsOn(type, (lvlId), diggerID);
+		lCurrent.text = TextsUtils.showUpdateDependsOn(type, (currentLevel), diggerID);
 
 
 		bool isMax = GC.digger(diggerID).isMaxUpgradeLevelFor(type);
 
 		// At the top level the next-level row and its caption are hidden; otherwise they describe
-		// level lvlId + 1.
+		// level currentLevel + 1.
 		if (isMax)
 		{
 			lNext.gameObject.transform.parent.gameObject.SetActive(false);
@@ -78,7 +78,7 @@ public class UpdateLevelStatsScript : MonoBehaviour {
 			lNext.gameObject.transform.parent.gameObject.SetActive(true);
 			lStaticNext.gameObject.SetActive(true);
 			
-			lNext.text = TextsUtils.showUpdateDependsOn(type, (lvlId + 1), diggerID);
+			lNext.text = TextsUtils.showUpdateDependsOn(type, (currentLevel + 1), diggerID);
 		}
 	}
 }

@@ -115,16 +115,16 @@ public class UpdatePreviewDiggerGUI : TORVOROGuiPanelInterface {
         {
             icoFull.SetActive(false);
 
-            // Level dependent from player level.
-            int playerLevel = GC.cityDigger().getCurrentLevel();
+            // Level dependent from digger level.
+            int diggerLevel = GC.cityDigger().getCurrentLevel();
 
             // The cap on this upgrade comes from a per-level table; 99 is used when the table has
             // no entry for this level.
-            int maxLevelForUPgrade = TORVORO.data().getIArrayValue("maxLevelOfUpdateDependsOnDiggerLevel", playerLevel, 99);
+            int maxLevelForUpgrade = TORVORO.data().getIArrayValue("maxLevelOfUpdateDependsOnDiggerLevel", diggerLevel, 99);
             int currentUpgrade = GC.cityDigger().getLevelFor((GameIds)updateID);
 
             // If current upgrade level >= then digger level
-            if (currentUpgrade >= maxLevelForUPgrade)
+            if (currentUpgrade >= maxLevelForUpgrade)
             {
                 valueMoney.hide();
                 valuePills.hide();
@@ -134,9 +134,9 @@ public class UpdatePreviewDiggerGUI : TORVOROGuiPanelInterface {
                 btnLock.SetActive(false);
 
                 lUpgradeText.text = TORVOROLoc.Get("updatepreviewdiggerui_required_level");
-                // Shows the player level plus 2, e.g. a stored level of 4 shows 6 as the level
+                // Shows the digger level plus 2, e.g. a stored level of 4 shows 6 as the level
                 // required.
-                lNeedDiggerLevel.text = string.Empty + (playerLevel + 2);
+                lNeedDiggerLevel.text = string.Empty + (diggerLevel + 2);
                 lUpgradeText.gameObject.SetActive(true);
             }
             else if (!GUtils.canPlayerUpdateElements(GC.cityDigger().diggerID))
@@ -159,11 +159,11 @@ public class UpdatePreviewDiggerGUI : TORVOROGuiPanelInterface {
 
                 // Displays the recounted price that onClickedUpdate charges.
                 valueMoney.refreshAs(GUtils.getRecountedUpdatePrice(GC.cityDigger().getCostForUpdate()));
-                long diamondss = GC.cityDigger().getDiamondsForUpdate();
+                long diamondCost = GC.cityDigger().getDiamondsForUpdate();
                 // The diamond counter appears only when a diamond cost is above zero.
-                if (diamondss > 0)
+                if (diamondCost > 0)
                 {
-                    valuePills.refreshAs(diamondss);
+                    valuePills.refreshAs(diamondCost);
                     valuePills.show();
                 }
                 else

@@ -21,10 +21,10 @@ public class UpgradeItemsGUI : TORVOROHorizontalGridGuiPanelInterface
         int listCount = 50;
         for (int i = 0; i < listCount; i++)
         {
-            var ad = GameData.getActionFor(i);
-            if (ad != null)
+            var action = GameData.getActionFor(i);
+            if (action != null)
             {
-                idsList.Add(ad.ID);
+                idsList.Add(action.ID);
             }
         }
 

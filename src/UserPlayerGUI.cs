@@ -15,9 +15,9 @@ public class UserPlayerGUI : TORVOROGuiPanelInterface
     /// </summary>
     /// <returns>The create.</returns>
     public static UserPlayerGUI create() {
-		UserPlayerGUI c = create<UserPlayerGUI>("Prefab/Dialogs/UserPlayerGUI", "UserPlayerGUI");
-		c.destroyOnHide = true;
-		return c;
+		UserPlayerGUI panel = create<UserPlayerGUI>("Prefab/Dialogs/UserPlayerGUI", "UserPlayerGUI");
+		panel.destroyOnHide = true;
+		return panel;
 	}
 
 	public override void onShowUpdate()
@@ -36,8 +36,8 @@ public class UserPlayerGUI : TORVOROGuiPanelInterface
 		//actual level
 		lPlayerLevel.text = TORVOROLoc.Get("global_lvl") + ": " + (actualLevel + 1);
 		//actual level Ixp/Nxp
-		long neededExpX = GC.game().getNeededExpForNextLevel();
-		lPlayerValueActualAndNeeded.text = string.Empty + GC.game().userExp + " / " + neededExpX;
+		long neededExp = GC.game().getNeededExpForNextLevel();
+		lPlayerValueActualAndNeeded.text = string.Empty + GC.game().userExp + " / " + neededExp;
 
 		// Zero experience gives an empty bar directly; otherwise the bar is exp / needed, e.g. 50
 		// of 200 gives 0.25.
@@ -47,7 +47,7 @@ public class UserPlayerGUI : TORVOROGuiPanelInterface
 		}
 		else
 		{
-			progressBarLevel.value = (float)GC.game().userExp * (1 / (float)neededExpX);
+			progressBarLevel.value = (float)GC.game().userExp * (1 / (float)neededExp);
 		}
 	}
 }
