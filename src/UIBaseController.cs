@@ -22,10 +22,6 @@ public abstract class UIBaseController : TORVOROGameSceneController
 
 
 
-    protected UIBaseController()
-    {
-    }
-
     /// <summary>
     /// False when the game UI was never created or is not active and enabled.
     /// </summary>

@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class UIUtils
 {
-	public UIUtils ()
-	{
-	}
-
 	/// <summary>
 	/// Normal gives an all-white gradient; otherwise the top turns green when affordable and red
 	/// when not.
