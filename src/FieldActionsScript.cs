@@ -129,7 +129,6 @@ public class FieldActionsScript : MonoBehaviour
     /// </summary>
     private BaseFieldComponent createComponentFor(MineralType type)
     {
-        byte b = (byte)type;
         if (type == MineralType.MineralExplosion)
         {
             return gameObject.AddComponent<ExplosionComponent>();
@@ -146,11 +145,11 @@ public class FieldActionsScript : MonoBehaviour
         {
             return gameObject.AddComponent<WaterComponent>();
         }
-        if (b >= 100 && b <= 101)
+        if (type >= MineralType.MineralLawa_0 && type <= MineralType.MineralLawa_1)
         {
             return gameObject.AddComponent<LawaComponent>();
         }
-        if (b >= 102 && b <= 103)
+        if (type >= MineralType.MineralGas_0 && type <= MineralType.MineralGas_1)
         {
             return gameObject.AddComponent<GasComponent>();
         }

@@ -46,12 +46,12 @@ public class PlayerCheckCollision : MonoBehaviour
 
     public static bool isLawa(MineralType t)
     {
-        return (byte)t >= 100 && (byte)t <= 101;
+        return t >= MineralType.MineralLawa_0 && t <= MineralType.MineralLawa_1;
     }
 
     public static bool isGas(MineralType t)
     {
-        return (byte)t >= 102 && (byte)t <= 103;
+        return t >= MineralType.MineralGas_0 && t <= MineralType.MineralGas_1;
     }
 
     /// <summary>
@@ -66,7 +66,7 @@ public class PlayerCheckCollision : MonoBehaviour
 
     public static bool isTreasureOrSpecial(MineralType t)
     {
-        return (byte)t >= 31 && (byte)t <= 51;
+        return t >= MineralType.TreasureBullDog && t <= MineralType.Mineral_Special_Treasure_6;
     }
 
     /// <summary>
@@ -79,7 +79,7 @@ public class PlayerCheckCollision : MonoBehaviour
         {
             return false;
         }
-        if (t == MineralType.MineralDeath || t == MineralType.MineralDigging || (byte)t == 104 || (byte)t == 99 ||
+        if (t == MineralType.MineralDeath || t == MineralType.MineralDigging || t == MineralType.MineralBonus_4 || t == MineralType.MineralSpecial_3 ||
             t == MineralType.MineralExplosion || t == MineralType.MineralExplosion2)
         {
             return false;
