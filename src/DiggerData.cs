@@ -7,11 +7,6 @@ public class DiggerData : TORVOROInterfaceData
     private static readonly int[] noInts = new int[0];
     private static readonly float[] noFloats = new float[0];
 
-    public DiggerData()
-    {
-
-    }
-
     private int[] ints(string key)
     {
         int[] val = getIArray(key);

@@ -15,7 +15,7 @@ public class DiggerGameConfig : ConfigWithStats
     public const int ACTIONS_COUNT = 50;
     public const int PARTS_COUNT = 60;
     public const int ANIMALS_COUNT = 3;
-    public const long NO_FREE_REWARD_TIME = 999999999L;
+    public const long NO_FREE_REWARD_TIME = 999999999;
     private const int DIGGER_STATE_SIZE = 45;
 
     public long money = 0;
@@ -533,7 +533,7 @@ public class DiggerGameConfig : ConfigWithStats
         List<int> ids = new List<int>();
         for (int a = 0; a < ANIMALS_COUNT; a++)
         {
-            if (getLockedPuzzleForRandomizing((PuzzleAnimalType)(byte)a).Length > 0)
+            if (getLockedPuzzleForRandomizing((PuzzleAnimalType)a).Length > 0)
             {
                 ids.Add(a);
             }
