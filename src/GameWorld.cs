@@ -40,22 +40,22 @@ public class GameWorld : MapXY
         baseContrl.updateBaseData(movableObject.position, movableObject.position.y);
     }
 
-    protected override void refreshReplacableField(IReplacebleXYObject ro)
+    protected override void refreshReplacableField(IReplacebleXYObject tile)
     {
-        if (ro == null)
+        if (tile == null)
         {
             return;
         }
-        ((Field)ro).refreshField();
+        ((Field)tile).refreshField();
     }
 
-    protected override void updateActionForReplacableField(IReplacebleXYObject ro)
+    protected override void updateActionForReplacableField(IReplacebleXYObject tile)
     {
-        if (ro == null)
+        if (tile == null)
         {
             return;
         }
-        ((Field)ro).checkActions();
+        ((Field)tile).checkActions();
     }
 
     /// <summary>

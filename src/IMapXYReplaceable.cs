@@ -26,15 +26,15 @@ public abstract class IMapXYReplaceable : MonoBehaviour
     private float sinceLastCheck = 0f;
 
     public abstract void updateItem(IReplacebleXYObject objectToUpdate, int newPosX, int newPosY);
-    protected abstract void refreshReplacableField(IReplacebleXYObject ro);
-    protected abstract void updateActionForReplacableField(IReplacebleXYObject ro);
+    protected abstract void refreshReplacableField(IReplacebleXYObject tile);
+    protected abstract void updateActionForReplacableField(IReplacebleXYObject tile);
     public abstract void onRefreshWorldItems();
 
-    public void addObject(IReplacebleXYObject ro)
+    public void addObject(IReplacebleXYObject tile)
     {
-        if (ro != null)
+        if (tile != null)
         {
-            pool.Add(ro);
+            pool.Add(tile);
         }
     }
 
@@ -105,17 +105,17 @@ public abstract class IMapXYReplaceable : MonoBehaviour
         int rows = (pool.Count + mapX - 1) / mapX;
         bool[] covered = new bool[mapX * rows];
         List<IReplacebleXYObject> free = new List<IReplacebleXYObject>();
-        foreach (IReplacebleXYObject ro in pool)
+        foreach (IReplacebleXYObject tile in pool)
         {
-            int localX = ro.replaceX - startX;
-            int localY = ro.replaceY - startY;
+            int localX = tile.replaceX - startX;
+            int localY = tile.replaceY - startY;
             int index = localY * mapX + localX;
             if (localX >= 0 && localX < mapX && localY >= 0 && localY < rows && !covered[index])
             {
                 covered[index] = true;
                 continue;
             }
-            free.Add(ro);
+            free.Add(tile);
         }
         int next = 0;
         for (int index = 0; index < covered.Length && next < free.Count; index++)
@@ -128,18 +128,18 @@ public abstract class IMapXYReplaceable : MonoBehaviour
         onRefreshWorldItems();
     }
 
-    private void placeAt(IReplacebleXYObject ro, int cellX, int cellY)
+    private void placeAt(IReplacebleXYObject tile, int cellX, int cellY)
     {
-        if (ro == null)
+        if (tile == null)
         {
             return;
         }
-        ro.replaceX = cellX;
-        ro.replaceY = cellY;
+        tile.replaceX = cellX;
+        tile.replaceY = cellY;
         float width = getObjectWidth();
-        ro.transform.position = new Vector3(cellX * width + width * 0.5f, cellY * getObjectHeight(), ro.transform.position.z);
-        updateItem(ro, cellX, cellY);
-        refreshReplacableField(ro);
-        updateActionForReplacableField(ro);
+        tile.transform.position = new Vector3(cellX * width + width * 0.5f, cellY * getObjectHeight(), tile.transform.position.z);
+        updateItem(tile, cellX, cellY);
+        refreshReplacableField(tile);
+        updateActionForReplacableField(tile);
     }
 }
