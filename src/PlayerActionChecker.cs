@@ -40,13 +40,13 @@ public class PlayerActionChecker : MonoBehaviour
     /// </summary>
     public void collectFrom(MineralType type, int x, int y)
     {
-        byte b = (byte)type;
+        byte typeId = (byte)type;
         int world = PlayerController.world().world;
         PlayerController pc = PlayerController.get();
 
-        if (b >= (byte)MineralType.MineralSand && b <= (byte)MineralType.MineralHelium3)
+        if (typeId >= (byte)MineralType.MineralSand && typeId <= (byte)MineralType.MineralHelium3)
         {
-            if (!pc.playerAddMineral(b))
+            if (!pc.playerAddMineral(typeId))
             {
                 return;
             }
@@ -57,7 +57,7 @@ public class PlayerActionChecker : MonoBehaviour
             return;
         }
 
-        if (b >= (byte)MineralType.TreasureBullDog && b <= (byte)MineralType.TreasureAmphora)
+        if (typeId >= (byte)MineralType.TreasureBullDog && typeId <= (byte)MineralType.TreasureAmphora)
         {
             pc.playerAddSpecial(type);
             GC.game().updateMineralFor(type, world);
@@ -79,7 +79,7 @@ public class PlayerActionChecker : MonoBehaviour
             return;
         }
 
-        if (b >= (byte)MineralType.Mineral_Special_Treasure_1 && b <= (byte)MineralType.Mineral_Special_Treasure_6)
+        if (typeId >= (byte)MineralType.Mineral_Special_Treasure_1 && typeId <= (byte)MineralType.Mineral_Special_Treasure_6)
         {
             pc.playerAddSpecial(type);
             GC.game().updateMineralFor(type, world);
