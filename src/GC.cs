@@ -204,7 +204,7 @@ public class GC : TORVORO
             return;
         }
         gui.onShow();
-        gui.setDelegate((int dialogId, TORVORODialogButtonType dialog) =>
+        gui.setDelegate((int dialogId, TORVORODialogButtonType button) =>
         {
             game().updateGlobalGiftDate();
             saveConfig();
@@ -423,9 +423,9 @@ public class GC : TORVORO
             return;
         }
         DialogUtils.showDialogYesNo(TORVOROLoc.Get("dialog_leave_boss_mode"), TORVOROLoc.Get("global_warning"),
-            (int dialogId, TORVORODialogButtonType dialog) =>
+            (int dialogId, TORVORODialogButtonType button) =>
             {
-                if (dialog == TORVORODialogButtonType.DialogOK)
+                if (button == TORVORODialogButtonType.DialogOK)
                 {
                     PlayerController.get().save(true);
                     onLeave();
