@@ -157,9 +157,9 @@ public class BossController : MonoBehaviour
         }
 
         contactCooldown -= deltaTime;
-        Vector3 p = player.transform.position;
-        Vector3 b = transform.position;
-        if (contactCooldown <= 0 && Mathf.Abs(p.x - b.x) < GC.worldBoxSize.x && Mathf.Abs(p.y - b.y) < 1.5f * GC.worldBoxSize.y)
+        Vector3 playerPos = player.transform.position;
+        Vector3 bossPos = transform.position;
+        if (contactCooldown <= 0 && Mathf.Abs(playerPos.x - bossPos.x) < GC.worldBoxSize.x && Mathf.Abs(playerPos.y - bossPos.y) < 1.5f * GC.worldBoxSize.y)
         {
             contactCooldown = CONTACT_COOLDOWN;
             player.takeHitDamage(TORVORO.data().getInt("damage_boss_hit", 25), PlayerTriggerTypes.DeathFallHit);

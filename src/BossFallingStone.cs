@@ -70,10 +70,10 @@ public class BossFallingStone : MonoBehaviour
         Player player = InGameController.getPlayer();
         if (player != null && !player.isPlayerDead())
         {
-            Vector3 p = player.transform.position;
+            Vector3 playerPos = player.transform.position;
             // The digger's position is its feet; its body is the half field above them.
-            float bodyY = p.y + GC.worldBoxSize.y * 0.5f;
-            if (Mathf.Abs(p.x - pos.x) < 0.8f * GC.worldBoxSize.x && Mathf.Abs(bodyY - pos.y) < 0.8f * GC.worldBoxSize.y)
+            float bodyY = playerPos.y + GC.worldBoxSize.y * 0.5f;
+            if (Mathf.Abs(playerPos.x - pos.x) < 0.8f * GC.worldBoxSize.x && Mathf.Abs(bodyY - pos.y) < 0.8f * GC.worldBoxSize.y)
             {
                 player.takeHitDamage(TORVORO.data().getInt("damage_boss_stone", 20), PlayerTriggerTypes.DeathStone);
                 destroyStone();
