@@ -32,8 +32,8 @@ public abstract class TORVOROBaseAbstract : MonoBehaviour
 
     public static void exc(Exception exception, string message = null)
     {
-        string text = message == null ? string.Empty : message + ": ";
-        log("E", text + (exception == null ? "null exception" : exception.ToString()));
+        string prefix = message == null ? string.Empty : message + ": ";
+        log("E", prefix + (exception == null ? "null exception" : exception.ToString()));
     }
 
     private static void log(string level, string message)
