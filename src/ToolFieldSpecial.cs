@@ -27,31 +27,31 @@ public class ToolFieldSpecial : MonoBehaviour
     public bool updateSpecialFieldForNewType(MineralType fieldType)
     {
         resetFieldSpecial();
-        byte b = (byte)fieldType;
+        byte typeId = (byte)fieldType;
 
-        if (b <= 30)
+        if (typeId <= 30)
         {
-            return showMineralSprite(FactoryWorldEarthSprite.factory().getMineral(b));
+            return showMineralSprite(FactoryWorldEarthSprite.factory().getMineral(typeId));
         }
-        if (b >= 31 && b <= 45)
+        if (typeId >= (byte)MineralType.TreasureBullDog && typeId <= (byte)MineralType.TreasureAmphora)
         {
-            return showMineralSprite(FactoryWorldEarthSprite.factory().getTreasure(b - 31));
+            return showMineralSprite(FactoryWorldEarthSprite.factory().getTreasure(typeId - (byte)MineralType.TreasureBullDog));
         }
-        if (b >= 46 && b <= 51)
+        if (typeId >= (byte)MineralType.Mineral_Special_Treasure_1 && typeId <= (byte)MineralType.Mineral_Special_Treasure_6)
         {
-            return showMineralSprite(FactoryWorldEarthSprite.factory().getSpecialTreasure(b - 46));
+            return showMineralSprite(FactoryWorldEarthSprite.factory().getSpecialTreasure(typeId - (byte)MineralType.Mineral_Special_Treasure_1));
         }
         if (fieldType == MineralType.MineralWater_0)
         {
             water.SetActive(true);
             return true;
         }
-        if (b >= 100 && b <= 101)
+        if (typeId >= (byte)MineralType.MineralLawa_0 && typeId <= (byte)MineralType.MineralLawa_1)
         {
             lawa.SetActive(true);
             return true;
         }
-        if (b >= 102 && b <= 103)
+        if (typeId >= (byte)MineralType.MineralGas_0 && typeId <= (byte)MineralType.MineralGas_1)
         {
             gas.SetActive(true);
             return true;
