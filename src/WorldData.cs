@@ -43,7 +43,7 @@ public class WorldData
         for (int i = 0; i < availableMinerals.Length; i++)
         {
             RandomizerData data = availableMinerals[i];
-            if (data != null && data.typeOfDataForMap >= 31 && data.typeOfDataForMap <= 45)
+            if (data != null && data.typeOfDataForMap >= (int)MineralType.TreasureBullDog && data.typeOfDataForMap <= (int)MineralType.TreasureAmphora)
             {
                 count++;
             }
