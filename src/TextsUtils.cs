@@ -72,9 +72,9 @@ public class TextsUtils
         return getGoalTitle(goal.getGoalValueAsID()) + ": " + value + "\n" + TORVOROLoc.Get("goal_desc_" + goal.getGoalValueAsID());
     }
 
-    public static string showActionTooltipText(GameIds idx)
+    public static string showActionTooltipText(GameIds action)
     {
-        int actionIdx = toActionIndex((int)idx);
+        int actionIdx = toActionIndex((int)action);
         return getActionName(actionIdx) + "\n" + getActionDesc(actionIdx);
     }
 
@@ -82,10 +82,10 @@ public class TextsUtils
     /// Value of an upgrade at the given level for the digger, read from its data arrays; percent
     /// based upgrades get a "%" sign. Empty when the digger or the upgrade is unknown.
     /// </summary>
-    public static string showUpdateDependsOn(GameIds up, int level, int diggerId)
+    public static string showUpdateDependsOn(GameIds upgrade, int level, int diggerId)
     {
-        DiggerData dd = GameData.getDiggerFor(diggerId);
-        if (dd == null)
+        DiggerData digger = GameData.getDiggerFor(diggerId);
+        if (digger == null)
         {
             return string.Empty;
         }
@@ -94,37 +94,37 @@ public class TextsUtils
             level = 0;
         }
 
-        switch (up)
+        switch (upgrade)
         {
-            case GameIds.Ico_Digging_Power: return string.Empty + GameData.getInt(dd.level_digging_power, level);
-            case GameIds.Ico_Digging_Consumption: return string.Empty + GameData.getInt(dd.level_digging_consumption, level);
-            case GameIds.Ico_Digging_Speed: return GameData.getFloat(dd.level_digging_speed, level).ToString("0.##");
-            case GameIds.Ico_Engine_Consumption: return string.Empty + GameData.getInt(dd.level_engine_consumption, level);
-            case GameIds.Ico_Engine_Fly_Speed: return GameData.getFloat(dd.level_engine_fly_speed, level).ToString("0.##");
-            case GameIds.Ico_Engine_Drive_Speed: return GameData.getFloat(dd.level_engine_drive_speed, level).ToString("0.##");
-            case GameIds.Ico_Fuel_Max: return string.Empty + GameData.getInt(dd.level_fuel, level);
-            case GameIds.Ico_Life_Max: return string.Empty + GameData.getInt(dd.level_life, level);
-            case GameIds.Ico_Capacity_Items: return string.Empty + GameData.getInt(dd.level_capacity_items, level);
-            case GameIds.Ico_Capacity_Minerals: return string.Empty + GameData.getInt(dd.level_capacity_minerals, level);
-            case GameIds.Ico_Other_Refresh_Time: return GameData.getInt(dd.level_other_refresh_time, level) + "%";
-            case GameIds.Ico_Armor_Gas: return GameData.getInt(dd.level_armor_gas, level) + "%";
-            case GameIds.Ico_Armor_Ice: return GameData.getInt(dd.level_armor_ice, level) + "%";
-            case GameIds.Ico_Armor_Water: return GameData.getInt(dd.level_armor_water, level) + "%";
-            case GameIds.Ico_Armor_Lawa: return GameData.getInt(dd.level_armor_lawa, level) + "%";
-            case GameIds.Ico_Armor_Explosion: return GameData.getInt(dd.level_armor_explosions, level) + "%";
-            case GameIds.Ico_Armor_Hit: return GameData.getInt(dd.level_armor_hit, level) + "%";
-            case GameIds.Ico_Better_Prices: return GameData.getInt(dd.level_lower_items_price, level) + "%";
-            case GameIds.Ico_Better_Mineral_Price: return GameData.getInt(dd.level_better_mieral_price, level) + "%";
-            case GameIds.Ico_Regeneration: return string.Empty + GameData.getInt(dd.level_regeneration, level);
-            case GameIds.Ico_Map_Range: return string.Empty + GameData.getInt(dd.level_map_range, level);
-            case GameIds.Ico_GPS_Range: return string.Empty + GameData.getInt(dd.level_gps_range, level);
+            case GameIds.Ico_Digging_Power: return string.Empty + GameData.getInt(digger.level_digging_power, level);
+            case GameIds.Ico_Digging_Consumption: return string.Empty + GameData.getInt(digger.level_digging_consumption, level);
+            case GameIds.Ico_Digging_Speed: return GameData.getFloat(digger.level_digging_speed, level).ToString("0.##");
+            case GameIds.Ico_Engine_Consumption: return string.Empty + GameData.getInt(digger.level_engine_consumption, level);
+            case GameIds.Ico_Engine_Fly_Speed: return GameData.getFloat(digger.level_engine_fly_speed, level).ToString("0.##");
+            case GameIds.Ico_Engine_Drive_Speed: return GameData.getFloat(digger.level_engine_drive_speed, level).ToString("0.##");
+            case GameIds.Ico_Fuel_Max: return string.Empty + GameData.getInt(digger.level_fuel, level);
+            case GameIds.Ico_Life_Max: return string.Empty + GameData.getInt(digger.level_life, level);
+            case GameIds.Ico_Capacity_Items: return string.Empty + GameData.getInt(digger.level_capacity_items, level);
+            case GameIds.Ico_Capacity_Minerals: return string.Empty + GameData.getInt(digger.level_capacity_minerals, level);
+            case GameIds.Ico_Other_Refresh_Time: return GameData.getInt(digger.level_other_refresh_time, level) + "%";
+            case GameIds.Ico_Armor_Gas: return GameData.getInt(digger.level_armor_gas, level) + "%";
+            case GameIds.Ico_Armor_Ice: return GameData.getInt(digger.level_armor_ice, level) + "%";
+            case GameIds.Ico_Armor_Water: return GameData.getInt(digger.level_armor_water, level) + "%";
+            case GameIds.Ico_Armor_Lawa: return GameData.getInt(digger.level_armor_lawa, level) + "%";
+            case GameIds.Ico_Armor_Explosion: return GameData.getInt(digger.level_armor_explosions, level) + "%";
+            case GameIds.Ico_Armor_Hit: return GameData.getInt(digger.level_armor_hit, level) + "%";
+            case GameIds.Ico_Better_Prices: return GameData.getInt(digger.level_lower_items_price, level) + "%";
+            case GameIds.Ico_Better_Mineral_Price: return GameData.getInt(digger.level_better_mieral_price, level) + "%";
+            case GameIds.Ico_Regeneration: return string.Empty + GameData.getInt(digger.level_regeneration, level);
+            case GameIds.Ico_Map_Range: return string.Empty + GameData.getInt(digger.level_map_range, level);
+            case GameIds.Ico_GPS_Range: return string.Empty + GameData.getInt(digger.level_gps_range, level);
             default: return string.Empty;
         }
     }
 
-    public static string showUpdateDescriptionDependsOn(GameIds up, int level, int diggerId)
+    public static string showUpdateDescriptionDependsOn(GameIds upgrade, int level, int diggerId)
     {
-        return getUpgradeName((int)up) + ": " + showUpdateDependsOn(up, level, diggerId) + "\n" + getUpgradeDesc((int)up);
+        return getUpgradeName((int)upgrade) + ": " + showUpdateDependsOn(upgrade, level, diggerId) + "\n" + getUpgradeDesc((int)upgrade);
     }
 
     /// <summary>
