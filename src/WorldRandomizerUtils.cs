@@ -83,10 +83,10 @@ public static class WorldRandomizerUtils
             int count = 0;
             for (int i = 0; i < minerals.Length; i++)
             {
-                RandomizerData m = minerals[i];
-                if (m != null && m.typeOfDataForMap >= 0 && m.typeOfDataForMap <= 255 && m.fromDepth <= row && row <= m.toDepth)
+                RandomizerData mineral = minerals[i];
+                if (mineral != null && mineral.typeOfDataForMap >= 0 && mineral.typeOfDataForMap <= 255 && mineral.fromDepth <= row && row <= mineral.toDepth)
                 {
-                    inRow[count++] = m;
+                    inRow[count++] = mineral;
                 }
             }
 
