@@ -16,15 +16,15 @@ public abstract class TORVOROFactorySprites : MonoBehaviour
     protected abstract void onAwake();
 
     /// <summary>
-    /// arr[i], or null when the array is missing or i is out of range.
+    /// table[index], or null when the table is missing or index is out of range.
     /// </summary>
-    protected Sprite checkAndReturn(Sprite[] arr, int i)
+    protected Sprite checkAndReturn(Sprite[] table, int index)
     {
-        if (arr == null || i < 0 || i >= arr.Length)
+        if (table == null || index < 0 || index >= table.Length)
         {
             return null;
         }
-        return arr[i];
+        return table[index];
     }
 
     public Sprite getSprite(int id)
