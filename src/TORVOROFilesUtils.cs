@@ -122,14 +122,13 @@ public static class TORVOROFilesUtils
         }
     }
 
-    public static void Save(TORVOROSavable obj, string name, string folder)
+    public static void Save(TORVOROSavable savable, string name, string folder)
     {
-        if (obj == null)
+        if (savable == null)
         {
             return;
         }
-        byte[] data = toBytes(obj);
-        SaveFastBinary(data, name, folder);
+        SaveFastBinary(toBytes(savable), name, folder);
     }
 
     /// <summary>
@@ -161,21 +160,21 @@ public static class TORVOROFilesUtils
     /// <summary>
     /// XML of the object's runtime type, stamped with the current save version.
     /// </summary>
-    public static byte[] toBytes(TORVOROSavable obj)
+    public static byte[] toBytes(TORVOROSavable savable)
     {
-        obj.savedVersion = TORVOROConst.saveVersion;
-        obj.encrypt();
+        savable.savedVersion = TORVOROConst.saveVersion;
+        savable.encrypt();
         try
         {
             using (MemoryStream stream = new MemoryStream())
             {
-                serializerFor(obj.GetType()).Serialize(stream, obj);
+                serializerFor(savable.GetType()).Serialize(stream, savable);
                 return stream.ToArray();
             }
         }
         finally
         {
-            obj.decrypt();
+            savable.decrypt();
         }
     }
 
@@ -184,18 +183,18 @@ public static class TORVOROFilesUtils
     /// </summary>
     public static TORVOROSavable fromBytes(Type type, byte[] data)
     {
-        TORVOROSavable obj;
+        TORVOROSavable savable;
         using (MemoryStream stream = new MemoryStream(data))
         {
-            obj = (TORVOROSavable)serializerFor(type).Deserialize(stream);
+            savable = (TORVOROSavable)serializerFor(type).Deserialize(stream);
         }
-        obj.decrypt();
-        if (obj.savedVersion != TORVOROConst.saveVersion)
+        savable.decrypt();
+        if (savable.savedVersion != TORVOROConst.saveVersion)
         {
-            obj.updateToNewVersion(obj.savedVersion, TORVOROConst.saveVersion);
-            obj.savedVersion = TORVOROConst.saveVersion;
+            savable.updateToNewVersion(savable.savedVersion, TORVOROConst.saveVersion);
+            savable.savedVersion = TORVOROConst.saveVersion;
         }
-        return obj;
+        return savable;
     }
 
     private static XmlSerializer serializerFor(Type type)
