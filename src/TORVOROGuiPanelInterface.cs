@@ -44,7 +44,7 @@ public class TORVOROGuiPanelInterface : MonoBehaviour, IButtonToParentNotifier
             TORVOROBaseAbstract.e("create - no prefab at " + prefabPath);
             return null;
         }
-        GameObject panelObj = Instantiate(prefab) as GameObject;
+        GameObject panelObj = Instantiate(prefab);
         // Hidden before the component is looked up, so its OnEnable runs only on the first onShow.
         panelObj.SetActive(false);
         panelObj.name = name;
