@@ -34,12 +34,12 @@ public class EventDelegate
             Debug.LogError("EventDelegate: " + mTarget.GetType().Name + " has no public method " + mMethodName);
             return false;
         }
-        ParameterInfo[] ps = method.GetParameters();
-        object[] args = new object[ps.Length];
-        for (int i = 0; i < ps.Length; i++)
+        ParameterInfo[] parameters = method.GetParameters();
+        object[] args = new object[parameters.Length];
+        for (int i = 0; i < parameters.Length; i++)
         {
-            args[i] = ps[i].HasDefaultValue ? ps[i].DefaultValue
-                : (ps[i].ParameterType.IsValueType ? Activator.CreateInstance(ps[i].ParameterType) : null);
+            args[i] = parameters[i].HasDefaultValue ? parameters[i].DefaultValue
+                : (parameters[i].ParameterType.IsValueType ? Activator.CreateInstance(parameters[i].ParameterType) : null);
         }
         method.Invoke(mTarget, args);
         return true;

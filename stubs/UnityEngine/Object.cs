@@ -10,10 +10,6 @@ namespace UnityEngine
         internal bool destroyed;
         internal bool destroyPending;
 
-        public Object()
-        {
-        }
-
         public virtual string name
         {
             get { return objName; }
