@@ -214,7 +214,7 @@ public class AroundJobsTests
         Assert.Equal(0, saved.diamonds);
         Assert.Equal(level + 1, saved.userLevel);
         Assert.Equal(1, saved.achievementList[5]);
-        Assert.True(GC.digger(4).isUnlocked());
+        Assert.True(GC.digger(DiggerTypes.STANDARD).isUnlocked());
         Assert.False(GC.digger(DiggerTypes.COBRA_H5000_QualityRock).isUnlocked());
     }
 
@@ -375,9 +375,9 @@ public class AroundJobsTests
             Assert.True(GC.digger(i).isMaxDiggerLevel());
         }
         // Relocking clears the levels, also of the default digger it unlocks again.
-        Assert.True(GC.digger(4).getCurrentLevel() > 0);
+        Assert.True(GC.digger(DiggerTypes.STANDARD).getCurrentLevel() > 0);
         dev.onClickedLockDiggers();
-        Assert.Equal(0, GC.digger(4).getCurrentLevel());
+        Assert.Equal(0, GC.digger(DiggerTypes.STANDARD).getCurrentLevel());
     }
 
     [Fact]

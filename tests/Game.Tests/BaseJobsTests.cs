@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The jobs of a run around the bases (J21, J23-J26): action items, the backpack, the base shop,
+/// The jobs of a run around the bases: action items, the backpack, the base shop,
 /// building a base, teleport and navigation. Each starts from the call its prefab or the physics makes.
 /// </summary>
 [Collection("Game")]

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The city jobs (J6-J16): each starts from the tap its prefab wires, on the booted game.
+/// The city jobs: each starts from the tap its prefab wires, on the booted game.
 /// </summary>
 [Collection("Game")]
 public class CityJobsTests

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// The jobs around a run (J28-J32, J38): boss, goals and finish, pause, map, daily cards, game
+/// The jobs around a run: boss, goals and finish, pause, map, daily cards, game
 /// and base tutorials; each starts from its entry on the booted game.
 /// </summary>
 [Collection("Game")]

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The jobs of a run (J17-J22, J27): choose and start, enter the dig scene, dig, collect, hazards,
+/// The jobs of a run: choose and start, enter the dig scene, dig, collect, hazards,
 /// death and respawn. The arrows are pressed by firing their UIEventTrigger delegates.
 /// </summary>
 [Collection("Game")]
