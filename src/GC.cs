@@ -204,7 +204,7 @@ public class GC : TORVORO
             return;
         }
         gui.onShow();
-        gui.setDelegate((int dialogId, TORVORODialogButtonType button) =>
+        gui.setDelegate((int dialogId, TORVORODialogButtonType dialog) =>
         {
             game().updateGlobalGiftDate();
             saveConfig();
@@ -423,9 +423,9 @@ public class GC : TORVORO
             return;
         }
         DialogUtils.showDialogYesNo(TORVOROLoc.Get("dialog_leave_boss_mode"), TORVOROLoc.Get("global_warning"),
-            (int dialogId, TORVORODialogButtonType button) =>
+            (int dialogId, TORVORODialogButtonType dialog) =>
             {
-                if (button == TORVORODialogButtonType.DialogOK)
+                if (dialog == TORVORODialogButtonType.DialogOK)
                 {
                     PlayerController.get().save(true);
                     onLeave();
