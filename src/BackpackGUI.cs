@@ -71,7 +71,7 @@ public class BackpackGUI : TORVOROVerticalGridGuiPanelInterface {
 	private void onRemoveItemIn(int btnID){
 		// Throws away one unit. When the count reaches zero the whole list is rebuilt, which drops
 		// the empty slot. Otherwise only the capacity label and the buttons are redrawn.
-		int count = PlayerController.get().setMineralCountFor(btnID, -1);
+		int count = PlayerController.get().addMineralCountFor(btnID, -1);
 		if (count <= 0) {
 			refreshMineralGrid();
 		} else {

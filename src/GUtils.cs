@@ -14,7 +14,7 @@ public class GUtils
 
 	public static ulong getMineralValueFor(int idMineral, int activeWorld)
 	{
-        // Ids outside the MineralType range, and ids that have no entry in GameData.mineral_1, are
+        // Ids outside the MineralType range, and ids that have no entry in GameData.mineralPrices, are
         // worth nothing.
         if(idMineral < 0 || idMineral > (int)MineralType.MineralPlant)
         {
@@ -22,7 +22,7 @@ public class GUtils
         }
 
         // Minerals which are not exist
-        if (idMineral >= GameData.mineral_1.Length)
+        if (idMineral >= GameData.mineralPrices.Length)
         {
             return 0;
         }

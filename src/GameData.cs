@@ -33,7 +33,7 @@ public static class GameData
     /// <summary>
     /// Base prices in coins indexed by MineralType: minerals 0..29, 30 unused, treasures 31..45.
     /// </summary>
-    public static long[] mineral_1 = new long[]
+    public static long[] mineralPrices = new long[]
     {
         10, 15, 20, 30, 40, 50, 65, 80, 100, 120,
         150, 180, 220, 260, 300, 350, 400, 470, 550, 650,
@@ -240,11 +240,11 @@ public static class GameData
     /// </summary>
     public static long getMineralCostFor(int world, int mineralId)
     {
-        if (mineralId < 0 || mineralId >= mineral_1.Length)
+        if (mineralId < 0 || mineralId >= mineralPrices.Length)
         {
             return 0;
         }
-        long cost = mineral_1[mineralId];
+        long cost = mineralPrices[mineralId];
         if (world > 0)
         {
             cost += cost * world / 2;

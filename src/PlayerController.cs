@@ -887,7 +887,7 @@ public class PlayerController
     }
 
     /* toAdd - add to plus */
-    public int setMineralCountFor(int idMineral, short toAdd)
+    public int addMineralCountFor(int idMineral, short toAdd)
     {
         world().activeBackpackMinerals[idMineral] += toAdd;
         if (world().activeBackpackMinerals[idMineral] < 0) world().activeBackpackMinerals[idMineral] = 0; // TEN_OCHRONI_PRZED_CRASHEM
