@@ -13,10 +13,6 @@ public class CityGUI : TORVOROShareInterface
     public GameObject btnGameAds;
     private float currentTime = 60;
 
-    public CityGUI() : base()
-    {
-    }
-
     public static CityGUI create()
     {
         return TORVOROGuiPanelInterface.create<CityGUI>("Panels/City/CityUI", "CityUI");

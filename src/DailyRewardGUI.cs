@@ -15,10 +15,6 @@ public class DailyRewardGUI : TORVOROGuiPanelInterface
     public RapidStartStopParticleScript takeParticle;
     protected bool playConfetti = true;
 
-    public DailyRewardGUI() : base()
-    {
-    }
-
     public static DailyRewardGUI create()
     {
         return TORVOROGuiPanelInterface.create<DailyRewardGUI>("Panels/DailyRewardGUI", "DailyRewardGUI");

@@ -6,10 +6,6 @@ public class DialogShowUpdatesDataGUI : TORVOROGuiPanelInterface
     public UILabel lName;
     public OneUpdateDataScript[] updatesObjects;
 
-    public DialogShowUpdatesDataGUI() : base()
-    {
-    }
-
     public static DialogShowUpdatesDataGUI create()
     {
         return TORVOROGuiPanelInterface.create<DialogShowUpdatesDataGUI>("Panels/DialogShowUpdatesDataGUI", "DialogShowUpdatesDataGUI");

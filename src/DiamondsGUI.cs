@@ -10,9 +10,6 @@ public class DiamondsGUI : TORVOROGuiPanelInterface {
     /// </summary>
     private bool[] buttonsState = new bool[] { true, true, true };
 	
-    public DiamondsGUI() : base() {
-    }
-
     void scrollToMoney() {
     if (this.scrollView == null) {
       return;

@@ -5,10 +5,6 @@ using UnityEngine;
 /// </summary>
 public class GemsGUI : TORVOROGuiShopPanel
 {
-    public GemsGUI() : base()
-    {
-    }
-
     public static GemsGUI create()
     {
         return TORVOROGuiPanelInterface.create<GemsGUI>("Panels/DiamondsMoneyUI", "GemsGUI");

@@ -2,11 +2,6 @@ using UnityEngine;
 
 public class GlobalDailyRewardGUI : DailyRewardGUI
 {
-    public GlobalDailyRewardGUI() : base()
-    {
-
-    }
-
     /// <summary>
     /// Same as the daily rolls, but drawn from the global reward table.
     /// </summary>

@@ -11,11 +11,6 @@ public class GlobalRewardAchieveGUI : TORVOROGridGuiPanelInterface
     public RapidShowScript btnCloseShow;
     System.Collections.ArrayList itemsToShow = new System.Collections.ArrayList();
 
-    public GlobalRewardAchieveGUI() : base()
-    {
-
-    }
-
     public static GlobalRewardAchieveGUI create()
     {
         return TORVOROGuiPanelInterface.create<GlobalRewardAchieveGUI>("Panels/Game/GlobalRewardAchieveGUI", "GlobalRewardAchieveGUI");
